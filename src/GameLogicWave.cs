@@ -1,0 +1,84 @@
+public class GameLogicWave : BaseFsm
+{
+    public enum eSTATE
+    {
+        change_terrain,
+        boss
+    }
+
+    private FsmMgr<GameLogicWave.eSTATE> m_logicMgr = new FsmMgr<GameLogicWave.eSTATE>();
+
+    public GameLogicWave()
+    {
+        this.m_logicMgr.AddFsm(GameLogicWave.eSTATE.change_terrain, new GameLogicWave_ChangeTerrain(this));
+    }
+
+    public FsmMgr<GameLogicWave.eSTATE> getLogicMgr
+    {
+        get
+        {
+            return this.m_logicMgr;
+        }
+    }
+
+    public void ObjectSize()
+    {
+        float num = (float)(XcSingleton<GameLogicMgr>.Instance.getWaveIdx + XcSingleton<GameLogicMgr>.Instance.getMapRecord.objectStartSize);
+        bool flag = 0f >= num;
+        if (flag)
+        {
+            num = 1f;
+        }
+        else
+        {
+            num = (float)XcSingleton<TableMgr>.Instance.levelTable.maxSize * num;
+        }
+        System.Collections.Generic.List<EntityBase> list = new System.Collections.Generic.List<EntityBase>();
+        foreach (System.Collections.Generic.KeyValuePair<int, ObjectEntity> keyValuePair in XcSingleton<EntityMgr>.Instance.getObjectList)
+        {
+            bool flag2 = !EntityBase.IsLife(keyValuePair.Value);
+            if (!flag2)
+            {
+                float num2 = keyValuePair.Value.getRecord.scale / num;
+                bool flag3 = num2 < 0.2f;
+                if (flag3)
+                {
+                    list.Add(keyValuePair.Value);
+                }
+                else
+                {
+                    keyValuePair.Value.getModel.SetOrgSize(keyValuePair.Value.getRecord.scale / num);
+                }
+            }
+        }
+        for (int i = 0; i < list.Count; i++)
+        {
+            XcSingleton<EntityMgr>.Instance.DeleteEntity(list[i]);
+        }
+    }
+
+    public override void Enter(MsgBase _msg)
+    {
+        base.Enter(_msg);
+        bool flag = null != XcSingleton<GameLogicMgr>.Instance.getPlayer;
+        if (flag)
+        {
+            XcSingleton<GameLogicMgr>.Instance.getPlayer.getBuffMgr.ClearBuffList();
+            XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.SetPos(TerrainMgr.GetPlayerPos(XcSingleton<GameLogicMgr>.Instance.getMapRecord.spawnIdx));
+            XcSingleton<GameLogicMgr>.Instance.getPlayer.SetState(eENTITY_FSM.IDLE, null);
+            XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.SetShowDust(false);
+        }
+        this.m_logicMgr.SetState(GameLogicWave.eSTATE.change_terrain);
+    }
+
+    public override void Update()
+    {
+        base.Update();
+        this.m_logicMgr.Update();
+    }
+
+    public override void End()
+    {
+        base.End();
+    }
+}

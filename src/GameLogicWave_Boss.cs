@@ -1,0 +1,144 @@
+public class GameLogicWave_Boss : BaseFsm
+{
+    public enum eSTATE
+    {
+        show_ui,
+        move_camera_boss,
+        look_camera_boss,
+        move_camera_player
+    }
+
+    private GameLogicWave_Boss.eSTATE m_state = GameLogicWave_Boss.eSTATE.move_camera_boss;
+    private TargetValue m_targetX = new TargetValue();
+    private TargetValue m_targetZ = new TargetValue();
+    private float m_lookTime;
+    private float m_time;
+
+    public override void Enter(MsgBase _msg)
+    {
+        base.Enter(_msg);
+        MonoSingletonBase<SpawnManager>.Instance.SetPause(false);
+        XcSingleton<GameLogicMgr>.Instance.SetPause(false);
+        this.m_lookTime = 0f;
+        this.m_time = 0f;
+        this.m_state = GameLogicWave_Boss.eSTATE.show_ui;
+    }
+
+    private void UpdateShowUI()
+    {
+        bool flag = null == XcSingleton<GameLogicMgr>.Instance.getPlayer;
+        if (flag)
+        {
+            XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
+        }
+        else
+        {
+            this.m_time += UnityEngine.Time.deltaTime;
+            bool flag2 = this.m_time < 0.5f;
+            if (!flag2)
+            {
+                this.m_state = GameLogicWave_Boss.eSTATE.move_camera_boss;
+                MonsterEntity monsterEntity = XcSingleton<GameLogicMgr>.Instance.getBossEntity as MonsterEntity;
+                bool flag3 = null == monsterEntity;
+                if (!flag3)
+                {
+                    this.m_targetX.SetValue(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.x);
+                    this.m_targetX.SetTarget(monsterEntity.getMover.getPos.x);
+                    this.m_targetZ.SetValue(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.z);
+                    this.m_targetZ.SetTarget(monsterEntity.getMover.getPos.z);
+                    this.m_targetX.SetTime(0.7f);
+                    this.m_targetZ.SetTime(0.7f);
+                }
+            }
+        }
+    }
+
+    private void UpdateMoveCamemraPos()
+    {
+        bool flag = null == XcSingleton<GameLogicMgr>.Instance.getPlayer;
+        if (flag)
+        {
+            XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
+        }
+        else
+        {
+            bool flag2 = null == XcSingleton<GameLogicMgr>.Instance.getBossEntity;
+            if (flag2)
+            {
+                XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
+            }
+            else
+            {
+                bool flag3 = null == UnityEngine.Camera.main;
+                if (!flag3)
+                {
+                    this.m_targetX.Update();
+                    this.m_targetZ.Update();
+                    MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new UnityEngine.Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
+                    bool flag4 = !this.m_targetX.isMoveing && !this.m_targetZ.isMoveing;
+                    if (flag4)
+                    {
+                        bool flag5 = XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.IDLE);
+                        if (flag5)
+                        {
+                            this.m_state = GameLogicWave_Boss.eSTATE.look_camera_boss;
+                            XcSingleton<GameLogicMgr>.Instance.getBossEntity.SetState(eENTITY_FSM.BOSS_SPAWN, null);
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    private void UpdateMoveCameraPlayer()
+    {
+        this.m_targetX.Update();
+        this.m_targetZ.Update();
+        MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new UnityEngine.Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
+        bool flag = !this.m_targetX.isMoveing && !this.m_targetZ.isMoveing;
+        if (flag)
+        {
+            XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
+        }
+    }
+
+    private void UpdateLookCameraBoss()
+    {
+        bool flag = !XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.BOSS_SPAWN);
+        if (flag)
+        {
+            this.m_targetX.SetValue(XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos.x);
+            this.m_targetX.SetTarget(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.x);
+            this.m_targetZ.SetValue(XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos.z);
+            this.m_targetZ.SetTarget(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.z);
+            this.m_targetX.SetTime(0.9f);
+            this.m_targetZ.SetTime(0.9f);
+            this.m_state = GameLogicWave_Boss.eSTATE.move_camera_player;
+        }
+    }
+
+    public override void LateUpdate()
+    {
+        base.LateUpdate();
+        switch (this.m_state)
+        {
+            case GameLogicWave_Boss.eSTATE.show_ui:
+                this.UpdateShowUI();
+                break;
+            case GameLogicWave_Boss.eSTATE.move_camera_boss:
+                this.UpdateMoveCamemraPos();
+                break;
+            case GameLogicWave_Boss.eSTATE.look_camera_boss:
+                this.UpdateLookCameraBoss();
+                break;
+            case GameLogicWave_Boss.eSTATE.move_camera_player:
+                this.UpdateMoveCameraPlayer();
+                break;
+        }
+    }
+
+    public override void End()
+    {
+        base.End();
+    }
+}

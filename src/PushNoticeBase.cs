@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PushNoticeBase : MonoBehaviour
+{
+    public virtual void CanselLocal(int _id)
+    {
+
+    }
+
+    public virtual void CancelAll()
+    {
+
+    }
+
+    public virtual void SetPushNotice( string _title, string _msg, int _seconds)
+    {
+
+    }
+}

@@ -1,0 +1,101 @@
+public class StageManagement : Management
+{
+    private System.Collections.Generic.List<StageData> m_stageList = new System.Collections.Generic.List<StageData>();
+    private SpecialStageData m_specialStageData = new SpecialStageData();
+
+    public StageManagement()
+    {
+        this.m_version = 1;
+    }
+
+    public SpecialStageData getspecialStageData
+    {
+        get
+        {
+            return this.m_specialStageData;
+        }
+    }
+
+    public bool isSpecialStageData
+    {
+        get
+        {
+            return this.m_specialStageData.mapIdx > 0;
+        }
+    }
+
+    public System.Collections.Generic.List<StageData> getStageList
+    {
+        get
+        {
+            return this.m_stageList;
+        }
+    }
+
+    public void AddStageData(int _index, int _clearLevel)
+    {
+        _index--;
+        bool flag = this.m_stageList.Count != _index;
+        if (!flag)
+        {
+            StageData stageData = new StageData();
+            stageData.clearLevel = _clearLevel;
+            this.m_stageList.Add(stageData);
+        }
+    }
+
+    public bool IsHaveStage(int _index)
+    {
+        return this.m_stageList.Count >= _index;
+    }
+
+    public StageData GetStageData(int _index)
+    {
+        _index--;
+        bool flag = this.m_stageList.Count <= _index;
+        StageData result;
+        if (flag)
+        {
+            result = null;
+        }
+        else
+        {
+            result = this.m_stageList[_index];
+        }
+        return result;
+    }
+
+    public override void ReadData()
+    {
+        base.ReadData();
+        bool flag = this.m_dataList.ContainsKey("stagelist");
+        if (flag)
+        {
+            object obj = this.m_dataList["stagelist"];
+            System.Collections.ArrayList arrayList = System.Collections.ArrayList.Adapter((System.Collections.IList)obj);
+            for (int i = 0; i < arrayList.Count; i++)
+            {
+                StageData stageData = new StageData();
+                stageData.clearLevel = (int)((long)arrayList[i]);
+                this.m_stageList.Add(stageData);
+            }
+        }
+    }
+
+    public override void WriteData()
+    {
+        base.WriteData();
+        System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
+        for (int i = 0; i < this.m_stageList.Count; i++)
+        {
+            arrayList.Add(this.m_stageList[i].clearLevel);
+        }
+        this.m_dataList.Add("stagelist", arrayList);
+    }
+
+    public override void Init()
+    {
+        base.Init();
+        this.m_stageList.Clear();
+    }
+}
