@@ -1,0 +1,5 @@
+public enum eMSG_TYPE
+{
+    MOVE_STOP_RESULT = 0,
+    ANIMATION_STOP_RESULT,
+}
