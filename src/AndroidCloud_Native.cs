@@ -225,14 +225,12 @@ public class AndroidCloud_Native : CloudBase {
 
     void OnAchievementsLoaded( GooglePlayResult result )
     {
-        // The chain advances before the list is rebuilt, so the next action may see a cleared
-        // list.
+        // The chain advances before the states below are updated, so the next action may see the
+        // old states.
         CloudMgr.Instance.UpdateAction_Success();
         GooglePlayManager.ActionAchievementsLoaded -= OnAchievementsLoaded;
 
-        // The list is cleared even on failure, and only ids already present are updated, so the
-        // entries set up by Init do not survive this reload.
-        CloudMgr.Instance.getAchievementList.Clear();
+        // Only ids already in the list (set up by Init) are updated; the others are ignored.
         if(result.IsSucceeded) {
             foreach( GPAchievement achievement in  GooglePlayManager.Instance.Achievements)
             {

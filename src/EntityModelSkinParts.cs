@@ -19,6 +19,9 @@ public class EntityModelSkinParts : EntityModelParts
         : base(_entity)
     {
         SkinPartsInit(_entity.gameObject);
+        // One slot for each eEQUIP value.
+        foreach (eEQUIP equip in System.Enum.GetValues(typeof(eEQUIP)))
+            m_skinPartsList.Add(equip, new SkinPartsData());
     }
 
     public bool SkinPartsInit(GameObject _go)

@@ -103,6 +103,8 @@ public class GameBaseSystem : MonoSingletonBase<GameBaseSystem>{
 
     void Update()
     {
+        XcSingleton<InputMgr>.Instance.Update();
+        XcSingleton<SystemInfoMgr>.Instance.Update();
     }
 
     /// <summary>
@@ -113,5 +115,16 @@ public class GameBaseSystem : MonoSingletonBase<GameBaseSystem>{
         base.Awake();
         XcSingleton<TableMgr>.Instance.Load();
         XcSingleton<GameInfoMgr>.Instance.LoadData();
+        // Ads and the cloud start once, with the first scene; the cloud signs in at once.
+        if (null == AdMobMgr.Instance.m_admob)
+        {
+            AdMobMgr.Instance.Init();
+        }
+        if (0 == CloudMgr.Instance.getAchievementList.Count)
+        {
+            CloudMgr.Instance.Init();
+            CloudMgr.Instance.Login();
+        }
+        XcSingleton<InputMgr>.Instance.Init();
     }
 }

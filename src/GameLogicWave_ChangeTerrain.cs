@@ -60,7 +60,7 @@ public class GameLogicWave_ChangeTerrain : BaseFsm {
             // wave resumes spawning.
             if (XcSingleton<GameLogicMgr>.Instance.isBossWave&&XcSingleton<GameLogicMgr>.Instance.getMapRecord.boss)
             {
-                m_gameLogicWave.getLogicMgr.SetState(GameLogicWave.eSTATE.boss);
+                XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.boss);
             }
             else
             {

@@ -71,7 +71,10 @@ public class InappComponent
 
     public void ReceiveReward()
     {
-
-
+        if (eCOST_TYPE.gold == m_costType)
+        {
+            XcSingleton<GameInfoMgr>.Instance.gameData.AddGold(m_amount);
+            XcSingleton<GameInfoMgr>.Instance.gameData.SaveFile();
+        }
     }
 }

@@ -67,10 +67,43 @@ public class InputMgr : XcSingleton <InputMgr> {
     // 터치 입력
     void TouchInput()
     {
+        if( Input.touchCount <= 0 )
+            return;
+
+        Touch touch = Input.GetTouch( 0 );
+        eINPUT_EVENT inputEvent = eINPUT_EVENT.MOVE;
+        if( touch.phase == TouchPhase.Began )
+            inputEvent = eINPUT_EVENT.DOWN;
+        else if( touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled )
+            inputEvent = eINPUT_EVENT.UP;
+
+        Vector3 secondPos = Vector3.zero;
+        if( Input.touchCount >= 2 )
+            secondPos = Input.GetTouch( 1 ).position;
+
+        SetInput( inputEvent, Input.touchCount, touch.position, secondPos );
     }
     // 마우스 입력
     void MouseInput()
     {
+        if( Input.GetMouseButtonDown( 0 ) )
+            SetInput( eINPUT_EVENT.DOWN, 1, Input.mousePosition, Vector3.zero );
+        else if( Input.GetMouseButton( 0 ) )
+            SetInput( eINPUT_EVENT.MOVE, 1, Input.mousePosition, Vector3.zero );
+        else if( Input.GetMouseButtonUp( 0 ) )
+            SetInput( eINPUT_EVENT.UP, 1, Input.mousePosition, Vector3.zero );
+    }
+    // The rays go from the main camera through the screen points; without a camera no input is taken.
+    void SetInput( eINPUT_EVENT _event, int _count, Vector3 _pos1, Vector3 _pos2 )
+    {
+        if( null == Camera.main )
+            return;
+
+        m_inputData.input_event = _event;
+        m_inputData.input_count = _count;
+        m_inputData.input_ray_1 = Camera.main.ScreenPointToRay( _pos1 );
+        m_inputData.input_ray_2 = Camera.main.ScreenPointToRay( _pos2 );
+        m_inputData.input_ui = IsCheckUIRect( m_inputData.input_ray_1 );
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ public class PanelDamageDataMgr
     public void Add(EntityBase _entity, UIPanelMgr.eTEXT_STATE _state, int _dest)
     {
         PanelDamageData data = null;
-        if (UIPanelMgr.eTEXT_STATE.DAMAGE == _state)
+        if (UIPanelMgr.eTEXT_STATE.damage == _state)
         {
             // While a damage number is still waiting, new damage is added to it. Hits of 30 and 45
             // before it shows become one "75".

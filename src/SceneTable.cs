@@ -15,11 +15,12 @@ public class SceneRecord
 	
 	public SceneRecord() { }	
 	/// <summary>
-	/// Reads three action lists in the order begin, update, end. Each list is an Int32 count
-	/// followed by that many actions, so this order must match the file layout.
+	/// Reads the index, then three action lists in the order begin, update, end. Each list is an
+	/// Int32 count followed by that many actions, so this order must match the file layout.
 	/// </summary>
 	public SceneRecord(BinaryReader br) 
 	{
+		index = br.ReadString();
 		int cnt = br.ReadInt32();
 		for (var i=0; i<cnt; i++) {
 			ReadActionFsmBase(br, m_beginActionList);
@@ -59,9 +60,7 @@ public class SceneRecord
 	
 	public void Write(BinaryWriter bw)
 	{
-		m_beginActionList.Clear();
-		m_updateActionList.Clear();
-		m_endActionList.Clear();
+		bw.Write(index);
 
 		bw.Write(m_beginActionList.Count);
 		foreach (ActionFsmBase _data in m_beginActionList) {
@@ -69,12 +68,12 @@ public class SceneRecord
 		}
 		
 		bw.Write(m_updateActionList.Count);
-		foreach (ActionFsmBase _data in m_beginActionList) {
+		foreach (ActionFsmBase _data in m_updateActionList) {
 			_data.Write(bw);
 		}		
 
 		bw.Write(m_endActionList.Count);
-		foreach (ActionFsmBase _data in m_beginActionList) {
+		foreach (ActionFsmBase _data in m_endActionList) {
 			_data.Write(bw);
 		}
 	}

@@ -638,7 +638,7 @@ public class UIMainDlg : MonoBehaviour
     {
         if( Input.GetKeyDown(KeyCode.Escape) )
         {
-            if(couponDlg.isOpen)
+            if(couponDlg.isOpenDlg)
             {
                 couponDlg.Close();
             }

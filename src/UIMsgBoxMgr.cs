@@ -53,7 +53,7 @@ public class UIMsgBoxMgr : XcSingleton<UIMsgBoxMgr>
 		UIMsgBox		r_msgBox	= r_obj.gameObject.GetComponent<UIMsgBox>();
 		if( null == r_msgBox )
 		{
-			Destroy( r_obj );
+			GameObject.Destroy( r_obj );
 			return null;
 		}
 
@@ -71,7 +71,7 @@ public class UIMsgBoxMgr : XcSingleton<UIMsgBoxMgr>
 			return;
 		}
 
-		Destroy( _msgBox.gameObject );
+		GameObject.Destroy( _msgBox.gameObject );
 		_msgBox = null;
 	}
 

@@ -45,7 +45,7 @@ public class UIPanelObject : MonoBehaviour
     {
         UIPanelText text = null;
         
-        if (UIPanelMgr.eTEXT_STATE.DAMAGE == _state)
+        if (UIPanelMgr.eTEXT_STATE.damage == _state)
         {
             // Reuses a text whose object is inactive. A new one is created only when every pooled
             // text is still showing.

@@ -24,12 +24,12 @@ public class AttackedEntity
 }
 
 /// <summary>
-/// Tracks hits for one weapon. In one-attack mode every hit is counted. Otherwise hits are keyed by
-/// entity instance ID.
+/// Tracks hits for one weapon. In one-attack mode every hit is counted. Otherwise each entity is hit
+/// once, keyed by entity instance ID.
 /// </summary>
 public class WeaponEnemyType
 {
-    SortedDictionary<int,AttackedEntity>    m_attackedEntityList;
+    SortedDictionary<int,AttackedEntity>    m_attackedEntityList = new SortedDictionary<int,AttackedEntity>();
     readonly bool                           m_isOneAttack;
     int                                     m_iAttackCount;
 
@@ -70,7 +70,7 @@ public class WeaponEnemyType
             return true;
         }
 
-        if( IsAttackedEntity( _entity ) )
+        if( false == IsAttackedEntity( _entity ) )
         {
             AddAttackedEntity( _entity );
             return true;

@@ -5,6 +5,8 @@ public class InappMgr : UnityEngine.MonoBehaviour
     private System.Collections.Generic.List<InappComponent> m_inappComponentList = new System.Collections.Generic.List<InappComponent>();
     private CodeStage.AntiCheat.ObscuredTypes.ObscuredString m_checking = "jalrarix_is_inapp";
     private bool m_isInit;
+    public enum eINVEN_TYPE { eINVEN_ADS = 0 }
+    public enum eITEM_TYPE { eITEM_1 = 0 }
 
     public static InappMgr Instance
     {
@@ -69,6 +71,8 @@ public class InappMgr : UnityEngine.MonoBehaviour
         bool flag = inappComponent == null;
         return !flag && this.IsHaveInven(inappComponent.getSku);
     }
+    public bool IsHaveInven(eINVEN_TYPE _type) { return this.IsHaveInven((int)_type); }
+    public void SuccsesPurchase(eITEM_TYPE _type) { this.SuccsesPurchase((int)_type); }
 
     public void SuccsesPurchase(int _index)
     {
@@ -83,7 +87,11 @@ public class InappMgr : UnityEngine.MonoBehaviour
     public void InappReset()
     {
         bool flag = null == this.m_inappBase;
-        if (!flag)
+        if (!flag && !this.isInit)
+        {
+            this.Init();
+        }
+        else if (!flag)
         {
             this.m_inappBase.ResetInapp();
         }

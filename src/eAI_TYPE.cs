@@ -1,0 +1,4 @@
+public enum eAI_TYPE
+{
+    TARGET_LOW_HP = 0,
+}

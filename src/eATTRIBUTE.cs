@@ -1,0 +1,7 @@
+public enum eATTRIBUTE
+{
+    none = 0,
+    water,
+    fire,
+    lighting,
+}

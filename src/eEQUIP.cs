@@ -1,0 +1,8 @@
+/// <summary>
+/// Equipment slot of an equip item.
+/// </summary>
+public enum eEQUIP
+{
+    head = 0,
+    body,
+}

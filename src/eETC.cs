@@ -1,0 +1,4 @@
+public enum eETC
+{
+    material = 0,
+}

@@ -1,0 +1,4 @@
+public enum ePONTENCY_TYPE
+{
+    none = 0,
+}

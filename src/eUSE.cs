@@ -1,0 +1,4 @@
+public enum eUSE
+{
+    potion = 0,
+}

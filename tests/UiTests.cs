@@ -1,0 +1,369 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Issue 7: the main menu's handlers, the pause, message box and result dialogs, the small UI parts.
+/// </summary>
+public class UiTests
+{
+    static UIMainDlg Main() { return MonoSingletonBase<GameBaseSystem>.Instance.mainDlg; }
+    static GameData Data() { return XcSingleton<GameInfoMgr>.Instance.gameData; }
+
+    static long SavedGold()
+    {
+        GameInfoMgr saved = new GameInfoMgr();
+        saved.LoadData();
+        return saved.gameData.getGold;
+    }
+
+    static void PressKey(KeyCode _key)
+    {
+        Input.SetKeyDown(_key);
+        TestWorld.Frames(1);
+    }
+
+    // ---------------------------------------------------------------- jobs: the main menu
+
+    [Fact]
+    public void ShopButtonOpensTheSelectScreenWhoseBackButtonReturnsToMain()
+    {
+        TestWorld.StartMain();
+        GameBaseSystem system = MonoSingletonBase<GameBaseSystem>.Instance;
+
+        TestWorld.Click("btnUsershop");
+        TestWorld.Frames(30);
+
+        Assert.Equal(GameSystemMgr.eSTATE.select, XcSingleton<GameSystemMgr>.Instance.getState);
+        Assert.True(system.userShopDlg.isOpenDlg);
+        Assert.False(Main().isOpenDlg);
+
+        TestWorld.Click("btnBack");
+        Assert.Equal(GameSystemMgr.eSTATE.main, XcSingleton<GameSystemMgr>.Instance.getState);
+        Assert.True(Main().isOpenDlg);
+    }
+
+    [Fact]
+    public void ClosingTheTutorialKeepsItClosedOnTheNextMainMenu()
+    {
+        TestWorld.StartMain();
+        Assert.True(Main().tutorialDlg.isOpenDlg);
+
+        Main().tutorialDlg.btnClose.onClick.Invoke();
+        Main().Open();
+
+        Assert.False(Main().tutorialDlg.isOpenDlg);
+        Assert.False(ObscuredPrefs.GetBool("tutorial_show", true));
+        Main().btnTutorial.onClick.Invoke();
+        Assert.True(Main().tutorialDlg.isOpenDlg);
+    }
+
+    [Fact]
+    public void SoundToggleSavesBothVolumes()
+    {
+        TestWorld.StartMain();
+
+        Main().toggleSound.isOn = false;
+        Assert.Equal(0f, new SoundMgr().getBgmVolume);
+        Assert.Equal(0f, new SoundMgr().getEffectSoundVolume);
+
+        Main().toggleSound.isOn = true;
+        Assert.Equal(0.3f, new SoundMgr().getBgmVolume);
+        Assert.Equal(1f, new SoundMgr().getEffectSoundVolume);
+    }
+
+    [Fact]
+    public void RewardButtonGivesThirtySavedGoldAndHides()
+    {
+        TestWorld.StartMain();
+        Main().btnUnityAd.gameObject.SetActive(true);
+
+        Main().btnUnityAd.onClick.Invoke();
+
+        Assert.Equal(30L, Data().getGold);
+        Assert.Equal(30L, SavedGold());
+        Assert.False(Main().btnUnityAd.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ReviewOpensTheUrlHidesTheButtonAndSavesIt()
+    {
+        TestWorld.StartMain();
+
+        Main().btnReview.onClick.Invoke();
+
+        Assert.Contains(XcSingleton<GameInfoMgr>.Instance.GetReviewURL(), Application.openedURLs);
+        Assert.False(Main().btnReview.gameObject.activeSelf);
+        Assert.False(ObscuredPrefs.GetBool("review", true));
+    }
+
+    [Fact]
+    public void BossButtonShowsTheBossTutorialUntilABossIsHeldThenOpensTheBossMap()
+    {
+        TestWorld.StartMain();
+
+        Main().btnBoss.onClick.Invoke();
+        Assert.True(Main().bossTutorialDlg.isOpenDlg);
+        Assert.True(ObscuredPrefs.GetBool("show_boss", false));
+
+        Data().bossList.Add(1);
+        Main().btnBoss.onClick.Invoke();
+        TestWorld.Frames(2);
+        Assert.Equal(XcSingleton<TableMgr>.Instance.mapTable.GetRecord(GameBaseMgr.BOSS_MAP_IDX).strPath, SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void EscapeClosesTheCouponThenTheQuitDialogElseCallsTheExit()
+    {
+        TestWorld.StartMain();
+        Main().tutorialDlg.Close();
+        Main().btnCoupon.onClick.Invoke();
+        Main().quitDlg.Open();
+
+        PressKey(KeyCode.Escape);
+        Assert.False(Main().couponDlg.isOpenDlg);
+        Assert.True(Main().quitDlg.isOpenDlg);
+
+        PressKey(KeyCode.Escape);
+        Assert.False(Main().quitDlg.isOpenDlg);
+
+        AndroidJavaObject.calls.Clear();
+        PressKey(KeyCode.Escape);
+        Assert.Contains(AndroidJavaObject.calls, _call => _call.Contains("initExit"));
+    }
+
+    [Fact]
+    public void StoreButtonsLeaveNoAdsUnboughtWhileBillingAnswersUnpaid()
+    {
+        TestWorld.StartMain();
+
+        Main().btnNoShowAd.onClick.Invoke();
+        Main().btnInappReset.onClick.Invoke();
+        Main().btnAchievement.onClick.Invoke();
+
+        Assert.False(InappMgr.Instance.IsHaveInven(0));
+    }
+
+    // ---------------------------------------------------------------- jobs: dialogs
+
+    [Fact]
+    public void PauseStopsTheRunReplayResumesItAndMenuReturnsToMain()
+    {
+        TestWorld.StartRun();
+        UIPauseDlg pause = MonoSingletonBase<UIPlayDlg>.Instance.pauseDlg;
+
+        TestWorld.Click("btnPause");
+        Assert.True(XcSingleton<GameLogicMgr>.Instance.isPause);
+        Assert.True(MonoSingletonBase<SpawnManager>.Instance.isPause);
+
+        pause.toggleSound.isOn = false;
+        Assert.Equal(0f, XcSingleton<SoundMgr>.Instance.getBgmVolume);
+
+        TestWorld.Click("btnReplay");
+        Assert.False(XcSingleton<GameLogicMgr>.Instance.isPause);
+        Assert.False(MonoSingletonBase<SpawnManager>.Instance.isPause);
+
+        TestWorld.Click("btnPause");
+        TestWorld.Click("btnMenu");
+        Assert.Equal(GameSystemMgr.eSTATE.main, XcSingleton<GameSystemMgr>.Instance.getState);
+    }
+
+    [Fact]
+    public void MessageBoxOpensUnderTheUiRootAndOkRunsItsCallbackAndClosesIt()
+    {
+        TestWorld.StartMain();
+        bool isOk = false;
+
+        UIMsgBox box = XcSingleton<UIMsgBoxMgr>.Instance.OpenMsgBox(UIMsgBox.eBTN_TYPE.OK_BTN, "title", "text", () => isOk = true, null);
+
+        Assert.Equal("AttachUI", box.transform.parent.tag);
+        Assert.Equal("text", box.text.text);
+        Assert.Equal(XcSingleton<TableMgr>.Instance.stringTable.GetText(6), box.textBtnCenter.text);
+        box.btnCenterOk.onClick.Invoke();
+        TestWorld.Frames(1);
+        Assert.True(isOk);
+        Assert.True(null == box);
+    }
+
+    [Fact]
+    public void LoadingImageOpensUnderTheUiRootAndCloses()
+    {
+        TestWorld.StartMain();
+
+        XcSingleton<UIMsgBoxMgr>.Instance.OpenLoadingImg();
+        GameObject img = XcSingleton<UIMsgBoxMgr>.Instance.loadingImg;
+        Assert.True(img.activeSelf);
+        Assert.Equal("AttachUI", img.transform.parent.tag);
+
+        XcSingleton<UIMsgBoxMgr>.Instance.CloseLoadingImg();
+        Assert.False(img.activeSelf);
+    }
+
+    [Fact]
+    public void ResultItemPopupShowsTheItemNameAndItsButtonClosesIt()
+    {
+        TestWorld.StartMain();
+        ItemRecord record = null;
+        foreach (ItemRecord item in XcSingleton<TableMgr>.Instance.itemTable.getRecordList.Values)
+        {
+            record = item;
+        }
+        GameObject obj = new GameObject("popup");
+        obj.SetActive(false);
+        UIResultItemPopupDlg popup = obj.AddComponent<UIResultItemPopupDlg>();
+        popup.btnClick = new GameObject("btnClick").AddComponent<Button>();
+        popup.textName = new GameObject("textName").AddComponent<Text>();
+        popup.image = new GameObject("image").AddComponent<Image>();
+        obj.SetActive(true);
+        bool isClosed = false;
+        popup.closeEvent = () => isClosed = true;
+
+        popup.SetItem(record.index);
+        popup.btnClick.onClick.Invoke();
+
+        Assert.Equal(record.GetName(), popup.textName.text);
+        Assert.NotNull(popup.image.sprite);
+        Assert.True(isClosed);
+        Assert.False(popup.isOpenDlg);
+    }
+
+    [Fact]
+    public void MoneyTextsFollowTheSavedAndTheRunGold()
+    {
+        TestWorld.StartMain();
+        UIShowMoney show = new GameObject("show").AddComponent<UIShowMoney>();
+        show.textGold = new GameObject("textGold").AddComponent<Text>();
+        UIPlayShowMoney play = new GameObject("play").AddComponent<UIPlayShowMoney>();
+        play.textGold = new GameObject("textGold").AddComponent<Text>();
+
+        Data().AddGold(120);
+        XcSingleton<GameLogicMgr>.Instance.AddGold(7);
+        TestWorld.Frames(1);
+
+        Assert.Equal("120", show.textGold.text);
+        Assert.Equal("7", play.textGold.text);
+    }
+
+    [Fact]
+    public void CoolTimeFillsDownAndHidesAtZero()
+    {
+        TestWorld.Reset();
+        UICoolTime cool = new GameObject("cool").AddComponent<UICoolTime>();
+        cool.imgCooltime = new GameObject("img").AddComponent<Image>();
+
+        cool.StartCoolTime(10f, 4f);
+        Assert.Equal(0.4f, cool.getCoolTimeValue, 3);
+
+        UnityHost.Frames(1, 0.5f);
+        Assert.Equal(0.35f, cool.getCoolTimeValue, 3);
+
+        UnityHost.Frames(7, 0.5f);
+        Assert.False(cool.isShow);
+    }
+
+    [Fact]
+    public void TweenScaleReachesItsEndAndDragMovesByThePointerDelta()
+    {
+        TestWorld.Reset();
+        GameObject obj = new GameObject("tween", typeof(RectTransform));
+
+        uTools.uTweenScale.Begin(obj, Vector3.one, new Vector3(2f, 2f, 2f), 0.5f);
+        uTools.uDragObject drag = obj.AddComponent<uTools.uDragObject>();
+        drag.OnDrag(new UnityEngine.EventSystems.PointerEventData { delta = new Vector2(30f, -10f) });
+        TestWorld.Frames(20);
+
+        Assert.Equal(new Vector3(2f, 2f, 2f), obj.transform.localScale);
+        Assert.Equal(new Vector3(30f, -10f, 0f), obj.transform.localPosition);
+    }
+
+    [Fact]
+    public void DebugKillButtonZeroesEveryLiveMonsterAndSystemInfoShowsFps()
+    {
+        TestWorld.StartRun();
+        TestWorld.Frames(60);
+        GameObject obj = new GameObject("debug");
+        obj.SetActive(false);
+        DebugDlg debug = obj.AddComponent<DebugDlg>();
+        debug.m_FpsBtn = new GameObject("m_FpsBtn").AddComponent<Button>();
+        debug.m_Btn1 = debug.m_Btn2 = debug.m_Btn3 = debug.m_Btn4 = new GameObject("m_Btn1").AddComponent<Button>();
+        debug.m_Btn5 = new GameObject("m_Btn5").AddComponent<Button>();
+        obj.SetActive(true);
+        SystemInfoDlg info = new GameObject("info").AddComponent<SystemInfoDlg>();
+        info.m_FpsInfo = new GameObject("m_FpsInfo").AddComponent<Text>();
+        info.m_MemoryInfo = new GameObject("m_MemoryInfo").AddComponent<Text>();
+        TestWorld.Frames(1);
+        Assert.NotEmpty(XcSingleton<EntityMgr>.Instance.getMonsterList);
+
+        debug.m_Btn5.onClick.Invoke();
+
+        foreach (MonsterEntity monster in XcSingleton<EntityMgr>.Instance.getMonsterList.Values)
+        {
+            Assert.Equal(0, monster.getEntityInfo.getHp.getValue);
+        }
+        TestWorld.Frames(30);
+        Assert.StartsWith("FPS:30", info.m_FpsInfo.text);
+        Assert.StartsWith("mono:", info.m_MemoryInfo.text);
+    }
+
+    // ---------------------------------------------------------------- rules
+
+    [Fact]
+    public void GiveGoldShowsOnlyAfterFiveCountedPlaysAndPaysOnce()
+    {
+        TestWorld.StartMain();
+        Main().Open();
+
+        Data().SetPlayCount(4);
+        Main().Open();
+        Assert.False(Main().btnGiveGold_playcount.gameObject.activeSelf);
+
+        Data().SetPlayCount(5);
+        Main().Open();
+        Assert.True(Main().btnGiveGold_playcount.gameObject.activeSelf);
+        Assert.Equal(GameDefine.giveGold.ToString(), Main().textGiveGold_playcount.text);
+
+        Main().btnGiveGold_playcount.onClick.Invoke();
+        Assert.Equal(GameDefine.giveGold, SavedGold());
+        Assert.Equal(0, Data().getPlayCount);
+        Assert.False(Main().btnGiveGold_playcount.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RetryCostsTenGoldTimesTheResultOpeningsAndNeedsThatGold()
+    {
+        TestWorld.StartRun();
+        UIResultDlg result = MonoSingletonBase<UIPlayDlg>.Instance.resultDlg;
+        int cost = 10 * (XcSingleton<GameInfoMgr>.Instance.getReStartCount + 2);
+        result.Open();
+        result.Open();
+        Assert.Equal(cost.ToString(), result.txtReplayGold.text);
+
+        Data().AddGold(cost - 1 - Data().getGold);
+        result.OnClickNext();
+        Assert.True(result.isOpenDlg);
+
+        Data().AddGold(6);
+        result.OnClickNext();
+        Assert.Equal(5L, Data().getGold);
+        Assert.False(result.isOpenDlg);
+    }
+
+    [Theory]
+    [InlineData(UIMsgBox.eBTN_TYPE.OK_BTN, false, true)]
+    [InlineData(UIMsgBox.eBTN_TYPE.OK_CANCEL_BTN, true, false)]
+    public void MessageBoxShowsTheButtonsOfItsType(UIMsgBox.eBTN_TYPE _type, bool _okCancel, bool _center)
+    {
+        TestWorld.StartMain();
+        bool isCancel = false;
+
+        UIMsgBox box = XcSingleton<UIMsgBoxMgr>.Instance.OpenMsgBox(_type, "t", "x", null, () => isCancel = true);
+
+        Assert.Equal(_okCancel, box.btnOk.gameObject.activeSelf);
+        Assert.Equal(_okCancel, box.btnCancel.gameObject.activeSelf);
+        Assert.Equal(_center, box.btnCenterOk.gameObject.activeSelf);
+        box.btnCancel.onClick.Invoke();
+        Assert.True(isCancel);
+    }
+}
