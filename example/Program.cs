@@ -121,7 +121,8 @@ namespace Example
             Input.SetMousePosition(centre + new Vector3(_dx, _dy, 0f));
             UnityHost.Frames(_frames, Step);
             Input.SetMouseButton(0, false);
-            UnityHost.Frame(Step);
+            // The joystick closes 0.15 s after the release.
+            UnityHost.Frames(5, Step);
             return "dragged " + _dx + "," + _dy + " for " + _frames + " frames";
         }
 
@@ -150,7 +151,7 @@ namespace Example
             sb.AppendLine("state: " + XcSingleton<GameSystemMgr>.Instance.getState
                 + "  scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
             GameLogicMgr logic = XcSingleton<GameLogicMgr>.Instance;
-            if (null != logic.getLogicMgr && null != logic.getPlayer)
+            if (null != logic.getLogicMgr && null != logic.getMapRecord && XcSingleton<GameSystemMgr>.Instance.getState == GameSystemMgr.eSTATE.play)
             {
                 sb.AppendLine("logic: " + logic.getLogicMgr.getCurState + "  map: " + logic.getMapRecord.index
                     + (logic.isPause ? "  (paused)" : ""));
@@ -161,7 +162,7 @@ namespace Example
                 List<string> texts = new List<string>();
                 foreach (Text text in dlg.GetComponentsInChildren<Text>())
                 {
-                    if (text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text))
+                    if (text.gameObject.activeInHierarchy && !string.IsNullOrEmpty(text.text) && text.GetComponentInParentDialog() == dlg)
                     {
                         texts.Add(text.gameObject.name + "=" + text.text);
                     }
@@ -183,6 +184,10 @@ namespace Example
             GameInfoMgr info = XcSingleton<GameInfoMgr>.Instance;
             sb.AppendLine(string.Format("score {0} best {1} gold {2} run gold {3}", info.gameData.getScore,
                 info.gameData.getBaseScore, info.gameData.getGold, logic.getGold));
+            GPLeaderBoard board = GooglePlayManager.Instance.GetLeaderBoard(info.GetLeaderboard());
+            GPScore cloud = null == board ? null : board.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
+            sb.AppendLine("banner " + (AndroidAdMobController.Instance.IsBannerOnScreen ? "shown" : "hidden")
+                + "  cloud score " + (null == cloud ? "none" : cloud.LongScore.ToString()));
             sb.AppendLine(string.Format("monsters {0} objects {1}", XcSingleton<EntityMgr>.Instance.getMonsterList.Count,
                 XcSingleton<EntityMgr>.Instance.getObjectList.Count));
             return sb.ToString().TrimEnd();

@@ -27,6 +27,9 @@ namespace Example
 
             UnityHost.RegisterPrefab("UI/MsgBox", BuildMsgBox);
             UnityHost.RegisterPrefab("UI/LoadingImg", () => new GameObject("LoadingImg"));
+            UnityHost.RegisterPrefab("UI/Pannel", BuildPannel);
+            UnityHost.RegisterPrefab("UI/DamageText", () => BuildPanelText("dmg"));
+            UnityHost.RegisterPrefab("UI/HealText", () => BuildPanelText("heal"));
         }
 
         static void BuildMain()
@@ -36,77 +39,78 @@ namespace Example
 
         static void BuildStage()
         {
-            GameObject root = BuildCommon();
-            root.SetActive(false);
-
+            Camera uiCamera = BuildCommon();
             Add<GameLogic>("GameLogic");
             SpawnManager spawn = Add<SpawnManager>("SpawnManager");
             spawn.playerAroundSpawn = spawn.gameObject.AddComponent<SpawnPlayerAround>();
             Add<TerrainMgr>("TerrainMgr");
             Add<CameraMgr>("CameraMgr");
 
-            GameObject panelRoot = new GameObject("UIPanelMgr");
-            panelRoot.SetActive(false);
-            UIPanelMgr panel = panelRoot.AddComponent<UIPanelMgr>();
-            panel.uiCamera = Camera.main;
-            panel.pannel = Prefab("Pannel");
-            panel.damage = Prefab("DamageText");
-            panel.heal = Prefab("HealText");
-            panelRoot.SetActive(true);
-
-            root.SetActive(true);
+            UIPanelMgr panel = Add<UIPanelMgr>("UIPanelMgr");
+            panel.uiCamera = uiCamera;
+            panel.pannel = Resources.Load<GameObject>("UI/Pannel");
+            panel.damage = Resources.Load<GameObject>("UI/DamageText");
+            panel.heal = Resources.Load<GameObject>("UI/HealText");
         }
 
         /// <summary>
         /// The part every scene holds: the main camera, the UI root and GameBaseSystem with its dialogs.
         /// </summary>
-        static GameObject BuildCommon()
+        static Camera BuildCommon()
         {
             GameObject cam = new GameObject("Main Camera");
             cam.tag = "MainCamera";
             Camera camera = cam.AddComponent<Camera>();
             camera.orthographic = true;
+            // The main camera looks down on the map from CameraMgr's offset.
+            cam.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
 
             GameObject uiRoot = new GameObject("UIRoot");
             uiRoot.tag = "AttachUI";
 
+            // The UI has its own camera that stays still while the main camera follows the player.
+            Camera uiCamera = new GameObject("UI Camera").AddComponent<Camera>();
+            uiCamera.orthographic = true;
+            uiCamera.transform.SetParent(uiRoot.transform);
+
             GameObject root = new GameObject("GameBaseSystem");
-            root.SetActive(false);
             root.transform.SetParent(uiRoot.transform);
             GameBaseSystem system = root.AddComponent<GameBaseSystem>();
-            Wire(system, camera);
+            Wire(system, uiCamera);
 
             // A dialog starts closed; GameBaseSystem opens the one its state asks for.
             system.mainDlg.gameObject.SetActive(false);
             system.playDlg.gameObject.SetActive(false);
             system.userShopDlg.gameObject.SetActive(false);
             system.playDlg.joystick.gameObject.SetActive(false);
-            root.SetActive(true);
-            return root;
+            return uiCamera;
         }
 
         static T Add<T>(string _name) where T : Component
         {
-            GameObject obj = new GameObject(_name);
-            obj.SetActive(false);
-            T comp = obj.AddComponent<T>();
-            obj.SetActive(true);
-            return comp;
+            return new GameObject(_name).AddComponent<T>();
         }
 
-        static GameObject Prefab(string _name)
+        static GameObject BuildPannel()
+        {
+            GameObject obj = new GameObject("Pannel");
+            UIPanelEntity entity = obj.AddComponent<UIPanelEntity>();
+            entity.attach = new GameObject("attach");
+            entity.attach.transform.SetParent(obj.transform);
+            return obj;
+        }
+
+        static GameObject BuildPanelText(string _name)
         {
             GameObject obj = new GameObject(_name);
-            obj.SetActive(false);
-            obj.AddComponent<Text>();
+            obj.AddComponent<UIPanelText>().textShow = obj.AddComponent<Text>();
             return obj;
         }
 
         static GameObject BuildMsgBox()
         {
             GameObject obj = new GameObject("MsgBox");
-            obj.SetActive(false);
-            Wire(obj.AddComponent<UIMsgBox>(), Camera.main);
+            Wire(obj.AddComponent<UIMsgBox>(), null);
             return obj;
         }
 

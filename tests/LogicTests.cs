@@ -132,6 +132,7 @@ public class LogicTests
     public void BossAppearsAndTheLogicGoesBossThenPlay()
     {
         StartBossRun();
+        Assert.Equal("Boss", SceneManager.GetActiveScene().name);
         Assert.Equal(eLOGIC_STATE.boss, Logic.getLogicMgr.getCurState);
         MonsterEntity boss = Logic.getBossEntity as MonsterEntity;
         Assert.True(boss.isBoss);
@@ -198,6 +199,10 @@ public class LogicTests
         Assert.True(RunUntil(() => Logic.getLogicMgr.getCurState == eLOGIC_STATE.wave, 5));
         Assert.True(RunUntil(() => Logic.getLogicMgr.getCurState == eLOGIC_STATE.play, 120));
 
+        ObjectData tree = new ObjectData();
+        tree.tableIndex = 1;
+        tree.size = 0.7f;
+        XcSingleton<EntityMgr>.Instance.AddObjectEntity(tree, Logic.getPlayer.getMover.getPos, Quaternion.identity);
         AddMonster(41, 1.5f, Logic.getPlayer.getMover.getPos + new Vector3(1.5f, 0f, 0f));
         Assert.True(RunUntil(() => "Stage2" == SceneManager.GetActiveScene().name && EntityBase.IsLife(Logic.getPlayer), 300));
 
@@ -205,6 +210,7 @@ public class LogicTests
         Assert.Same(userData, Logic.getPlayer.getUserData);
         Assert.Equal(2, Logic.getPlayer.getUserData.expData.getlevel);
         Assert.Equal(1.7f, Logic.getPlayer.getModel.getOrgSize, 2);
+        Assert.Equal(1, Logic.getPlayer.getObjList.Find(o => null != o).getRecord.index);
     }
 
     [Fact]
@@ -212,6 +218,7 @@ public class LogicTests
     {
         StartBossRun();
         UIMiniMapDlg miniMap = MonoSingletonBase<UIPlayDlg>.Instance.miniMapDlg;
+        miniMap.AddMiniMapEntity(Logic.getBossEntity);
         Logic.getPlayer.getMover.SetPos(new Vector3(-25f, 0f, 8f));
         TestWorld.Frames(1);
 
@@ -220,6 +227,8 @@ public class LogicTests
         Vector3 expected = new Vector3(local.x, local.z, 0f).normalized * miniMap.ratio.x;
         Assert.True(miniMap.imgPlayer.activeSelf);
         Assert.True((miniMap.imgPlayer.transform.localPosition - expected).magnitude < 0.001f);
+        Transform marker = miniMap.transform.GetChild(miniMap.transform.childCount - 1);
+        Assert.True((marker.localPosition - new Vector3(local.x, local.z, 0f) * 0.1f).magnitude < 0.001f);
 
         Logic.getPlayer.getMover.SetPos(Logic.getBossEntity.getMover.getPos + new Vector3(1f, 0f, 0f));
         TestWorld.Frames(1);

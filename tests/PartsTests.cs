@@ -65,12 +65,6 @@ public class PartsTests
     {
         TestWorld.StartRun();
         UserEntity player = XcSingleton<GameLogicMgr>.Instance.getPlayer;
-        //TEMP
-        UnityHost.RegisterPrefab("T/pannel", () => { GameObject p = new GameObject("pannel"); UIPanelEntity e = p.AddComponent<UIPanelEntity>(); e.attach = new GameObject("attach"); e.attach.transform.SetParent(p.transform); return p; });
-        UnityHost.RegisterPrefab("T/dmg", () => { GameObject p = new GameObject("dmg"); UIPanelText e = p.AddComponent<UIPanelText>(); e.textShow = p.AddComponent<UnityEngine.UI.Text>(); return p; });
-        MonoSingletonBase<UIPanelMgr>.Instance.pannel = Resources.Load<GameObject>("T/pannel");
-        MonoSingletonBase<UIPanelMgr>.Instance.damage = Resources.Load<GameObject>("T/dmg");
-        MonoSingletonBase<UIPanelMgr>.Instance.heal = Resources.Load<GameObject>("T/dmg");
         UIPanelObject panel = UIPanelObject.CreateInstance(player);
         PanelDamageDataMgr numbers = new PanelDamageDataMgr(panel);
 
@@ -93,7 +87,6 @@ public class PartsTests
         Assert.Equal(new[] { "75", "5" }, texts.Select(_text => _text.textShow.text));
 
         TestWorld.Frames(40);
-        System.Console.WriteLine("DBG vis=" + panel.isVisible + " attach=" + panel.attach.activeSelf + " pos=" + player.transform.position + " cam=" + Camera.main.transform.position + " vp=" + Camera.main.WorldToViewportPoint(player.transform.position)+ " panelActive=" + panel.gameObject.activeInHierarchy + " hud=" + ((UIPanelEntity)panel).m_hud.position);
         Assert.All(texts, _text => Assert.False(_text.gameObject.activeSelf));
     }
 

@@ -12,7 +12,7 @@ using Xunit;
 /// </summary>
 public static class TestWorld
 {
-    static bool s_baked = false;
+    static string s_dataPath = null;
 
     public static void Reset()
     {
@@ -29,11 +29,20 @@ public static class TestWorld
         }
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Application.persistentDataPath);
-        if (!s_baked)
+        if (null == s_dataPath)
         {
+            // The sheets are baked once into a copy of Assets, so that runs beside each other don't share files.
+            string assets = Application.dataPath;
+            s_dataPath = Path.Combine(Path.GetTempPath(), "gameassets_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(s_dataPath, "Table"));
+            foreach (string sheet in Directory.GetFiles(Path.Combine(assets, "Table")))
+            {
+                File.Copy(sheet, Path.Combine(s_dataPath, "Table", Path.GetFileName(sheet)));
+            }
+            Application.dataPath = s_dataPath;
             TableMaker.BakeAll();
-            s_baked = true;
         }
+        Application.dataPath = s_dataPath;
     }
 
     /// <summary>

@@ -135,6 +135,18 @@ public class UiTests
     }
 
     [Fact]
+    public void AUsedCouponHidesTheCouponButton()
+    {
+        TestWorld.StartMain();
+        Main().btnCoupon.gameObject.SetActive(true);
+
+        ObscuredPrefs.SetBool("use_coupon", true);
+        TestWorld.Frames(1);
+
+        Assert.False(Main().btnCoupon.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void StoreButtonsLeaveNoAdsUnboughtWhileBillingAnswersUnpaid()
     {
         TestWorld.StartMain();
@@ -179,6 +191,7 @@ public class UiTests
         UIMsgBox box = XcSingleton<UIMsgBoxMgr>.Instance.OpenMsgBox(UIMsgBox.eBTN_TYPE.OK_BTN, "title", "text", () => isOk = true, null);
 
         Assert.Equal("AttachUI", box.transform.parent.tag);
+        Assert.True(box.gameObject.activeInHierarchy);
         Assert.Equal("text", box.text.text);
         Assert.Equal(XcSingleton<TableMgr>.Instance.stringTable.GetText(6), box.textBtnCenter.text);
         box.btnCenterOk.onClick.Invoke();

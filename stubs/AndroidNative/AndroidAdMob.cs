@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum GADBannerSize { BANNER, SMART_BANNER, MEDIUM_RECTANGLE, FULL_BANNER, LEADERBOARD }
+public enum GADBannerSize { SMART_BANNER }
 
 public interface GoogleMobileAdBanner
 {
@@ -21,16 +21,11 @@ public interface GoogleMobileAdInterface
     void ShowInterstitialAd();
 }
 
-/// <summary>A banner: on screen from its creation (it shows on load), until hidden.</summary>
+/// <summary>A banner: it shows on load, so it is on screen from its creation until hidden.</summary>
 public class AndroidADBanner : GoogleMobileAdBanner
 {
-    public bool ShowOnLoad { get; private set; } = true;
-    public bool IsOnScreen { get; private set; }
-
-    public AndroidADBanner()
-    {
-        IsOnScreen = ShowOnLoad;
-    }
+    public bool ShowOnLoad { get { return true; } }
+    public bool IsOnScreen { get; private set; } = true;
 
     public void Show()
     {

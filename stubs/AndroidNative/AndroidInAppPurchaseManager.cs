@@ -50,14 +50,11 @@ public class AndroidInAppPurchaseManager : SA.Common.Pattern.Singleton<AndroidIn
     public static event Action<BillingResult> ActionBillingSetupFinished;
     public static event Action<BillingResult> ActionRetrieveProducsFinished;
 
-    List<string> m_products = new List<string>();
-
     /// <summary>What the account owns: nothing, unless a test owns a product.</summary>
     public AndroidInventory Inventory { get; private set; } = new AndroidInventory();
 
     public void AddProduct(string _sku)
     {
-        if (!m_products.Contains(_sku)) m_products.Add(_sku);
     }
 
     /// <summary>Setup succeeds with the products asked for.</summary>

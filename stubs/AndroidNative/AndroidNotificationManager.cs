@@ -1,5 +1,4 @@
 // Stands in for the Android Native plug-in's local notifications (AndroidNotificationManager): kept in a list, never fired.
-using System;
 using System.Collections.Generic;
 
 public class LocalNotificationTemplate
@@ -7,14 +6,12 @@ public class LocalNotificationTemplate
     public int Id { get; private set; }
     public string Title { get; private set; }
     public string Message { get; private set; }
-    public DateTime FireDate { get; private set; }
 
-    public LocalNotificationTemplate(int _id, string _title, string _message, DateTime _fireDate)
+    public LocalNotificationTemplate(int _id, string _title, string _message)
     {
         Id = _id;
         Title = _title;
         Message = _message;
-        FireDate = _fireDate;
     }
 }
 
@@ -28,7 +25,7 @@ public class AndroidNotificationManager : SA.Common.Pattern.Singleton<AndroidNot
     public int ScheduleLocalNotification(string _title, string _message, int _seconds)
     {
         m_lastId++;
-        LocalNotifications.Add(new LocalNotificationTemplate(m_lastId, _title, _message, DateTime.Now.AddSeconds(_seconds)));
+        LocalNotifications.Add(new LocalNotificationTemplate(m_lastId, _title, _message));
         return m_lastId;
     }
 

@@ -1,4 +1,4 @@
-// Stands in for the Android Native plug-in's device callbacks (UnitySendMessage from Java): they arrive a frame later.
+// Stands in for the plug-ins' asynchronous answers (Android Native's callbacks from Java, Unity IAP's store answers): they arrive a frame later.
 using System;
 using System.Collections.Generic;
 

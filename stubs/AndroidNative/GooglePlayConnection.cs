@@ -1,7 +1,7 @@
 // Stands in for the Android Native plug-in's Google Play sign-in (GooglePlayConnection): signs in at once as a local player.
 using System;
 
-public enum GPConnectionState { STATE_UNCONFIGURED, STATE_DISCONNECTED, STATE_CONNECTING, STATE_CONNECTED }
+public enum GPConnectionState { STATE_DISCONNECTED, STATE_CONNECTED }
 
 public class GooglePlayConnectionResult
 {

@@ -2,9 +2,9 @@
 using System;
 using System.Collections.Generic;
 
-public enum GPBoardTimeSpan { ALL_TIME, TODAY, WEEK }
-public enum GPCollectionType { GLOBAL, FRIENDS }
-public enum GPAchievementState { STATE_UNLOCKED = 0, STATE_REVEALED = 1, STATE_HIDDEN = 2 }
+public enum GPBoardTimeSpan { ALL_TIME }
+public enum GPCollectionType { GLOBAL }
+public enum GPAchievementState { STATE_UNLOCKED = 0, STATE_REVEALED = 1 }
 
 public class GooglePlayResult
 {
@@ -62,7 +62,7 @@ public class GPLeaderBoard
 public class GPAchievement
 {
     public string Id { get; private set; }
-    public GPAchievementState State { get; set; }
+    public GPAchievementState State { get; private set; }
 
     public GPAchievement(string _id, GPAchievementState _state)
     {
@@ -93,13 +93,13 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
     public GPLeaderBoard GetLeaderBoard(string _leaderboardId)
     {
         GPLeaderBoard board;
-        return m_boards.TryGetValue(_leaderboardId ?? string.Empty, out board) ? board : null;
+        return m_boards.TryGetValue(_leaderboardId, out board) ? board : null;
     }
 
     GPLeaderBoard Board(string _leaderboardId)
     {
-        if (null == GetLeaderBoard(_leaderboardId)) m_boards[_leaderboardId ?? string.Empty] = new GPLeaderBoard();
-        return GetLeaderBoard(_leaderboardId);
+        if (!m_boards.ContainsKey(_leaderboardId)) m_boards[_leaderboardId] = new GPLeaderBoard();
+        return m_boards[_leaderboardId];
     }
 
     /// <summary>Keeps the score when it beats the held one, as a leaderboard does.</summary>

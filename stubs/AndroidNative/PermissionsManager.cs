@@ -2,16 +2,10 @@
 using System;
 using System.Collections.Generic;
 
-public enum AN_Permission { WRITE_EXTERNAL_STORAGE, READ_EXTERNAL_STORAGE, ACCESS_FINE_LOCATION, CAMERA }
+public enum AN_Permission { WRITE_EXTERNAL_STORAGE }
 
 public class AN_GrantPermissionsResult
 {
-    public List<AN_Permission> Granted { get; private set; }
-
-    public AN_GrantPermissionsResult(List<AN_Permission> _granted)
-    {
-        Granted = _granted;
-    }
 }
 
 public class PermissionsManager : SA.Common.Pattern.Singleton<PermissionsManager>
@@ -32,7 +26,6 @@ public class PermissionsManager : SA.Common.Pattern.Singleton<PermissionsManager
         {
             if (!m_granted.Contains(permission)) m_granted.Add(permission);
         }
-        AN_GrantPermissionsResult result = new AN_GrantPermissionsResult(new List<AN_Permission>(_permissions));
-        AN_Callbacks.Later(() => { if (null != ActionPermissionsRequestCompleted) ActionPermissionsRequestCompleted(result); });
+        AN_Callbacks.Later(() => { if (null != ActionPermissionsRequestCompleted) ActionPermissionsRequestCompleted(new AN_GrantPermissionsResult()); });
     }
 }

@@ -5,10 +5,10 @@ using UnityEngine.Purchasing.Extension;
 
 namespace UnityEngine.Purchasing
 {
-    public enum FakeStoreUIMode { Default, StandardUser, DeveloperUser }
-    public enum AndroidStore { GooglePlay, AmazonAppStore, SamsungApps, NotSpecified }
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum SamsungAppsMode { Production, AlwaysSucceed, AlwaysFail }
+    public enum FakeStoreUIMode { StandardUser }
+    public enum AndroidStore { GooglePlay, SamsungApps }
+    public enum ProductType { NonConsumable }
+    public enum SamsungAppsMode { AlwaysSucceed }
 
     public class StandardPurchasingModule : IPurchasingModule
     {
