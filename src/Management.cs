@@ -2,6 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 /// <summary>
 /// Base of the saved data. WriteData puts the values into m_dataList and ReadData takes them back
@@ -39,7 +41,7 @@ public class Management
     {
         WriteData();
         Directory.CreateDirectory( Application.persistentDataPath );
-        File.WriteAllText( GetPath( _name ), JsonUtil.Serialize( m_dataList ) );
+        File.WriteAllText( GetPath( _name ), JsonConvert.SerializeObject( m_dataList ) );
     }
 
     /// <summary>
@@ -56,7 +58,7 @@ public class Management
 
         try
         {
-            m_dataList = (Dictionary<string, object>)JsonUtil.Deserialize( File.ReadAllText( path ) );
+            m_dataList = (Dictionary<string, object>)ToPlain( JToken.Parse( File.ReadAllText( path ) ) );
             ReadData();
         }
         catch ( System.Exception e )
@@ -88,6 +90,32 @@ public class Management
             }
         }
         return list;
+    }
+
+    /// <summary>
+    /// Objects become string-keyed dictionaries, arrays ArrayLists, integers boxed long.
+    /// </summary>
+    static object ToPlain( JToken _token )
+    {
+        if ( _token is JObject )
+        {
+            Dictionary<string, object> dic = new Dictionary<string, object>();
+            foreach ( JProperty property in ( (JObject)_token ).Properties() )
+            {
+                dic[property.Name] = ToPlain( property.Value );
+            }
+            return dic;
+        }
+        if ( _token is JArray )
+        {
+            ArrayList list = new ArrayList();
+            foreach ( JToken item in _token )
+            {
+                list.Add( ToPlain( item ) );
+            }
+            return list;
+        }
+        return ( (JValue)_token ).Value;
     }
 
     static string GetPath( string _name )

@@ -1,76 +1,17 @@
 using System.Collections.Generic;
-using System.IO;
 
 /// <summary>
-/// Object records keyed by index and kept sorted by it, loaded from a binary resource file or from
-/// sheet rows. The first record with a given index wins.
+/// Object records keyed by index.
 /// </summary>
-public class ObjectTable
+public class ObjectTable : EntityTable<ObjectRecord>
 {
-    SortedDictionary<int, ObjectRecord> m_recordList = new SortedDictionary<int, ObjectRecord>();
-
     public ObjectTable( string _filename )
+        : base( _filename, br => new ObjectRecord( br ) )
     {
-        GarderioUtil.ReadResFile( _filename, ReadDataDelegate );
     }
 
     public ObjectTable( List<Dictionary<string, string>> _data )
+        : base( _data, data => new ObjectRecord( data ) )
     {
-        foreach ( Dictionary<string, string> data in _data )
-        {
-            AddRecord( new ObjectRecord( data ) );
-        }
-    }
-
-    public SortedDictionary<int, ObjectRecord> getRecordList
-    {
-        get { return m_recordList; }
-    }
-
-    protected void AddRecord( ObjectRecord _record )
-    {
-        if ( null == _record || m_recordList.ContainsKey( _record.index ) )
-        {
-            return;
-        }
-        m_recordList.Add( _record.index, _record );
-    }
-
-    public void WriteTable( string _filename )
-    {
-        GarderioUtil.WriteResFile( _filename, WriteDataDelegate );
-    }
-
-    /// <summary>
-    /// Layout is an Int32 record count followed by that many records.
-    /// </summary>
-    public void ReadDataDelegate( BinaryReader br )
-    {
-        int count = br.ReadInt32();
-        for ( int i = 0; i < count; ++i )
-        {
-            AddRecord( new ObjectRecord( br ) );
-        }
-    }
-
-    public void WriteDataDelegate( BinaryWriter bw )
-    {
-        bw.Write( m_recordList.Count );
-        foreach ( KeyValuePair<int, ObjectRecord> item in m_recordList )
-        {
-            item.Value.Write( bw );
-        }
-    }
-
-    /// <summary>
-    /// Returns null for an unknown index.
-    /// </summary>
-    public ObjectRecord GetRecord( int _index )
-    {
-        if ( !m_recordList.ContainsKey( _index ) )
-        {
-            return null;
-        }
-        return m_recordList[_index];
     }
 }
