@@ -125,6 +125,9 @@ public class LogicTests
         Assert.Equal(1, Data.play_total_count);
         Assert.True(Data.getBaseScore >= 7);
         Assert.Equal(Data.getScore, Data.getBaseScore);
+        GameInfoMgr saved = new GameInfoMgr();
+        saved.LoadData();
+        Assert.Equal(Data.getBaseScore, saved.gameData.getBaseScore);
         Assert.Contains(XcSingleton<GameSystemMgr>.Instance.getState, new[] { GameSystemMgr.eSTATE.main, GameSystemMgr.eSTATE.select });
     }
 

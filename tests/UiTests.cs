@@ -9,7 +9,7 @@ using Xunit;
 /// </summary>
 public class UiTests
 {
-    static UIMainDlg Main() { return MonoSingletonBase<GameBaseSystem>.Instance.mainDlg; }
+    static UIMainDlg MainDlg() { return MonoSingletonBase<GameBaseSystem>.Instance.mainDlg; }
     static GameData Data() { return XcSingleton<GameInfoMgr>.Instance.gameData; }
 
     static long SavedGold()
@@ -38,26 +38,26 @@ public class UiTests
 
         Assert.Equal(GameSystemMgr.eSTATE.select, XcSingleton<GameSystemMgr>.Instance.getState);
         Assert.True(system.userShopDlg.isOpenDlg);
-        Assert.False(Main().isOpenDlg);
+        Assert.False(MainDlg().isOpenDlg);
 
         TestWorld.Click("btnBack");
         Assert.Equal(GameSystemMgr.eSTATE.main, XcSingleton<GameSystemMgr>.Instance.getState);
-        Assert.True(Main().isOpenDlg);
+        Assert.True(MainDlg().isOpenDlg);
     }
 
     [Fact]
     public void ClosingTheTutorialKeepsItClosedOnTheNextMainMenu()
     {
         TestWorld.StartMain();
-        Assert.True(Main().tutorialDlg.isOpenDlg);
+        Assert.True(MainDlg().tutorialDlg.isOpenDlg);
 
-        Main().tutorialDlg.btnClose.onClick.Invoke();
-        Main().Open();
+        MainDlg().tutorialDlg.btnClose.onClick.Invoke();
+        MainDlg().Open();
 
-        Assert.False(Main().tutorialDlg.isOpenDlg);
+        Assert.False(MainDlg().tutorialDlg.isOpenDlg);
         Assert.False(ObscuredPrefs.GetBool("tutorial_show", true));
-        Main().btnTutorial.onClick.Invoke();
-        Assert.True(Main().tutorialDlg.isOpenDlg);
+        MainDlg().btnTutorial.onClick.Invoke();
+        Assert.True(MainDlg().tutorialDlg.isOpenDlg);
     }
 
     [Fact]
@@ -65,11 +65,11 @@ public class UiTests
     {
         TestWorld.StartMain();
 
-        Main().toggleSound.isOn = false;
+        MainDlg().toggleSound.isOn = false;
         Assert.Equal(0f, new SoundMgr().getBgmVolume);
         Assert.Equal(0f, new SoundMgr().getEffectSoundVolume);
 
-        Main().toggleSound.isOn = true;
+        MainDlg().toggleSound.isOn = true;
         Assert.Equal(0.3f, new SoundMgr().getBgmVolume);
         Assert.Equal(1f, new SoundMgr().getEffectSoundVolume);
     }
@@ -78,13 +78,13 @@ public class UiTests
     public void RewardButtonGivesThirtySavedGoldAndHides()
     {
         TestWorld.StartMain();
-        Main().btnUnityAd.gameObject.SetActive(true);
+        MainDlg().btnUnityAd.gameObject.SetActive(true);
 
-        Main().btnUnityAd.onClick.Invoke();
+        MainDlg().btnUnityAd.onClick.Invoke();
 
         Assert.Equal(30L, Data().getGold);
         Assert.Equal(30L, SavedGold());
-        Assert.False(Main().btnUnityAd.gameObject.activeSelf);
+        Assert.False(MainDlg().btnUnityAd.gameObject.activeSelf);
     }
 
     [Fact]
@@ -92,10 +92,10 @@ public class UiTests
     {
         TestWorld.StartMain();
 
-        Main().btnReview.onClick.Invoke();
+        MainDlg().btnReview.onClick.Invoke();
 
         Assert.Contains(XcSingleton<GameInfoMgr>.Instance.GetReviewURL(), Application.openedURLs);
-        Assert.False(Main().btnReview.gameObject.activeSelf);
+        Assert.False(MainDlg().btnReview.gameObject.activeSelf);
         Assert.False(ObscuredPrefs.GetBool("review", true));
     }
 
@@ -104,12 +104,12 @@ public class UiTests
     {
         TestWorld.StartMain();
 
-        Main().btnBoss.onClick.Invoke();
-        Assert.True(Main().bossTutorialDlg.isOpenDlg);
+        MainDlg().btnBoss.onClick.Invoke();
+        Assert.True(MainDlg().bossTutorialDlg.isOpenDlg);
         Assert.True(ObscuredPrefs.GetBool("show_boss", false));
 
         Data().bossList.Add(1);
-        Main().btnBoss.onClick.Invoke();
+        MainDlg().btnBoss.onClick.Invoke();
         TestWorld.Frames(2);
         Assert.Equal(XcSingleton<TableMgr>.Instance.mapTable.GetRecord(GameBaseMgr.BOSS_MAP_IDX).strPath, SceneManager.GetActiveScene().name);
     }
@@ -118,16 +118,16 @@ public class UiTests
     public void EscapeClosesTheCouponThenTheQuitDialogElseCallsTheExit()
     {
         TestWorld.StartMain();
-        Main().tutorialDlg.Close();
-        Main().btnCoupon.onClick.Invoke();
-        Main().quitDlg.Open();
+        MainDlg().tutorialDlg.Close();
+        MainDlg().btnCoupon.onClick.Invoke();
+        MainDlg().quitDlg.Open();
 
         PressKey(KeyCode.Escape);
-        Assert.False(Main().couponDlg.isOpenDlg);
-        Assert.True(Main().quitDlg.isOpenDlg);
+        Assert.False(MainDlg().couponDlg.isOpenDlg);
+        Assert.True(MainDlg().quitDlg.isOpenDlg);
 
         PressKey(KeyCode.Escape);
-        Assert.False(Main().quitDlg.isOpenDlg);
+        Assert.False(MainDlg().quitDlg.isOpenDlg);
 
         AndroidJavaObject.calls.Clear();
         PressKey(KeyCode.Escape);
@@ -138,12 +138,12 @@ public class UiTests
     public void AUsedCouponHidesTheCouponButton()
     {
         TestWorld.StartMain();
-        Main().btnCoupon.gameObject.SetActive(true);
+        MainDlg().btnCoupon.gameObject.SetActive(true);
 
         ObscuredPrefs.SetBool("use_coupon", true);
         TestWorld.Frames(1);
 
-        Assert.False(Main().btnCoupon.gameObject.activeSelf);
+        Assert.False(MainDlg().btnCoupon.gameObject.activeSelf);
     }
 
     [Fact]
@@ -151,9 +151,9 @@ public class UiTests
     {
         TestWorld.StartMain();
 
-        Main().btnNoShowAd.onClick.Invoke();
-        Main().btnInappReset.onClick.Invoke();
-        Main().btnAchievement.onClick.Invoke();
+        MainDlg().btnNoShowAd.onClick.Invoke();
+        MainDlg().btnInappReset.onClick.Invoke();
+        MainDlg().btnAchievement.onClick.Invoke();
 
         Assert.False(InappMgr.Instance.IsHaveInven(0));
     }
@@ -326,21 +326,21 @@ public class UiTests
     public void GiveGoldShowsOnlyAfterFiveCountedPlaysAndPaysOnce()
     {
         TestWorld.StartMain();
-        Main().Open();
+        MainDlg().Open();
 
         Data().SetPlayCount(4);
-        Main().Open();
-        Assert.False(Main().btnGiveGold_playcount.gameObject.activeSelf);
+        MainDlg().Open();
+        Assert.False(MainDlg().btnGiveGold_playcount.gameObject.activeSelf);
 
         Data().SetPlayCount(5);
-        Main().Open();
-        Assert.True(Main().btnGiveGold_playcount.gameObject.activeSelf);
-        Assert.Equal(GameDefine.giveGold.ToString(), Main().textGiveGold_playcount.text);
+        MainDlg().Open();
+        Assert.True(MainDlg().btnGiveGold_playcount.gameObject.activeSelf);
+        Assert.Equal(GameDefine.giveGold.ToString(), MainDlg().textGiveGold_playcount.text);
 
-        Main().btnGiveGold_playcount.onClick.Invoke();
+        MainDlg().btnGiveGold_playcount.onClick.Invoke();
         Assert.Equal(GameDefine.giveGold, SavedGold());
         Assert.Equal(0, Data().getPlayCount);
-        Assert.False(Main().btnGiveGold_playcount.gameObject.activeSelf);
+        Assert.False(MainDlg().btnGiveGold_playcount.gameObject.activeSelf);
     }
 
     [Fact]
