@@ -71,7 +71,12 @@ namespace Example
                 case "toggle":
                     return SetToggle(w[1], w.Length > 2 && w[2] == "on");
                 case "key":
-                    Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));
+                    KeyCode key;
+                    if (!Enum.TryParse(w[1], true, out key))
+                    {
+                        return "unknown key " + w[1];
+                    }
+                    Input.SetKeyDown(key);
                     UnityHost.Frame(Step);
                     return "key " + w[1];
                 case "drag":
@@ -154,6 +159,8 @@ namespace Example
             if (null != logic.getLogicMgr && null != logic.getMapRecord && XcSingleton<GameSystemMgr>.Instance.getState == GameSystemMgr.eSTATE.play)
             {
                 sb.AppendLine("logic: " + logic.getLogicMgr.getCurState + "  map: " + logic.getMapRecord.index
+                    + "  wave: " + logic.getWaveIdx + "  camera: " + (null == Camera.main ? "none" : Camera.main.orthographicSize
+                    + string.Format(" at ({0:0.0}, {1:0.0})", Camera.main.transform.position.x, Camera.main.transform.position.z))
                     + (logic.isPause ? "  (paused)" : ""));
             }
 

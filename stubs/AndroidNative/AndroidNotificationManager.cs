@@ -4,13 +4,11 @@ using System.Collections.Generic;
 public class LocalNotificationTemplate
 {
     public int Id { get; private set; }
-    public string Title { get; private set; }
     public string Message { get; private set; }
 
     public LocalNotificationTemplate(int _id, string _title, string _message)
     {
         Id = _id;
-        Title = _title;
         Message = _message;
     }
 }

@@ -7,8 +7,6 @@ public enum AndroidDialogResult { YES, NO, CLOSED }
 
 public class BaseAndroidPopup : MonoBehaviour
 {
-    public string title;
-    public string message;
     public AndroidDialogResult answer = AndroidDialogResult.NO;
 
     public event Action<AndroidDialogResult> ActionComplete;
@@ -18,8 +16,6 @@ public class BaseAndroidPopup : MonoBehaviour
         GameObject obj = new GameObject(typeof(T).Name);
         UnityEngine.Object.DontDestroyOnLoad(obj);
         T popup = obj.AddComponent<T>();
-        popup.title = _title;
-        popup.message = _message;
         return popup;
     }
 

@@ -56,35 +56,10 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return Keys.ContainsKey(_key);
         }
 
-        public static void DeleteKey(string _key)
-        {
-            Keys.Remove(_key);
-        }
-
-        public static void DeleteAll()
-        {
-            Keys.Clear();
-        }
-
-        public static string GetString(string _key, string _defaultValue = "")
-        {
-            return Get(_key) ?? _defaultValue;
-        }
-
-        public static void SetString(string _key, string _value)
-        {
-            Set(_key, _value);
-        }
-
         public static int GetInt(string _key, int _defaultValue = 0)
         {
             int value;
             return int.TryParse(Get(_key), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : _defaultValue;
-        }
-
-        public static void SetInt(string _key, int _value)
-        {
-            Set(_key, _value.ToString(CultureInfo.InvariantCulture));
         }
 
         public static long GetLong(string _key, long _defaultValue = 0)

@@ -19,10 +19,5 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         {
             return null == _value ? null : _value.m_value;
         }
-
-        public override string ToString()
-        {
-            return m_value;
-        }
     }
 }

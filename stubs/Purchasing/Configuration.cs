@@ -24,27 +24,20 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id { get; private set; }
-        public ProductType type { get; private set; }
 
         public ProductDefinition(string _id, ProductType _type)
         {
             id = _id;
-            type = _type;
         }
     }
 
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    public class IDs : IEnumerable
     {
         List<KeyValuePair<string, string>> m_ids = new List<KeyValuePair<string, string>>();
 
         public void Add(string _id, params string[] _stores)
         {
             foreach (string store in _stores) m_ids.Add(new KeyValuePair<string, string>(store, _id));
-        }
-
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator()
-        {
-            return m_ids.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

@@ -9,8 +9,6 @@ namespace UnityEngine
     {
         private readonly byte[] m_bytes;
 
-        public TextAsset() : this(new byte[0]) { }
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? "")) { }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
         public byte[] bytes { get { return (byte[])m_bytes.Clone(); } }
@@ -24,8 +22,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
             }
         }
-
-        public override string ToString() { return text; }
     }
 
     /// <summary>A blank sound: no samples; an AudioSource "plays" it for length seconds (1 unless set).</summary>
@@ -59,18 +55,8 @@ namespace UnityEngine
         private readonly Dictionary<string, Texture> m_textures = new Dictionary<string, Texture>();
 
         public Material() { }
-        public Material(Material source)
-        {
-            name = source.name;
-            renderQueue = source.renderQueue;
-            color = source.color;
-            foreach (KeyValuePair<string, Texture> p in source.m_textures)
-                m_textures[p.Key] = p.Value;
-        }
 
         public int renderQueue { get; set; } = 2000;
-        public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public void SetTexture(string name, Texture value) { m_textures[name] = value; }
         public Texture GetTexture(string name) { return m_textures.TryGetValue(name, out Texture t) ? t : null; }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's coroutines and yield instructions (Coroutine, WaitForSeconds, WaitForEndOfFrame...; Unity is not rebuilt; see README).
+// Stand-in for UnityEngine's coroutines (Coroutine, WaitForEndOfFrame; Unity is not rebuilt; see README).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,43 +16,12 @@ namespace UnityEngine
         internal bool m_done;
         internal object m_wait;  // what it last yielded
         internal int m_frame;    // the frame it yielded in
-        internal float m_until;  // WaitForSeconds: the game time to resume at
 
         internal Coroutine() { }
     }
 
-    /// <summary>Resumes once that many seconds of game time (scaled by timeScale) have passed, at the earliest next frame.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float m_seconds;
-        public WaitForSeconds(float seconds) { m_seconds = seconds; }
-    }
-
     /// <summary>Resumes at the end of the frame, after LateUpdate.</summary>
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    /// <summary>A yield that waits while keepWaiting is true (checked once a frame).</summary>
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-        public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
-        public override bool keepWaiting { get { return !m_predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-        public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
-        public override bool keepWaiting { get { return m_predicate(); } }
-    }
 
     internal static partial class Engine
     {
@@ -122,8 +91,6 @@ namespace UnityEngine
                 }
                 co.m_wait = y;
                 co.m_frame = Time.frameCount;
-                if (y is WaitForSeconds w)
-                    co.m_until = Time.time + w.m_seconds;
                 return;
             }
         }
@@ -136,8 +103,6 @@ namespace UnityEngine
             {
                 case WaitForEndOfFrame _:
                     return false;
-                case WaitForSeconds _:
-                    return Time.time >= co.m_until;
                 case Coroutine other:
                     return other.m_done;
                 default:
@@ -150,7 +115,7 @@ namespace UnityEngine
             return Object.IsAlive(co.m_owner) && co.m_owner.m_gameObject.activeInHierarchy;
         }
 
-        /// <summary>After Update: resumes routines waiting on null, WaitForSeconds or another coroutine.</summary>
+        /// <summary>After Update: resumes routines waiting on null or another coroutine.</summary>
         internal static void RunCoroutines()
         {
             foreach (Coroutine co in coroutines.ToArray())

@@ -489,7 +489,6 @@ namespace UnityEngine
         // ---------------------------------------------------------------- scenes
 
         internal static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
-        internal static readonly List<string> sceneOrder = new List<string>();
         internal static string activeScene = "";
         internal static string pendingScene;
         internal static bool justLoaded;

@@ -12,9 +12,6 @@ namespace UnityEngine.Events
         protected readonly List<Delegate> m_calls = new List<Delegate>();
 
         public void RemoveAllListeners() { m_calls.Clear(); }
-
-        /// <summary>The number of listeners added in code.</summary>
-        public int listenerCount { get { return m_calls.Count; } }
     }
 
     /// <summary>Invoke calls every listener in the order added; a listener's exception goes to the caller.</summary>
@@ -22,7 +19,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
 
         public void Invoke()
         {
@@ -35,7 +31,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_calls.Remove(call); }
 
         public void Invoke(T0 arg0)
         {

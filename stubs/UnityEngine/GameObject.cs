@@ -17,8 +17,6 @@ namespace UnityEngine
         private string m_tag = "Untagged";
         private int m_layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -135,32 +133,11 @@ namespace UnityEngine
                     list.Add(t);
         }
 
-        /// <summary>The first active scene object of that name; a name with '/' is a path from a root.</summary>
-        public static GameObject Find(string name)
-        {
-            if (string.IsNullOrEmpty(name))
-                return null;
-            string[] parts = name.Trim('/').Split('/');
-            foreach (GameObject go in Engine.objects.ToArray())
-            {
-                if (!IsAlive(go) || !go.activeInHierarchy || go.name != parts[0])
-                    continue;
-                if (parts.Length == 1)
-                    return go;
-                Transform t = go.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
-                if (t != null && t.gameObject.activeInHierarchy)
-                    return t.gameObject;
-            }
-            return null;
-        }
-
         public static GameObject FindWithTag(string tag)
         {
             GameObject[] all = FindGameObjectsWithTag(tag);
             return all.Length > 0 ? all[0] : null;
         }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {

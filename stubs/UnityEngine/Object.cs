@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Object (fake null, Destroy, Instantiate, DontDestroyOnLoad, Find) and its attributes (Unity is not rebuilt; see README).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -58,15 +57,8 @@ namespace UnityEngine
 
         public override int GetHashCode() { return GetInstanceID(); }
 
-        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-
         /// <summary>Destroys at the end of the frame (OnDisable, OnDestroy run then).</summary>
         public static void Destroy(Object obj) { Engine.QueueDestroy(obj, 0f); }
-
-        /// <summary>Destroys once t seconds of game time have passed.</summary>
-        public static void Destroy(Object obj, float t) { Engine.QueueDestroy(obj, t); }
-
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         [Obsolete("use Object.Destroy")]
         public static void DestroyObject(Object obj) { Destroy(obj); }
@@ -86,64 +78,11 @@ namespace UnityEngine
             return Engine.Clone(original, null, false, position, rotation);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Engine.Clone(original, parent, false, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, parent, false, null, null); }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Engine.Clone(original, parent, instantiateInWorldSpace, null, null);
-        }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-
-        /// <summary>The first component of type T on an active scene object, or null.</summary>
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in FindObjectsOfType(type))
-                return o;
-            return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> list = new List<T>();
-            foreach (Object o in FindObjectsOfType(typeof(T)))
-                list.Add((T)o);
-            return list.ToArray();
-        }
-
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> list = new List<Object>();
-            foreach (GameObject go in Engine.objects.ToArray())
-            {
-                if (!IsAlive(go) || !go.activeInHierarchy)
-                    continue;
-                if (type.IsInstanceOfType(go))
-                    list.Add(go);
-                foreach (Component c in go.m_components)
-                    if (type.IsInstanceOfType(c))
-                        list.Add(c);
-            }
-            return list.ToArray();
         }
     }
 
@@ -151,16 +90,12 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
-
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
     {
-        public AddComponentMenu(string menuName) { componentMenu = menuName; }
-        public string componentMenu { get; private set; }
+        public AddComponentMenu(string menuName) { }
     }
 }

@@ -4,10 +4,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        /// <summary>The order in which the host registered the scene, -1 when none is loaded.</summary>
-        public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return !string.IsNullOrEmpty(name); } }
-        public bool IsValid() { return isLoaded; }
     }
 
     public static class SceneManager
@@ -22,7 +18,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { name = Engine.activeScene, buildIndex = Engine.sceneOrder.IndexOf(Engine.activeScene) };
+            return new Scene { name = Engine.activeScene };
         }
     }
 }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -10,22 +9,17 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         /// <summary>Game time since the last scene load; 0 in the first frame after the load.</summary>
         public static float timeSinceLevelLoad { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = timeSinceLevelLoad = 0f;
+            deltaTime = time = timeSinceLevelLoad = 0f;
             frameCount = 0;
             timeScale = 1f;
-            fixedDeltaTime = 0.02f;
         }
     }
 
@@ -44,14 +38,11 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; } = true;
         public static int touchCount { get { return s_touches.Length; } }
         public static Touch GetTouch(int index) { return s_touches[index]; }
-        public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
 
         public static bool GetMouseButton(int button) { return Valid(button) && s_button[button]; }
         public static bool GetMouseButtonDown(int button) { return Valid(button) && s_button[button] && !s_buttonBefore[button]; }
         public static bool GetMouseButtonUp(int button) { return Valid(button) && !s_button[button] && s_buttonBefore[button]; }
         public static bool GetKeyDown(KeyCode key) { return s_keys.Contains(key); }
-        public static bool GetKey(KeyCode key) { return s_keys.Contains(key); }
-        public static bool anyKeyDown { get { return s_keys.Count > 0 || GetMouseButtonDown(0) || GetMouseButtonDown(1) || GetMouseButtonDown(2); } }
 
         private static bool Valid(int button) { return button >= 0 && button < 3; }
 
@@ -92,8 +83,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The device. platform is Android unless the host sets it (the game is an Android game); OpenURL and
-    /// Quit are recorded in openedURLs and quitRequested.
+    /// The device. platform is Android unless the host sets it (the game is an Android game); OpenURL is
+    /// recorded in openedURLs.
     /// </summary>
     public static class Application
     {
@@ -101,13 +92,8 @@ namespace UnityEngine
         private static string s_persistentDataPath;
 
         public static readonly List<string> openedURLs = new List<string>();
-        public static bool quitRequested { get; private set; }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static string version { get; set; } = "1.0";
 
         /// <summary>
         /// The project's Assets folder: unless set, the first folder holding Assets/Table found walking up
@@ -133,7 +119,6 @@ namespace UnityEngine
         }
 
         public static void OpenURL(string url) { openedURLs.Add(url); }
-        public static void Quit() { quitRequested = true; }
 
         private static string FindAssets()
         {
@@ -147,7 +132,6 @@ namespace UnityEngine
         internal static void Reset()
         {
             openedURLs.Clear();
-            quitRequested = false;
             platform = RuntimePlatform.Android;
             systemLanguage = SystemLanguage.English;
         }
@@ -171,21 +155,9 @@ namespace UnityEngine
     /// </summary>
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
-
         public static void Log(object message) { UnityHost.AddLog("Log: " + message, false); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { UnityHost.AddLog("Warning: " + message, false); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { UnityHost.AddLog("Error: " + message, true); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-        public static void LogException(Exception exception) { UnityHost.AddLog("Exception: " + exception, true); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     /// <summary>
@@ -240,19 +212,12 @@ namespace UnityEngine
                     return new TextAsset(File.ReadAllBytes(basePath + ext)) { name = Path.GetFileName(basePath) };
             return null;
         }
-
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     /// <summary>No physics engine: rays hit nothing (trigger messages are sent by the frame loop, see UnityHost).</summary>
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-        public static bool Raycast(Ray ray) { return false; }
-        public static RaycastHit[] RaycastAll(Ray ray) { return new RaycastHit[0]; }
     }
 
     /// <summary>Editor drawing: nothing is drawn.</summary>
@@ -260,10 +225,6 @@ namespace UnityEngine
     {
         public static Color color { get; set; } = Color.white;
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-        public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawCube(Vector3 center, Vector3 size) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
     /// <summary>Unity 5's UnityEngine.Profiler (uint results): the managed memory the .NET runtime reports.</summary>

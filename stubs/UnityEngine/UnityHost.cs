@@ -10,7 +10,7 @@ namespace UnityEngine
     /// builders, runs frames, resets the world.
     /// One frame, in order: time advances; a scene load asked for between frames happens; due timed
     /// Destroys are queued; Start for scripts that have not started; trigger messages (the physics step
-    /// comes before Update, as in Unity); Update; coroutines (null, WaitForSeconds, another coroutine);
+    /// comes before Update, as in Unity); Update; coroutines (null, another coroutine);
     /// LateUpdate; WaitForEndOfFrame coroutines; Destroys take effect (OnDisable, OnDestroy); a scene
     /// load asked for during the frame happens; input of the frame is spent.
     /// Exceptions thrown by scripts are caught (as Unity logs them) and kept in Errors.
@@ -20,7 +20,7 @@ namespace UnityEngine
         /// <summary>Every Debug line (Log, Warning, Error, Exception), the last 2000 kept.</summary>
         public static readonly List<string> Log = new List<string>();
 
-        /// <summary>Every Debug.LogError / LogException and every exception a script threw in a message, coroutine or trigger (the last 2000).</summary>
+        /// <summary>Every Debug.LogError and every exception a script threw in a message, coroutine or trigger (the last 2000).</summary>
         public static readonly List<string> Errors = new List<string>();
 
         /// <summary>When set, Debug.Log lines are also written here (errors always go to standard error).</summary>
@@ -32,8 +32,6 @@ namespace UnityEngine
         /// </summary>
         public static void RegisterScene(string name, Action builder)
         {
-            if (!Engine.sceneBuilders.ContainsKey(name))
-                Engine.sceneOrder.Add(name);
             Engine.sceneBuilders[name] = builder;
         }
 
@@ -49,18 +47,10 @@ namespace UnityEngine
             Engine.ForgetPrefab(path);
         }
 
-        /// <summary>Forgets every registered scene and prefab builder.</summary>
-        public static void ClearBuilders()
-        {
-            Engine.sceneBuilders.Clear();
-            Engine.sceneOrder.Clear();
-            Engine.prefabBuilders.Clear();
-        }
-
         /// <summary>
         /// A clean world: every object destroyed (DontDestroyOnLoad ones too; OnDisable/OnDestroy run),
         /// coroutines, built prefabs, pending destroys and scene loads dropped; Time, Input, Screen,
-        /// Random, Application's recorded state (openedURLs, quitRequested, platform, systemLanguage),
+        /// Random, Application's recorded state (openedURLs, platform, systemLanguage),
         /// the Android call log, Log and Errors reset. Registered builders and the
         /// dataPath/persistentDataPath settings stay.
         /// </summary>
@@ -86,8 +76,6 @@ namespace UnityEngine
             try
             {
                 Time.frameCount++;
-                Time.unscaledDeltaTime = dt;
-                Time.unscaledTime += dt;
                 Time.deltaTime = dt * Time.timeScale;
                 Time.time += Time.deltaTime;
                 if (!Engine.justLoaded)
@@ -129,9 +117,6 @@ namespace UnityEngine
                     list.Add(go);
             return list;
         }
-
-        /// <summary>The first active scene object with that name, or null.</summary>
-        public static GameObject Find(string name) { return GameObject.Find(name); }
 
         private static bool Runs(MonoBehaviour mb)
         {
