@@ -16,7 +16,6 @@ public class GameInfoMgr : XcSingleton<GameInfoMgr>
 
     public GameData gameData { get { return m_gameData; } }
     public UserSaveData userData { get { return m_userData; } }
-    public StageManagement stageManagement { get { return m_stageManagement; } }
 
     /// <summary>
     /// Reads the files once (every scene's GameBaseSystem calls it; later calls keep what is in

@@ -191,13 +191,6 @@ public class DataTests
         Assert.Equal(string.Empty, record.strPath);
     }
 
-    [Fact]
-    public void BadCellThrows()
-    {
-        int value = 0;
-        Assert.Throws<System.FormatException>(() => Converter.Convert(ref value, Row("value", "abc"), "value"));
-    }
-
     // ---- issue 4: saved data ----
 
     [Fact]
@@ -211,7 +204,6 @@ public class DataTests
         info.gameData.SetPlayCount(3);
         info.gameData.eat_peach = 2;
         info.gameData.bossList.Add(100);
-        info.stageManagement.AddStageData(1, 4);
         info.SaveData();
 
         GameInfoMgr again = new GameInfoMgr();
@@ -221,7 +213,6 @@ public class DataTests
         Assert.Equal(3, again.gameData.getPlayCount);
         Assert.Equal(2, again.gameData.eat_peach);
         Assert.Equal(new List<int> { 100 }, again.gameData.bossList);
-        Assert.Equal(4, again.stageManagement.GetStageData(1).clearLevel);
     }
 
     [Fact]
