@@ -43,7 +43,10 @@ namespace Example
             Add<GameLogic>("GameLogic");
             SpawnManager spawn = Add<SpawnManager>("SpawnManager");
             spawn.playerAroundSpawn = spawn.gameObject.AddComponent<SpawnPlayerAround>();
-            Add<TerrainMgr>("TerrainMgr");
+            // The map's edge: where a map uses it (the boss map), movement stays inside it.
+            TerrainMgr terrain = Add<TerrainMgr>("TerrainMgr");
+            terrain.rect = new GameObject("MapRect").AddComponent<BoxCollider>();
+            terrain.rect.transform.localScale = new Vector3(40f, 1f, 40f);
             Add<CameraMgr>("CameraMgr");
 
             UIPanelMgr panel = Add<UIPanelMgr>("UIPanelMgr");
