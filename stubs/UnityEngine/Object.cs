@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Object (fake null, Destroy, Instantiate, DontDestroyOnLoad, Find) and its attributes (Unity is not rebuilt; see README).
+// Stand-in for UnityEngine's Object (fake null, Destroy, Instantiate, DontDestroyOnLoad) and its attributes (Unity is not rebuilt; see README).
 using System;
 
 namespace UnityEngine
