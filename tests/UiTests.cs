@@ -55,6 +55,10 @@ public class UiTests
         MainDlg().Open();
 
         Assert.False(MainDlg().tutorialDlg.isOpenDlg);
+        // Without the tutorial the notice opens, once.
+        Assert.True(MainDlg().liberDlg.isOpenDlg);
+        MainDlg().Open();
+        Assert.False(MainDlg().liberDlg.isOpenDlg);
         Assert.False(ObscuredPrefs.GetBool("tutorial_show", true));
         MainDlg().btnTutorial.onClick.Invoke();
         Assert.True(MainDlg().tutorialDlg.isOpenDlg);
