@@ -48,12 +48,19 @@ namespace Example
         }
 
         /// <summary>
-        /// Bakes the tables as the editor does before Play, registers the builders and opens the main scene.
+        /// Bakes the tables as the editor does before Play, then opens the game.
         /// </summary>
         public static void Start()
         {
             TableMaker.BakeAll();
-            XcSingleton<TableMgr>.Instance.Load();
+            Open();
+        }
+
+        /// <summary>
+        /// Registers the builders and opens the main scene, whose GameBaseSystem loads the tables.
+        /// </summary>
+        public static void Open()
+        {
             Scenes.RegisterAll();
             GameBaseMgr.Instance.OpenMainScene();
             UnityHost.Frames(2, Step);

@@ -12,15 +12,13 @@ namespace Example
     /// </summary>
     public static class Scenes
     {
-        public const string MainScene = "Main";
-
         /// <summary>
         /// Registers the main scene, one stage scene for each map record and the prefabs.
         /// </summary>
         public static void RegisterAll()
         {
-            UnityHost.RegisterScene(MainScene, BuildMain);
-            foreach (KeyValuePair<int, MapRecord> map in XcSingleton<TableMgr>.Instance.mapTable.getRecordList)
+            UnityHost.RegisterScene(GameBaseMgr.MAIN_SCENE, BuildMain);
+            foreach (KeyValuePair<int, MapRecord> map in new MapTable("Table/map").getRecordList)
             {
                 UnityHost.RegisterScene(map.Value.strPath, BuildStage);
             }

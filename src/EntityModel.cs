@@ -8,7 +8,6 @@ using System.Collections.Generic;
 public class EntityModel
 {
     private GameObject  m_model     = null;
-    private float       m_size      = 1f;
     private float       m_orgSize   = 1f;
 
     private GameObject  m_dust      = null;
@@ -34,7 +33,7 @@ public class EntityModel
     /// </summary>
     public float getSize
     {
-        get { return m_size; }
+        get { return m_orgSize; }
     }
 
     /// <summary>
@@ -48,7 +47,6 @@ public class EntityModel
     public void SetOrgSize( float _size )
     {
         m_orgSize = _size;
-        m_size = _size;
         m_model.transform.localScale = new Vector3( _size, _size, _size );
     }
 

@@ -51,10 +51,8 @@ public static class TestWorld
     public static void StartMain()
     {
         Reset();
-        XcSingleton<TableMgr>.Instance.Load();
-        Example.Scenes.RegisterAll();
-        GameBaseMgr.Instance.OpenMainScene();
-        Frames(3);
+        Example.Program.Open();
+        Frames(1);
     }
 
     /// <summary>
