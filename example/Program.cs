@@ -202,8 +202,8 @@ namespace Example
             GPScore cloud = null == board ? null : board.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
             sb.AppendLine("banner " + (AndroidAdMobController.Instance.IsBannerOnScreen ? "shown" : "hidden")
                 + "  cloud score " + (null == cloud ? "none" : cloud.LongScore.ToString()));
-            sb.AppendLine(string.Format("monsters {0} objects {1}", XcSingleton<EntityMgr>.Instance.getMonsterList.Count,
-                XcSingleton<EntityMgr>.Instance.getObjectList.Count));
+            sb.AppendLine(string.Format("monsters {0} objects {1} mini map markers {2}", XcSingleton<EntityMgr>.Instance.getMonsterList.Count,
+                XcSingleton<EntityMgr>.Instance.getObjectList.Count, UnityHost.AllObjects().Count(o => o.name == "miniMob(Clone)" && o.activeInHierarchy)));
             return sb.ToString().TrimEnd();
         }
 

@@ -28,6 +28,7 @@ namespace Example
             UnityHost.RegisterPrefab("UI/Pannel", BuildPannel);
             UnityHost.RegisterPrefab("UI/DamageText", () => BuildPanelText("dmg"));
             UnityHost.RegisterPrefab("UI/HealText", () => BuildPanelText("heal"));
+            UnityHost.RegisterPrefab("ui/miniMob", () => new GameObject("miniMob").AddComponent<Image>().gameObject);
         }
 
         static void BuildMain()
@@ -84,6 +85,28 @@ namespace Example
             system.playDlg.gameObject.SetActive(false);
             system.userShopDlg.gameObject.SetActive(false);
             system.playDlg.joystick.gameObject.SetActive(false);
+
+            // The shop screen holds a slot for each row of the map-group sheet.
+            List<UIShopSlot> slots = new List<UIShopSlot>();
+            foreach (KeyValuePair<int, MapGroupRecord> row in new MapGroupTable("Table/map_group").getRecordList)
+            {
+                UIShopSlot slot = Child(system.userShopDlg, "slot" + row.Key).AddComponent<UIShopSlot>();
+                Wire(slot, uiCamera);
+                slot.btnSlot.gameObject.name = "btnSlot" + row.Key;
+                slots.Add(slot);
+            }
+            system.userShopDlg.slotList = slots.ToArray();
+
+            // The debug tools: uGuiMgr with its debug dialog, the system info beside it (shown by the
+            // dialog's info button) and a debug button that opens the dialog.
+            uGuiMgr gui = Add<uGuiMgr>("uGuiMgr");
+            gui.m_DebugDlg = Child(gui, "DebugDlg").AddComponent<DebugDlg>();
+            gui.m_DebugDlg.m_ShowSystemInfo = false;
+            gui.m_DebugDlg.m_SystemInfoDlg = Child(gui, "SystemInfoDlg").AddComponent<SystemInfoDlg>();
+            Wire(gui.m_DebugDlg, uiCamera);
+            Wire(gui.m_DebugDlg.m_SystemInfoDlg, uiCamera);
+            gui.m_DebugDlg.m_SystemInfoDlg.gameObject.SetActive(false);
+            Child(uiRoot.transform, "btnDebug").AddComponent<Button>().onClick.AddListener(gui.OpenDebugDlg);
             return uiCamera;
         }
 

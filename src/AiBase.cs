@@ -51,6 +51,6 @@ public class AiBase
         vDir = vDir.normalized;
 
         float fDot = forward.x * vDir.x + forward.z * vDir.z;
-        return fDot >= System.MathF.Cos( sightAngle * System.MathF.PI / 180f );
+        return fDot >= Mathf.Cos( sightAngle * Mathf.PI / 180f );
     }
 }

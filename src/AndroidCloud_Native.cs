@@ -130,7 +130,11 @@ public class AndroidCloud_Native : CloudBase {
 
     void ActionGameSaveLoaded( GP_SpanshotLoadResult result )
     {
-        
+        if( !result.IsSucceeded )
+            return;
+        // The snapshot's data goes back into the saved data, which is read again.
+        System.IO.File.WriteAllBytes( Management.GetPath( GameData.fileName ), result.Snapshot.bytes );
+        GameInfoMgr.Instance.gameData.LoadFile( GameData.fileName );
     }
 
 
@@ -164,6 +168,12 @@ public class AndroidCloud_Native : CloudBase {
         Screenshot.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         Screenshot.Apply();
 
+        // The snapshot holds the screenshot and the game's saved data.
+        GameInfoMgr.Instance.gameData.SaveFile();
+        byte[] data = System.IO.File.ReadAllBytes( Management.GetPath( GameData.fileName ) );
+        GooglePlaySavedGamesManager.ActionGameSaveResult += ActionGameSaveResult;
+        GooglePlaySavedGamesManager.Instance.CreateNewSnapshot( "GameData", "Game Save", Screenshot, data );
+
         // The texture is freed explicitly because Unity does not collect Texture2D objects.
         Destroy(Screenshot);
     }
@@ -174,6 +184,12 @@ public class AndroidCloud_Native : CloudBase {
         if(res.IsSucceeded) {
             // On success the main scene opens; success or failure, the action chain advances.
             GameBaseMgr.Instance.OpenMainScene ();
+            // The first save is offered; the answer goes to OnSpanshotLoadDialogComplete.
+            if( GooglePlaySavedGamesManager.Instance.AvailableGameSaves.Count > 0 ) {
+                AndroidDialog dialog = AndroidDialog.Create( "Load", GooglePlaySavedGamesManager.Instance.AvailableGameSaves[0].Title,
+                    XcSingleton<TableMgr>.Instance.stringTable.GetText( 6 ), XcSingleton<TableMgr>.Instance.stringTable.GetText( 7 ) );
+                dialog.ActionComplete += OnSpanshotLoadDialogComplete;
+            }
         } else {
             AndroidMessage.Create("Fail", "Available Game Saves Load failed");
         }
@@ -236,9 +252,9 @@ public class AndroidCloud_Native : CloudBase {
             {
                 if(CloudMgr.Instance.getAchievementList.ContainsKey(achievement.Id))
                 {
-                    // Revealed counts as on; every other state counts as off.
+                    // Unlocked counts as on; every other state counts as off.
                     CloudMgr.Instance.getAchievementList[achievement.Id].state = 
-                        achievement.State == GPAchievementState.STATE_REVEALED
+                        achievement.State == GPAchievementState.STATE_UNLOCKED
                             ? AchievementCloud.eSTATE.on
                             : AchievementCloud.eSTATE.off;
                 }

@@ -88,12 +88,11 @@ public class CloudMgr : MonoBehaviour {
     /// </summary>
     public void LoadData()
     {
-        // The loading image is opened before the login check, so when not logged in it stays open.
-        UIMsgBoxMgr.Instance.OpenLoadingImg();
         if (m_cloudBase.IsLogin() == false)
         {
             return;
         }
+        UIMsgBoxMgr.Instance.OpenLoadingImg();
         m_ActionList.Clear();
         m_ActionList.Add(new Cloud_LoadData());
         m_ActionList[0].ActionLogic();
@@ -164,8 +163,8 @@ public class CloudMgr : MonoBehaviour {
         if( m_cloudBase.IsLogin() == true )
         {
             m_ActionList.Clear();
-            // Queues a score submit only when the local base score beats the known player score.
-            if (playerScore < GameInfoMgr.Instance.gameData.getBaseScore)
+            // Queues a score submit only when the local base score beats the leaderboard's score.
+            if (GameInfoMgr.Instance.serverScore < GameInfoMgr.Instance.gameData.getBaseScore)
                 m_ActionList.Add(new Cloud_SetScore (GameInfoMgr.Instance.gameData.getBaseScore));
 
 			// 업적.

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class EntityAnimation
 {
-    private static MsgBase s_stopMsg = new MsgBase( eMSG_TYPE.ANIMATION_STOP_RESULT );
+    private static MsgBase m_stopMsg = new MsgBase( eMSG_TYPE.ANIMATION_STOP_RESULT );
 
     private EntityBase  m_entity    = null;
     private Animation   m_animation = null;
@@ -55,6 +55,6 @@ public class EntityAnimation
         }
 
         m_isPlay = false;
-        m_entity.getFsmMgr.SetMsg( s_stopMsg );
+        m_entity.getFsmMgr.SetMsg( m_stopMsg );
     }
 }

@@ -81,6 +81,11 @@ public class EntityMgr : XcSingleton<EntityMgr>
         entity.Init( record, _data, GetGroundPos( _pos ), _rot );
         m_entityList.Add( entity.gameObject.GetInstanceID(), entity );
         m_monsterList.Add( entity.gameObject.GetInstanceID(), entity );
+        // The play dialog's mini map marks every monster of the run.
+        if ( null != MonoSingletonBase<UIPlayDlg>.Instance )
+        {
+            MonoSingletonBase<UIPlayDlg>.Instance.miniMapDlg.AddMiniMapEntity( entity );
+        }
         return entity;
     }
 

@@ -115,10 +115,11 @@ public class GameBaseSystem : MonoSingletonBase<GameBaseSystem>{
         base.Awake();
         XcSingleton<TableMgr>.Instance.Load();
         XcSingleton<GameInfoMgr>.Instance.LoadData();
-        // Ads and the cloud start once, with the first scene; the cloud signs in at once.
+        // Ads, the store and the cloud start once, with the first scene; the cloud signs in at once.
         if (null == AdMobMgr.Instance.m_admob)
         {
             AdMobMgr.Instance.Init();
+            InappMgr.Instance.Init();
         }
         if (0 == CloudMgr.Instance.getAchievementList.Count)
         {

@@ -35,19 +35,14 @@ public class GameData : Management
         m_gold += _gold;
     }
 
-    /// <summary>
-    /// The play count and the best score are saved as soon as they change.
-    /// </summary>
     public void SetPlayCount( int _count )
     {
         m_playCount = _count;
-        SaveFile();
     }
 
     public void SetBaseScore( long _score )
     {
         m_baseScore = _score;
-        SaveFile();
     }
 
     public void SetScore( long _score )

@@ -3,14 +3,14 @@ using UnityEngine;
 
 public class GameDefine
 {
-    static long s_giveGold = 100;
+    static long m_giveGold = 100;
 
     /// <summary>
     /// Gold the give-gold button hands out after enough plays.
     /// </summary>
     public static long giveGold
     {
-        get { return s_giveGold; }
+        get { return m_giveGold; }
     }
 
     /// <summary>
@@ -18,7 +18,7 @@ public class GameDefine
     /// </summary>
     public static void ResetGiveGold()
     {
-        s_giveGold = Random.Range( 5, 16 ) * 10;
+        m_giveGold = Random.Range( 5, 16 ) * 10;
     }
 
     /// <summary>

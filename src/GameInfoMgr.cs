@@ -10,9 +10,20 @@ public class GameInfoMgr : XcSingleton<GameInfoMgr>
     UserSaveData m_userData = new UserSaveData();
     StageManagement m_stageManagement = new StageManagement();
     bool m_isLoad = false;
+    long m_serverScore = 0;
+    int m_reStartCount = 0;
 
-    public long serverScore { get; set; }
-    public int getReStartCount { get; set; }
+    public long serverScore
+    {
+        get { return m_serverScore; }
+        set { m_serverScore = value; }
+    }
+
+    public int getReStartCount
+    {
+        get { return m_reStartCount; }
+        set { m_reStartCount = value; }
+    }
 
     public GameData gameData { get { return m_gameData; } }
     public UserSaveData userData { get { return m_userData; } }

@@ -99,6 +99,11 @@ public class GameLogicMgr : XcSingleton<GameLogicMgr>
         get { return m_gold; }
     }
 
+    bool isPlayState
+    {
+        get { return GameSystemMgr.eSTATE.play == XcSingleton<GameSystemMgr>.Instance.getState; }
+    }
+
     public long getCash
     {
         get { return XcSingleton<GameInfoMgr>.Instance.gameData.getCash; }
@@ -185,10 +190,15 @@ public class GameLogicMgr : XcSingleton<GameLogicMgr>
     }
 
     /// <summary>
-    /// A change of the player's level during play starts a wave.
+    /// The stage's logic runs only while the game is in its play state (a menu stops it). A change
+    /// of the player's level during play starts a wave and recolours the mini map.
     /// </summary>
     public void Update()
     {
+        if ( !isPlayState )
+        {
+            return;
+        }
         m_logicMgr.Update();
         UpdateBoss();
 
@@ -198,6 +208,7 @@ public class GameLogicMgr : XcSingleton<GameLogicMgr>
             if ( m_level != level )
             {
                 m_level = level;
+                MonoSingletonBase<UIPlayDlg>.Instance.miniMapDlg.ResetPlayerLevelUp();
                 m_logicMgr.SetState( eLOGIC_STATE.wave );
             }
         }
@@ -205,6 +216,10 @@ public class GameLogicMgr : XcSingleton<GameLogicMgr>
 
     public void LateUpdate()
     {
+        if ( !isPlayState )
+        {
+            return;
+        }
         m_logicMgr.LateUpdate();
     }
 

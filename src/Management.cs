@@ -118,7 +118,7 @@ public class Management
         return ( (JValue)_token ).Value;
     }
 
-    static string GetPath( string _name )
+    public static string GetPath( string _name )
     {
         return Application.persistentDataPath + "/" + _name + ".json";
     }

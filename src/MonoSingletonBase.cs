@@ -5,23 +5,23 @@ using UnityEngine;
 /// </summary>
 public class MonoSingletonBase<T> : MonoBehaviour where T : MonoBehaviour
 {
-    private static T s_instance = null;
+    private static T m_instance = null;
 
     public static T Instance
     {
-        get { return s_instance; }
+        get { return m_instance; }
     }
 
     public virtual void Awake()
     {
-        s_instance = this as T;
+        m_instance = this as T;
     }
 
     protected virtual void OnDestroy()
     {
-        if (s_instance == this)
+        if (m_instance == this)
         {
-            s_instance = null;
+            m_instance = null;
         }
     }
 }

@@ -81,6 +81,7 @@ public class MonsterEntity : EntityBase
         m_fsmMgr.AddFsm( eENTITY_FSM.READY_HIT, new MobState_HitReady( this ) );
         m_fsmMgr.AddFsm( eENTITY_FSM.HIT, new MobState_Hit( this ) );
         m_fsmMgr.AddFsm( eENTITY_FSM.END_HIT, new MobState_HitEnd( this ) );
+        m_fsmMgr.AddFsm( eENTITY_FSM.BE_HIT, new MobState_BeHit( this ) );
         m_fsmMgr.AddFsm( eENTITY_FSM.DEATH, new MobState_Death( this ) );
         m_fsmMgr.AddFsm( eENTITY_FSM.BOSS_SPAWN, new MobState_Spawn( this ) );
         m_fsmMgr.AddFsm( eENTITY_FSM.FAILED, new MobState_Failed( this ) );

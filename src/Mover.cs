@@ -103,8 +103,8 @@ public class Mover
         }
 
         Vector3 forward = _rot * new Vector3( 0f, 0f, 1f );
-        float fCur = System.MathF.Atan2( forward.x, forward.z ) * 180f / System.MathF.PI;
-        float fTarget = System.MathF.Atan2( _dir.x, _dir.z ) * 180f / System.MathF.PI;
+        float fCur = Mathf.Atan2( forward.x, forward.z ) * 180f / Mathf.PI;
+        float fTarget = Mathf.Atan2( _dir.x, _dir.z ) * 180f / Mathf.PI;
 
         float fDelta = fTarget - fCur;
         while ( 180f < fDelta )
@@ -116,7 +116,7 @@ public class Mover
             fDelta += 360f;
         }
 
-        if ( _speed < System.MathF.Abs( fDelta ) )
+        if ( _speed < Mathf.Abs( fDelta ) )
         {
             fDelta = 0f < fDelta ? _speed : -_speed;
         }

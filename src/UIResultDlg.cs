@@ -220,6 +220,7 @@ public class UIResultDlg : UIDlgActiveBase
         }
         CloudMgr.Instance.GameResult();
         Close();
+        XcSingleton<GameInfoMgr>.Instance.SaveData();
     }
 
     public void OnClickMenu()

@@ -23,6 +23,21 @@ public class UserSaveData : Management
         return m_haveList.Count;
     }
 
+    public bool IsHave( int _userIdx )
+    {
+        return m_haveList.Contains( _userIdx );
+    }
+
+    public void AddHave( int _userIdx )
+    {
+        m_haveList.Add( _userIdx );
+    }
+
+    public void SetSelectUserIdx( int _userIdx )
+    {
+        m_selectUserIdx = _userIdx;
+    }
+
     public void SaveFile()
     {
         SaveFile( fileName );

@@ -3,17 +3,17 @@
 /// </summary>
 public class XcSingleton<T> where T : class, new()
 {
-    private static T s_instance = null;
+    private static T m_instance = null;
 
     public static T Instance
     {
         get
         {
-            if (null == s_instance)
+            if (null == m_instance)
             {
-                s_instance = new T();
+                m_instance = new T();
             }
-            return s_instance;
+            return m_instance;
         }
     }
 

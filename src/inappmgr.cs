@@ -87,11 +87,7 @@ public class InappMgr : UnityEngine.MonoBehaviour
     public void InappReset()
     {
         bool flag = null == this.m_inappBase;
-        if (!flag && !this.isInit)
-        {
-            this.Init();
-        }
-        else if (!flag)
+        if (!flag)
         {
             this.m_inappBase.ResetInapp();
         }

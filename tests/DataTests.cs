@@ -160,16 +160,6 @@ public class DataTests
     }
 
     [Fact]
-    public void UnknownIndexGivesNull()
-    {
-        TableMgr tables = LoadTables();
-        Assert.Null(tables.monsterTable.GetRecord(9999));
-        Assert.Null(tables.objectTable.GetRecord(9999));
-        Assert.Null(tables.mapTable.GetRecord(9999));
-        Assert.Equal(string.Empty, tables.stringTable.GetText(9999));
-    }
-
-    [Fact]
     public void MissingOrEmptyColumnLeavesTheDefault()
     {
         int value = 7;

@@ -151,10 +151,14 @@ public class EntityTests
         Assert.True(mob.IsCurState(eENTITY_FSM.RUN));
         Assert.False(mob.getMover.getMover.isStop);
 
-        // Idle stops the mover on entry; a monster has no BE_HIT state, so that one is not entered.
+        // Idle stops the mover on entry; a monster has no STUN state, so that one is not entered.
         mob.SetState(eENTITY_FSM.IDLE);
         Assert.True(mob.getMover.getMover.isStop);
+        mob.SetState(eENTITY_FSM.STUN);
+        Assert.True(mob.IsCurState(eENTITY_FSM.IDLE));
+        // Hit with HP left, it goes back to IDLE (with none left it dies: the debug kill test).
         mob.SetState(eENTITY_FSM.BE_HIT);
+        TestWorld.Frames(1);
         Assert.True(mob.IsCurState(eENTITY_FSM.IDLE));
 
         // The player has no DEATH state.

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -87,20 +89,6 @@ public class LogicTests
     }
 
     [Fact]
-    public void BiteEndsInTheResultDialogWithTheRunsGoldBanked()
-    {
-        TestWorld.StartRun();
-        Logic.AddGold(25);
-
-        BiteUntilResult();
-
-        Assert.False(EntityBase.IsLife(Logic.getPlayer));
-        Assert.True(ResultDlg.isOpenDlg);
-        Assert.Equal(25, Data.getGold);
-        Assert.Equal("10", ResultDlg.txtReplayGold.text);
-    }
-
-    [Fact]
     public void NextRetriesForGoldKeepingTheLevelAndMenuRecordsTheResult()
     {
         TestWorld.StartRun();
@@ -108,6 +96,10 @@ public class LogicTests
         Data.SetScore(7);
         BiteUntilResult();
         UserData userData = Logic.userData;
+        Assert.False(EntityBase.IsLife(Logic.getPlayer));
+        Assert.True(ResultDlg.isOpenDlg);
+        Assert.Equal(25, Data.getGold);
+        Assert.Equal("10", ResultDlg.txtReplayGold.text);
 
         TestWorld.Click("btnNext");
         Assert.Equal(15, Data.getGold);
@@ -129,6 +121,23 @@ public class LogicTests
         saved.LoadData();
         Assert.Equal(Data.getBaseScore, saved.gameData.getBaseScore);
         Assert.Contains(XcSingleton<GameSystemMgr>.Instance.getState, new[] { GameSystemMgr.eSTATE.main, GameSystemMgr.eSTATE.select });
+    }
+
+    [Fact]
+    public void MenuSavesThePlayCountOfShortRuns()
+    {
+        TestWorld.StartRun();
+        BiteUntilResult();
+        TestWorld.Click("btnMenu");
+        TestWorld.Click("btnStart");
+        Assert.True(RunUntil(() => EntityBase.IsLife(Logic.getPlayer) && Logic.getLogicMgr.getCurState == eLOGIC_STATE.play, 100));
+        BiteUntilResult();
+        TestWorld.Click("btnMenu");
+
+        GameInfoMgr saved = new GameInfoMgr();
+        saved.LoadData();
+        Assert.Equal(0, saved.gameData.getBaseScore);
+        Assert.Equal(2, saved.gameData.play_total_count);
     }
 
     [Fact]
@@ -217,12 +226,16 @@ public class LogicTests
     }
 
     [Fact]
-    public void TheMiniMapMarkerPointsAtTheBoss()
+    public void TheMiniMapMarksEachMonsterRecoloursOnALevelChangeAndPointsAtTheBoss()
     {
         StartBossRun();
         UIMiniMapDlg miniMap = MonoSingletonBase<UIPlayDlg>.Instance.miniMapDlg;
-        miniMap.AddMiniMapEntity(Logic.getBossEntity);
+        Func<int> markers = () => UnityHost.AllObjects().Count((GameObject _obj) => _obj.name == "miniMob(Clone)");
+        Assert.True(RunUntil(() => Logic.getLogicMgr.getCurState == eLOGIC_STATE.play, 300));
         Logic.getPlayer.getMover.SetPos(new Vector3(-25f, 0f, 8f));
+        MonsterEntity mob = AddMonster(12, 1.5f, new Vector3(-25f, 0f, 14f));
+        Transform marker = miniMap.transform.GetChild(miniMap.transform.childCount - 1);
+        Assert.Equal(Color.red, marker.GetComponent<Image>().color);
         TestWorld.Frames(1);
 
         Vector3 toBoss = Logic.getBossEntity.getMover.getPos - Logic.getPlayer.getMover.getPos;
@@ -230,12 +243,25 @@ public class LogicTests
         Vector3 expected = new Vector3(local.x, local.z, 0f).normalized * miniMap.ratio.x;
         Assert.True(miniMap.imgPlayer.activeSelf);
         Assert.True((miniMap.imgPlayer.transform.localPosition - expected).magnitude < 0.001f);
-        Transform marker = miniMap.transform.GetChild(miniMap.transform.childCount - 1);
+        local = Quaternion.Inverse(Camera.main.transform.rotation) * (mob.getMover.getPos - Logic.getPlayer.getMover.getPos);
         Assert.True((marker.localPosition - new Vector3(local.x, local.z, 0f) * 0.1f).magnitude < 0.001f);
+        Assert.Equal(XcSingleton<EntityMgr>.Instance.getMonsterList.Count, markers());
+
+        XcSingleton<EntityMgr>.Instance.DeleteEntity(mob);
+        TestWorld.Frames(1);
+        Assert.Equal(XcSingleton<EntityMgr>.Instance.getMonsterList.Count, markers());
 
         Logic.getPlayer.getMover.SetPos(Logic.getBossEntity.getMover.getPos + new Vector3(1f, 0f, 0f));
         TestWorld.Frames(1);
         Assert.False(miniMap.imgPlayer.activeSelf);
+
+        Logic.getPlayer.getMover.SetPos(new Vector3(-25f, 0f, 8f));
+        AddMonster(12, 1.5f, new Vector3(-25f, 0f, 14f));
+        marker = miniMap.transform.GetChild(miniMap.transform.childCount - 1);
+        Logic.getPlayer.getModel.SetOrgSize(2f);
+        Logic.getPlayer.getUserData.expData.AddExp(15);
+        TestWorld.Frames(1);
+        Assert.Equal(Color.white, marker.GetComponent<Image>().color);
     }
     #endregion // jobs
 

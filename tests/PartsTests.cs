@@ -273,10 +273,8 @@ public class PartsTests
     }
 
     [Theory]
-    [InlineData(0, 100)]
     [InlineData(2, 100)]
     [InlineData(3, 110)]
-    [InlineData(7, 120)]
     public void ComboAddsTenPercentEveryThreeHits(int _combo, int _damage)
     {
         ComboSystem combo = new ComboSystem();

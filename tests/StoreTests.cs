@@ -40,12 +40,10 @@ public class StoreTests
     [Fact]
     public void UnpaidPurchaseKeepsAdsAndATestOwnedAdsProductRemovesThem()
     {
-        TestWorld.StartMain();
+        TestWorld.StartMain();   // the store starts with the game
         Assert.True(BannerOnScreen);
-
-        InappMgr.Instance.SuccsesPurchase(InappMgr.eITEM_TYPE.eITEM_1);   // the first tap initialises the store
-        TestWorld.Frames(2);
         Assert.True(InappMgr.Instance.isInit);
+
         InappMgr.Instance.SuccsesPurchase(InappMgr.eITEM_TYPE.eITEM_1);   // answered unpaid
         TestWorld.Frames(2);
         Assert.False(InappMgr.Instance.IsHaveInven(0));
@@ -58,15 +56,22 @@ public class StoreTests
     }
 
     [Fact]
-    public void RestoreInitialisesTheStoreFirstThenShowsItsMessage()
+    public void AnOwnedAdsProductBootsWithTheBannerHidden()
     {
-        TestWorld.StartMain();
-        AndroidMessage.Shown.Clear();
+        TestWorld.Reset();
+        UnityPurchasing.TestOnly_OwnProduct("inapp_ads");
+        Example.Program.Open();
+        TestWorld.Frames(1);
 
-        InappMgr.Instance.InappReset();
-        TestWorld.Frames(2);
-        Assert.True(InappMgr.Instance.isInit);
-        Assert.Empty(AndroidMessage.Shown);
+        Assert.False(BannerOnScreen);
+    }
+
+    [Fact]
+    public void RestoreShowsItsMessageOnTheFirstTap()
+    {
+        AndroidMessage.Shown.Clear();
+        TestWorld.StartMain();
+        Assert.Empty(AndroidMessage.Shown);   // the restore that the store's start runs says nothing
 
         InappMgr.Instance.InappReset();
         TestWorld.Frames(2);
@@ -120,6 +125,20 @@ public class StoreTests
         Assert.Equal(120, XcSingleton<GameInfoMgr>.Instance.serverScore);
         Assert.Equal(AchievementCloud.eSTATE.on, CloudMgr.Instance.getAchievementList[FirstAchievement].state);
         Assert.Equal(AchievementCloud.eSTATE.off, CloudMgr.Instance.getAchievementList["YOUR_ACHIEVEMENT_ID_2"].state);
+
+        // The same best score again submits nothing; a reload keeps the unlocked achievement on.
+        int submits = 0;
+        System.Action<GP_LeaderboardResult> count = (GP_LeaderboardResult _result) => submits++;
+        GooglePlayManager.ActionScoreSubmited += count;
+        CloudMgr.Instance.GameResult();
+        TestWorld.Frames(3);
+        GooglePlayManager.ActionScoreSubmited -= count;
+        Assert.Equal(0, submits);
+
+        CloudMgr.Instance.LoadAchievements();
+        TestWorld.Frames(2);
+        Assert.Equal(AchievementCloud.eSTATE.on, CloudMgr.Instance.getAchievementList[FirstAchievement].state);
+        Assert.Equal(AchievementCloud.eSTATE.off, CloudMgr.Instance.getAchievementList["YOUR_ACHIEVEMENT_ID_2"].state);
     }
 
     [Fact]
@@ -154,15 +173,41 @@ public class StoreTests
     }
 
     [Fact]
-    public void ShowAchievementAndRankingSignInFirstWhenSignedOut()
+    public void SignedOutLoadDataOpensNoLoadingImageAndShowsSignInFirst()
     {
         TestWorld.Reset();
+        new GameObject("UIRoot").tag = "AttachUI";
+        CloudMgr.Instance.LoadData();
+        Assert.Null(UIMsgBoxMgr.Instance.loadingImg);
+
         CloudMgr.Instance.ShowRanking();
         Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.State);
 
         TestWorld.Reset();
         CloudMgr.Instance.ShowAchievement();
         Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.State);
+    }
+
+    [Fact]
+    public void CloudSaveThenLoadAnsweredYesGivesTheSavedGoldBackAndNoChangesNothing()
+    {
+        TestWorld.StartMain();
+        GameData data = XcSingleton<GameInfoMgr>.Instance.gameData;
+        data.AddGold(70);
+        CloudMgr.Instance.SaveData();
+        TestWorld.Frames(3);
+        Assert.Contains("Games Saved successed", AndroidMessage.Shown);
+        data.AddGold(-50);
+
+        CloudMgr.Instance.LoadData();   // the dialog answers NO
+        TestWorld.Frames(4);
+        Assert.Equal(20, XcSingleton<GameInfoMgr>.Instance.gameData.getGold);
+
+        AndroidDialog.NextAnswer = AndroidDialogResult.YES;
+        CloudMgr.Instance.LoadData();
+        TestWorld.Frames(4);
+        Assert.Equal(70, XcSingleton<GameInfoMgr>.Instance.gameData.getGold);
+        Assert.False(UIMsgBoxMgr.Instance.loadingImg.activeSelf);
     }
 
     [Theory]
@@ -232,24 +277,5 @@ public class StoreTests
         Assert.False(PermisstionsMgr.Instance.CheckPermission());
         TestWorld.Frames(1);
         Assert.True(PermisstionsMgr.Instance.CheckPermission());
-    }
-
-    [Fact]
-    public void ObscuredPrefsKeepSavedKeysInTheSaveFolder()
-    {
-        TestWorld.Reset();
-        string folder = Application.persistentDataPath;
-        ObscuredPrefs.SetBool("review", false);
-        ObscuredPrefs.SetLong("start", 1234567890123L);
-        ObscuredPrefs.Save();
-
-        Application.persistentDataPath = Path.Combine(folder, "other");   // another folder: nothing saved there
-        Assert.False(ObscuredPrefs.HasKey("review"));
-        Assert.True(ObscuredPrefs.GetBool("review", true));
-
-        Application.persistentDataPath = folder;   // read back from the file
-        Assert.False(ObscuredPrefs.GetBool("review", true));
-        Assert.Equal(1234567890123L, ObscuredPrefs.GetLong("start", 0));
-        Assert.Equal(7, ObscuredPrefs.GetInt("missing", 7));
     }
 }

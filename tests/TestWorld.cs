@@ -23,7 +23,7 @@ public static class TestWorld
             {
                 if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(XcSingleton<>))
                 {
-                    t.GetField("s_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                    t.GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
                 }
             }
         }

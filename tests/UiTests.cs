@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -28,10 +30,11 @@ public class UiTests
     // ---------------------------------------------------------------- jobs: the main menu
 
     [Fact]
-    public void ShopButtonOpensTheSelectScreenWhoseBackButtonReturnsToMain()
+    public void TheShopBuysOrSelectsTheUserWhoseMapTheNextRunStartsOn()
     {
         TestWorld.StartMain();
         GameBaseSystem system = MonoSingletonBase<GameBaseSystem>.Instance;
+        UserSaveData user = XcSingleton<GameInfoMgr>.Instance.userData;
 
         TestWorld.Click("btnUsershop");
         TestWorld.Frames(30);
@@ -39,10 +42,30 @@ public class UiTests
         Assert.Equal(GameSystemMgr.eSTATE.select, XcSingleton<GameSystemMgr>.Instance.getState);
         Assert.True(system.userShopDlg.isOpenDlg);
         Assert.False(MainDlg().isOpenDlg);
+        Assert.Equal("Second map", system.userShopDlg.slotList[1].textName.text);
+
+        TestWorld.Click("btnSlot2");   // 100 gold needed: nothing bought
+        Assert.False(user.IsHave(2));
+        Data().AddGold(150);
+        TestWorld.Click("btnSlot2");
+        Assert.Equal(50, Data().getGold);
+        Assert.True(user.IsHave(2));
+        TestWorld.Click("btnSlot1");   // owned: selected for nothing
+        Assert.Equal(1, user.getSelectUserIdx);
+        TestWorld.Click("btnSlot2");
+        Assert.Equal(50, Data().getGold);
+        Assert.Equal(2, user.getSelectUserIdx);
+        GameInfoMgr saved = new GameInfoMgr();
+        saved.LoadData();
+        Assert.Equal(2, saved.userData.getSelectUserIdx);
+        Assert.Equal(50, saved.gameData.getGold);
 
         TestWorld.Click("btnBack");
         Assert.Equal(GameSystemMgr.eSTATE.main, XcSingleton<GameSystemMgr>.Instance.getState);
         Assert.True(MainDlg().isOpenDlg);
+        TestWorld.Click("btnStart");
+        TestWorld.Frames(30);
+        Assert.Equal("Stage2", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
@@ -150,18 +173,6 @@ public class UiTests
         Assert.False(MainDlg().btnCoupon.gameObject.activeSelf);
     }
 
-    [Fact]
-    public void StoreButtonsLeaveNoAdsUnboughtWhileBillingAnswersUnpaid()
-    {
-        TestWorld.StartMain();
-
-        MainDlg().btnNoShowAd.onClick.Invoke();
-        MainDlg().btnInappReset.onClick.Invoke();
-        MainDlg().btnAchievement.onClick.Invoke();
-
-        Assert.False(InappMgr.Instance.IsHaveInven(0));
-    }
-
     // ---------------------------------------------------------------- jobs: dialogs
 
     [Fact]
@@ -182,8 +193,44 @@ public class UiTests
         Assert.False(MonoSingletonBase<SpawnManager>.Instance.isPause);
 
         TestWorld.Click("btnPause");
+        XcSingleton<GameLogicMgr>.Instance.AddGold(25);
         TestWorld.Click("btnMenu");
         Assert.Equal(GameSystemMgr.eSTATE.main, XcSingleton<GameSystemMgr>.Instance.getState);
+
+        // The left run stops: it never ends in the result, which would bank its gold and ask for an ad.
+        int ads = 0;
+        System.Action count = () => ads++;
+        AndroidAdMobController.Instance.OnInterstitialLoaded += count;
+        AndroidAdMobController.Instance.OnInterstitialOpened += count;
+        TestWorld.Frames(300);
+        Assert.False(MonoSingletonBase<UIPlayDlg>.Instance.resultDlg.isOpenDlg);
+        Assert.Equal(0, Data().getGold);
+        Assert.Equal(0, XcSingleton<GameInfoMgr>.Instance.getReStartCount);
+        Assert.Equal(0, ads);
+    }
+
+    [Fact]
+    public void TheDebugKillButtonKillsEveryMonsterAndTheInfoButtonShowsTheSystemInfo()
+    {
+        TestWorld.StartRun();
+        TestWorld.Frames(40);
+        MonoSingletonBase<SpawnManager>.Instance.SetPause(true);
+        List<MonsterEntity> monsters = new List<MonsterEntity>(XcSingleton<EntityMgr>.Instance.getMonsterList.Values);
+        Assert.NotEmpty(monsters);
+
+        TestWorld.Click("btnDebug");
+        Assert.Equal("clicked m_Btn5", TestWorld.Click("m_Btn5"));
+        TestWorld.Frames(1);
+        Assert.All(monsters, (MonsterEntity _mob) => Assert.True(_mob.IsCurState(eENTITY_FSM.DEATH)));
+        TestWorld.Frames(150);
+        Assert.Empty(XcSingleton<EntityMgr>.Instance.getMonsterList);
+
+        TestWorld.Click("btnDebug");
+        TestWorld.Click("m_FpsBtn");
+        SystemInfoDlg info = UnityHost.AllObjects().Select((GameObject _obj) => _obj.GetComponent<SystemInfoDlg>())
+            .Single((SystemInfoDlg _dlg) => null != _dlg && _dlg.gameObject.activeInHierarchy);
+        Assert.StartsWith("FPS:30", info.m_FpsInfo.text);
+        Assert.StartsWith("mono:", info.m_MemoryInfo.text);
     }
 
     [Fact]

@@ -51,17 +51,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             File.WriteAllText(Path.Combine(s_loadedPath, FileName), JsonSerializer.Serialize(keys));
         }
 
-        public static bool HasKey(string _key)
-        {
-            return Keys.ContainsKey(_key);
-        }
-
-        public static int GetInt(string _key, int _defaultValue = 0)
-        {
-            int value;
-            return int.TryParse(Get(_key), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : _defaultValue;
-        }
-
         public static long GetLong(string _key, long _defaultValue = 0)
         {
             long value;

@@ -274,6 +274,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = (float)Math.PI;
         public const float Deg2Rad = (float)(Math.PI / 180.0);
 
         public static float Abs(float f) { return Math.Abs(f); }
@@ -283,6 +284,8 @@ namespace UnityEngine
 
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Atan(float f) { return (float)Math.Atan(f); }
+        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
+        public static float Cos(float f) { return (float)Math.Cos(f); }
         /// <summary>Rounds half to even, as Unity does.</summary>
         public static float Round(float f) { return (float)Math.Round(f); }
     }
