@@ -84,7 +84,7 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
     /// <summary>The achievements as the last LoadAchievements found them.</summary>
     public List<GPAchievement> Achievements { get; private set; } = new List<GPAchievement>();
 
-    static bool IsConnected
+    internal static bool IsConnected
     {
         get { return GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED; }
     }

@@ -61,15 +61,10 @@ public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePla
     /// <summary>The saves as the last LoadAvailableSavedGames found them.</summary>
     public List<GP_SnapshotMeta> AvailableGameSaves { get; private set; } = new List<GP_SnapshotMeta>();
 
-    static bool IsConnected
-    {
-        get { return GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED; }
-    }
-
     /// <summary>Keeps a copy of the data under the name; the cover image is not kept.</summary>
     public void CreateNewSnapshot(string _name, string _description, Texture2D _coverImage, byte[] _data)
     {
-        bool ok = IsConnected;
+        bool ok = GooglePlayManager.IsConnected;
         GP_Snapshot snapshot = new GP_Snapshot(new GP_SnapshotMeta(_name, DateTime.UtcNow.Ticks), (byte[])_data.Clone());
         if (ok)
         {
@@ -81,7 +76,7 @@ public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePla
 
     public void LoadAvailableSavedGames()
     {
-        bool ok = IsConnected;
+        bool ok = GooglePlayManager.IsConnected;
         if (ok) AvailableGameSaves = m_held.ConvertAll((GP_Snapshot _snapshot) => _snapshot.meta);
         AN_Callbacks.Later(() => { if (null != ActionAvailableGameSavesLoaded) ActionAvailableGameSavesLoaded(new GooglePlayResult(ok)); });
     }
@@ -90,7 +85,7 @@ public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePla
     public void LoadSpanshotByName(string _name)
     {
         GP_Snapshot snapshot = m_held.Find((GP_Snapshot _find) => _find.meta.Title == _name);
-        bool ok = IsConnected && null != snapshot;
+        bool ok = GooglePlayManager.IsConnected && null != snapshot;
         AN_Callbacks.Later(() => { if (null != ActionGameSaveLoaded) ActionGameSaveLoaded(new GP_SpanshotLoadResult(ok, snapshot)); });
     }
 }
