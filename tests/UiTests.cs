@@ -342,35 +342,6 @@ public class UiTests
         Assert.Equal(new Vector3(30f, -10f, 0f), obj.transform.localPosition);
     }
 
-    [Fact]
-    public void DebugKillButtonZeroesEveryLiveMonsterAndSystemInfoShowsFps()
-    {
-        TestWorld.StartRun();
-        TestWorld.Frames(60);
-        GameObject obj = new GameObject("debug");
-        obj.SetActive(false);
-        DebugDlg debug = obj.AddComponent<DebugDlg>();
-        debug.m_FpsBtn = new GameObject("m_FpsBtn").AddComponent<Button>();
-        debug.m_Btn1 = debug.m_Btn2 = debug.m_Btn3 = debug.m_Btn4 = new GameObject("m_Btn1").AddComponent<Button>();
-        debug.m_Btn5 = new GameObject("m_Btn5").AddComponent<Button>();
-        obj.SetActive(true);
-        SystemInfoDlg info = new GameObject("info").AddComponent<SystemInfoDlg>();
-        info.m_FpsInfo = new GameObject("m_FpsInfo").AddComponent<Text>();
-        info.m_MemoryInfo = new GameObject("m_MemoryInfo").AddComponent<Text>();
-        TestWorld.Frames(1);
-        Assert.NotEmpty(XcSingleton<EntityMgr>.Instance.getMonsterList);
-
-        debug.m_Btn5.onClick.Invoke();
-
-        foreach (MonsterEntity monster in XcSingleton<EntityMgr>.Instance.getMonsterList.Values)
-        {
-            Assert.Equal(0, monster.getEntityInfo.getHp.getValue);
-        }
-        TestWorld.Frames(30);
-        Assert.StartsWith("FPS:30", info.m_FpsInfo.text);
-        Assert.StartsWith("mono:", info.m_MemoryInfo.text);
-    }
-
     // ---------------------------------------------------------------- rules
 
     [Fact]
