@@ -80,9 +80,10 @@ public class AndAdMob : AdMobBase{
     }
 
     /// <summary>
-    /// Unit ids come from GameInfoMgr before the first interstitial load.
+    /// Unit ids come from GameInfoMgr before the first interstitial load. Awake runs as the component
+    /// is added, so the controller is ready before Init creates the banner.
     /// </summary>
-    void Start()
+    void Awake()
     {
         AndroidAdMobController.Instance.Init(GameInfoMgr.Instance.GetBannerIdx());
        

@@ -303,23 +303,22 @@ public class AndroidCloud_Native : CloudBase {
         
 
         GPScore playerScore = loadedLeaderBoard.GetCurrentPlayerScore (GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
-        // Takes the player's own score when available; otherwise the last entry of the score list
-        // becomes serverScore.
+        // Takes the player's own score when available; a player with no entry has no server score.
         if (playerScore != null) {
             GameInfoMgr.Instance.serverScore = playerScore.LongScore;
         } else {
-            List<GPScore> scores = loadedLeaderBoard.GetScoresList (GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
-            foreach(GPScore score in scores) 
-            {
-                GameInfoMgr.Instance.serverScore = score.LongScore;
-            }
+            GameInfoMgr.Instance.serverScore = 0;
         }
         CloudMgr.Instance.UpdateAction_Success();
     }
 
     void OnScoreSbumitted( GP_LeaderboardResult result ) {
-        // After a submit, the local base score is taken as the server score without reading it
-        // back.
+        // A failed submit ends the chain. After a submit, the local base score is taken as the
+        // server score without reading it back.
+        if( !result.IsSucceeded ) {
+            CloudMgr.Instance.UpdateAction_Failed();
+            return;
+        }
         GameInfoMgr.Instance.serverScore = GameInfoMgr.Instance.gameData.getBaseScore;
         CloudMgr.Instance.UpdateAction_Success();
     }

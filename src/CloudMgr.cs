@@ -177,7 +177,7 @@ public class CloudMgr : MonoBehaviour {
                     if (m_achievementList[item.Key].IsSuccess() == false)
                         continue ;
 
-                m_ActionList.Add( new Cloud_SetAchievement( m_achievementList[item.Key].id, 100f ) );
+                m_ActionList.Add( new Cloud_SetAchievement( item.Key, 100f ) );
             }
 
             // Only the first queued step starts here; the rest run one per success callback.

@@ -9,6 +9,7 @@ public class EntityModelSkinParts : EntityModelParts
 {
     private Transform[] m_BoneTransforms = null;
     private SkinnedMeshRenderer m_SkinnedMeshRenderer = null;
+    private Mesh m_CombinedMesh = null;
 
     List<CombineInstance> m_CombineInstances = new List<CombineInstance>();
     List<Material> m_Materials = new List<Material>();
@@ -145,10 +146,13 @@ public class EntityModelSkinParts : EntityModelParts
             }
         }
 
-        if (null == m_SkinnedMeshRenderer.sharedMesh)
+        // The parts are combined into this model's own mesh, never into a mesh asset that other
+        // instances share.
+        if (null == m_CombinedMesh)
         {
-            m_SkinnedMeshRenderer.sharedMesh = new Mesh();
+            m_CombinedMesh = new Mesh();
         }
+        m_SkinnedMeshRenderer.sharedMesh = m_CombinedMesh;
 
         // mergeSubMeshes false keeps one submesh per part, so they line up with the appended
         // materials. useMatrices false takes the vertices as they are.

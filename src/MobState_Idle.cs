@@ -21,15 +21,14 @@ public class MobState_Idle : MonsterFsm
 
 
     /// <summary>
-    /// Both timers reset to 0, so a boss-edit entity picks its first wander point on the first
-    /// update rather than waiting the 3 seconds set by the field initialiser.
+    /// Only the idle timer restarts, so a boss-edit entity waits out m_maxIdleTime on each entry:
+    /// 3 seconds at first, then the 10–30 seconds picked with its last wander point.
     /// </summary>
     public override void Enter(MsgBase _msg)
     {
         base.Enter(_msg);
 
         m_idleTime = 0.0f;
-        m_maxIdleTime = 0.0f;
 
         getEntity.getMover.Stop();
 

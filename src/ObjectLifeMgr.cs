@@ -19,8 +19,8 @@ public class ObjectLifeMgr
     public ObjectLife CreateLife(int _type, string _strpath, Transform _parent)
     {
         // A dead object of the same type is reused before any new one is created. Destroyed
-        // entries fail IsLife and are never reused.
-        ObjectLife objLife = m_objectList.Find(_objLife => !ObjectLife.IsLife(_objLife) && _objLife.getType == _type);
+        // entries are never reused.
+        ObjectLife objLife = m_objectList.Find(_objLife => null != _objLife && !ObjectLife.IsLife(_objLife) && _objLife.getType == _type);
         if (null != objLife)
         {
             objLife.SetLife(true);

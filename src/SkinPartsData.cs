@@ -84,7 +84,7 @@ public class SkinPartsData
         
         // Reading skin.materials makes instance copies, so the texture is set on a copy and not on
         // the prefab's shared material.
-        skin.materials[0].SetTexture("_maintex", text);
+        skin.materials[0].SetTexture("_MainTex", text);
         m_Materials = skin.materials;
         m_mesh = skin.sharedMesh;
         

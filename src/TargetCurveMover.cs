@@ -13,6 +13,7 @@ public class TargetCurveMover : Mover {
     public override void SetTarget( Vector3 _target )
     {
         m_target = _target;
+        m_iPathIndex = 0;
 
         m_path = new Vector3[10];
         Vector3 vPoint = Vector3.zero;

@@ -16,6 +16,7 @@ public class TargetNavPathMover : Mover {
         base.SetTarget( _target );
 
         // Movement starts toward the first path point, not the given target.
+        m_iPathIndex = 0;
         m_target = m_path[0];
     }
     // Update is called once per frame

@@ -111,6 +111,7 @@ public class TerrainMgr : MonoSingletonBase<TerrainMgr>
         if ( null != m_effectData )
         {
             XcSingleton<EffectMgr>.Instance.DeleteEffect( m_effectData.getIdx );
+            m_effectData = null;
         }
 
         if ( 2 < _strEffect.Length )

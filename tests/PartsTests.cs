@@ -137,6 +137,8 @@ public class PartsTests
                 return part;
             });
         }
+        Mesh asset = new Mesh();
+        skin.sharedMesh = asset;
         EntityModelSkinParts parts = new EntityModelSkinParts(body.AddComponent<UserEntity>());
 
         Assert.True(parts.SetItem(new Item(EquipRecord(eEQUIP.head, "Parts/head"))));
@@ -144,9 +146,10 @@ public class PartsTests
         parts.ResetItems();
 
         Assert.Equal(2, skin.sharedMesh.subMeshCount);
+        Assert.Equal(1, asset.subMeshCount);   // the shared asset is left as it was
         Assert.Equal(new[] { hip, hip }, skin.bones);
         Assert.Equal(2, skin.materials.Length);
-        Assert.All(skin.materials, _mat => Assert.NotNull(_mat.GetTexture("_maintex")));
+        Assert.All(skin.materials, _mat => Assert.NotNull(_mat.GetTexture("_MainTex")));
     }
 
     [Fact]
@@ -321,6 +324,16 @@ public class PartsTests
 
         Assert.True(mover.isStop);
         Assert.Equal(new Vector3(10f, 0f, 0f), mover.getPos);
+
+        // A second move on the same mover follows its whole curve again.
+        mover.SetTarget(new Vector3(10f, 0f, 10f));
+        mover.Start();
+        for (int i = 0; i < 60 && !mover.isStop; i++)
+        {
+            TestWorld.Frames(1);
+            mover.Update();
+        }
+        Assert.Equal(new Vector3(10f, 0f, 10f), mover.getPos);
     }
 
     [Fact]
@@ -338,5 +351,14 @@ public class PartsTests
         Assert.Same(first, pool.CreateLife(1, "Pool/life", null));
         Assert.True(first.isLife);
         Assert.Null(pool.CreateLife(1, "Pool/no_life", null));
+
+        // A dead object destroyed from outside, as on a scene change, does not keep another dead
+        // one of its type from being reused.
+        ObjectLife second = pool.CreateLife(1, "Pool/life", null);
+        pool.DeleteObject(first);
+        pool.DeleteObject(second);
+        GameObject.Destroy(first.gameObject);
+        TestWorld.Frames(1);
+        Assert.Same(second, pool.CreateLife(1, "Pool/life", null));
     }
 }

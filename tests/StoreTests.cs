@@ -180,6 +180,13 @@ public class StoreTests
         CloudMgr.Instance.LoadData();
         Assert.Null(UIMsgBoxMgr.Instance.loadingImg);
 
+        // A submission that fails does not take the local best as the server score.
+        XcSingleton<GameInfoMgr>.Instance.gameData.SetBaseScore(50);
+        TestWorld.Frames(1);
+        CloudMgr.Instance.getCloudBase.SetScore(50);
+        TestWorld.Frames(1);
+        Assert.Equal(0, XcSingleton<GameInfoMgr>.Instance.serverScore);
+
         CloudMgr.Instance.ShowRanking();
         Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.State);
 

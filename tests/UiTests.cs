@@ -340,6 +340,16 @@ public class UiTests
 
         Assert.Equal(new Vector3(2f, 2f, 2f), obj.transform.localScale);
         Assert.Equal(new Vector3(30f, -10f, 0f), obj.transform.localPosition);
+
+        // Dragged by its handle, the target window moves and the handle stays.
+        GameObject window = new GameObject("window", typeof(RectTransform));
+        GameObject handle = new GameObject("handle", typeof(RectTransform));
+        uTools.uDragObject byHandle = handle.AddComponent<uTools.uDragObject>();
+        byHandle.target = window.GetComponent<RectTransform>();
+        byHandle.OnDrag(new UnityEngine.EventSystems.PointerEventData { delta = new Vector2(5f, 5f) });
+        TestWorld.Frames(20);
+        Assert.Equal(new Vector3(5f, 5f, 0f), window.transform.localPosition);
+        Assert.Equal(Vector3.zero, handle.transform.localPosition);
     }
 
     // ---------------------------------------------------------------- rules

@@ -30,7 +30,7 @@ namespace uTools {
 			Vector3 s_fromPos = cacheTarget.localPosition;
 			Vector3 s_endPos = s_fromPos + new Vector3(eventData.delta.x, eventData.delta.y, 0);
 
-			uTweenPosition.Begin (gameObject, s_fromPos, s_endPos, 0.02f, 0f);
+			uTweenPosition.Begin (cacheTarget.gameObject, s_fromPos, s_endPos, 0.02f, 0f);
 		}
 
 		void Start () {

@@ -50,13 +50,6 @@ public class GPLeaderBoard
     {
         return PlayerScore;
     }
-
-    public List<GPScore> GetScoresList(GPBoardTimeSpan _span, GPCollectionType _collection)
-    {
-        List<GPScore> list = new List<GPScore>();
-        if (null != PlayerScore) list.Add(PlayerScore);
-        return list;
-    }
 }
 
 public class GPAchievement
