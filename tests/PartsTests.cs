@@ -312,28 +312,22 @@ public class PartsTests
         TestWorld.Reset();
         TargetCurveMover mover = new TargetCurveMover();
         mover.SetPos(Vector3.zero);
-        mover.SetTarget(new Vector3(10f, 0f, 0f));
         mover.SetOrgMoveSpeed(30f);
-        mover.Start();
 
-        for (int i = 0; i < 60 && !mover.isStop; i++)
+        // The second move on the same mover follows its whole curve again.
+        foreach (Vector3 target in new[] { new Vector3(10f, 0f, 0f), new Vector3(10f, 0f, 10f) })
         {
-            TestWorld.Frames(1);
-            mover.Update();
-        }
+            mover.SetTarget(target);
+            mover.Start();
+            for (int i = 0; i < 60 && !mover.isStop; i++)
+            {
+                TestWorld.Frames(1);
+                mover.Update();
+            }
 
-        Assert.True(mover.isStop);
-        Assert.Equal(new Vector3(10f, 0f, 0f), mover.getPos);
-
-        // A second move on the same mover follows its whole curve again.
-        mover.SetTarget(new Vector3(10f, 0f, 10f));
-        mover.Start();
-        for (int i = 0; i < 60 && !mover.isStop; i++)
-        {
-            TestWorld.Frames(1);
-            mover.Update();
+            Assert.True(mover.isStop);
+            Assert.Equal(target, mover.getPos);
         }
-        Assert.Equal(new Vector3(10f, 0f, 10f), mover.getPos);
     }
 
     [Fact]
