@@ -10,13 +10,11 @@ public class GameLogicPlay : BaseFsm
     public override void Update()
     {
         base.Update();
-        bool flag = null != MonoSingletonBase<UIPlayDlg>.Instance;
-        if (flag)
+        if (null != MonoSingletonBase<UIPlayDlg>.Instance)
         {
             MonoSingletonBase<UIPlayDlg>.Instance.UpdateJoystick();
         }
-        bool flag2 = !EntityBase.IsLife(XcSingleton<GameLogicMgr>.Instance.getPlayer);
-        if (flag2)
+        if (!EntityBase.IsLife(XcSingleton<GameLogicMgr>.Instance.getPlayer))
         {
             XcSingleton<GameLogicMgr>.Instance.SetResult(false);
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.result);
@@ -32,22 +30,18 @@ public class GameLogicPlay : BaseFsm
     public override void OnJoystickMove(UnityEngine.Vector2 _direct, float _delta)
     {
         base.OnJoystickMove(_direct, _delta);
-        bool flag = _delta <= 0.2f;
-        if (flag)
+        if (_delta <= 0.2f)
         {
             this.OnJoystickStop();
         }
         else
         {
             UserEntity player = XcSingleton<GameLogicMgr>.Instance.getPlayer;
-            bool flag2 = !EntityBase.IsLife(player);
-            if (!flag2)
+            if (EntityBase.IsLife(player))
             {
-                bool flag3 = player.getFsmMgr.getNextState == eENTITY_FSM.BE_HIT;
-                if (!flag3)
+                if (player.getFsmMgr.getNextState != eENTITY_FSM.BE_HIT)
                 {
-                    bool flag4 = player.IsCurState(eENTITY_FSM.IDLE) || player.IsCurState(eENTITY_FSM.RUN) || player.isHitState;
-                    if (flag4)
+                    if (player.IsCurState(eENTITY_FSM.IDLE) || player.IsCurState(eENTITY_FSM.RUN) || player.isHitState)
                     {
                         UnityEngine.Vector3 b = UnityEngine.Camera.main.transform.rotation * new UnityEngine.Vector3(_direct.x, 0f, _direct.y);
                         bool isKeyInverse = XcSingleton<GameLogicMgr>.Instance.isKeyInverse;
@@ -58,13 +52,11 @@ public class GameLogicPlay : BaseFsm
                         b.y = 0f;
                         b.Normalize();
                         UnityEngine.Vector3 pos = player.getMover.getPos + b * UnityEngine.Time.deltaTime * (player.getMover.getMover.getMoveSpeed * _delta);
-                        bool flag5 = player.getFsmMgr.getNextState != eENTITY_FSM.RUN && player.getFsmMgr.getCurState != eENTITY_FSM.RUN && !player.isHitState;
-                        if (flag5)
+                        if (player.getFsmMgr.getNextState != eENTITY_FSM.RUN && player.getFsmMgr.getCurState != eENTITY_FSM.RUN && !player.isHitState)
                         {
                             player.SetState(eENTITY_FSM.RUN, null);
                         }
-                        bool flag6 = _delta >= 1f;
-                        if (flag6)
+                        if (_delta >= 1f)
                         {
                             player.getModel.SetShowDust(true);
                         }
@@ -85,12 +77,10 @@ public class GameLogicPlay : BaseFsm
     {
         base.OnJoystickStop();
         UserEntity player = XcSingleton<GameLogicMgr>.Instance.getPlayer;
-        bool flag = !EntityBase.IsLife(player);
-        if (!flag)
+        if (EntityBase.IsLife(player))
         {
             player.getModel.SetShowDust(false);
-            bool flag2 = player.getFsmMgr.getCurState == eENTITY_FSM.RUN;
-            if (flag2)
+            if (player.getFsmMgr.getCurState == eENTITY_FSM.RUN)
             {
                 player.getFsmMgr.SetState(eENTITY_FSM.IDLE);
             }

@@ -12,8 +12,7 @@ public class GameLogicReady : BaseFsm
     {
         base.Update();
         this.m_time += UnityEngine.Time.deltaTime;
-        bool flag = this.m_time < 0f;
-        if (!flag)
+        if (this.m_time >= 0f)
         {
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
         }

@@ -4,8 +4,7 @@ public class GameLogicResult : BaseFsm
     {
         base.Enter(_msg);
         MonoSingletonBase<SpawnManager>.Instance.SetPause(true);
-        bool flag = !MonoSingletonBase<UIPlayDlg>.Instance.resultDlg.isOpenDlg;
-        if (flag)
+        if (!MonoSingletonBase<UIPlayDlg>.Instance.resultDlg.isOpenDlg)
         {
             MonoSingletonBase<UIPlayDlg>.Instance.resultDlg.Open();
         }

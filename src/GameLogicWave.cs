@@ -24,8 +24,7 @@ public class GameLogicWave : BaseFsm
     public void ObjectSize()
     {
         float num = (float)(XcSingleton<GameLogicMgr>.Instance.getWaveIdx + XcSingleton<GameLogicMgr>.Instance.getMapRecord.objectStartSize);
-        bool flag = 0f >= num;
-        if (flag)
+        if (0f >= num)
         {
             num = 1f;
         }
@@ -36,12 +35,10 @@ public class GameLogicWave : BaseFsm
         System.Collections.Generic.List<EntityBase> list = new System.Collections.Generic.List<EntityBase>();
         foreach (System.Collections.Generic.KeyValuePair<int, ObjectEntity> keyValuePair in XcSingleton<EntityMgr>.Instance.getObjectList)
         {
-            bool flag2 = !EntityBase.IsLife(keyValuePair.Value);
-            if (!flag2)
+            if (EntityBase.IsLife(keyValuePair.Value))
             {
                 float num2 = keyValuePair.Value.getRecord.scale / num;
-                bool flag3 = num2 < 0.2f;
-                if (flag3)
+                if (num2 < 0.2f)
                 {
                     list.Add(keyValuePair.Value);
                 }
@@ -60,8 +57,7 @@ public class GameLogicWave : BaseFsm
     public override void Enter(MsgBase _msg)
     {
         base.Enter(_msg);
-        bool flag = null != XcSingleton<GameLogicMgr>.Instance.getPlayer;
-        if (flag)
+        if (null != XcSingleton<GameLogicMgr>.Instance.getPlayer)
         {
             XcSingleton<GameLogicMgr>.Instance.getPlayer.getBuffMgr.ClearBuffList();
             XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.SetPos(TerrainMgr.GetPlayerPos(XcSingleton<GameLogicMgr>.Instance.getMapRecord.spawnIdx));

@@ -26,21 +26,18 @@ public class GameLogicWave_Boss : BaseFsm
 
     private void UpdateShowUI()
     {
-        bool flag = null == XcSingleton<GameLogicMgr>.Instance.getPlayer;
-        if (flag)
+        if (null == XcSingleton<GameLogicMgr>.Instance.getPlayer)
         {
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
         }
         else
         {
             this.m_time += UnityEngine.Time.deltaTime;
-            bool flag2 = this.m_time < 0.5f;
-            if (!flag2)
+            if (this.m_time >= 0.5f)
             {
                 this.m_state = GameLogicWave_Boss.eSTATE.move_camera_boss;
                 MonsterEntity monsterEntity = XcSingleton<GameLogicMgr>.Instance.getBossEntity as MonsterEntity;
-                bool flag3 = null == monsterEntity;
-                if (!flag3)
+                if (null != monsterEntity)
                 {
                     this.m_targetX.SetValue(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.x);
                     this.m_targetX.SetTarget(monsterEntity.getMover.getPos.x);
@@ -55,36 +52,25 @@ public class GameLogicWave_Boss : BaseFsm
 
     private void UpdateMoveCamemraPos()
     {
-        bool flag = null == XcSingleton<GameLogicMgr>.Instance.getPlayer;
-        if (flag)
+        if (null == XcSingleton<GameLogicMgr>.Instance.getPlayer)
         {
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
         }
-        else
+        else if (null == XcSingleton<GameLogicMgr>.Instance.getBossEntity)
         {
-            bool flag2 = null == XcSingleton<GameLogicMgr>.Instance.getBossEntity;
-            if (flag2)
+            XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
+        }
+        else if (null != UnityEngine.Camera.main)
+        {
+            this.m_targetX.Update();
+            this.m_targetZ.Update();
+            MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new UnityEngine.Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
+            if (!this.m_targetX.isMoveing && !this.m_targetZ.isMoveing)
             {
-                XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
-            }
-            else
-            {
-                bool flag3 = null == UnityEngine.Camera.main;
-                if (!flag3)
+                if (XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.IDLE))
                 {
-                    this.m_targetX.Update();
-                    this.m_targetZ.Update();
-                    MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new UnityEngine.Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
-                    bool flag4 = !this.m_targetX.isMoveing && !this.m_targetZ.isMoveing;
-                    if (flag4)
-                    {
-                        bool flag5 = XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.IDLE);
-                        if (flag5)
-                        {
-                            this.m_state = GameLogicWave_Boss.eSTATE.look_camera_boss;
-                            XcSingleton<GameLogicMgr>.Instance.getBossEntity.SetState(eENTITY_FSM.BOSS_SPAWN, null);
-                        }
-                    }
+                    this.m_state = GameLogicWave_Boss.eSTATE.look_camera_boss;
+                    XcSingleton<GameLogicMgr>.Instance.getBossEntity.SetState(eENTITY_FSM.BOSS_SPAWN, null);
                 }
             }
         }
@@ -95,8 +81,7 @@ public class GameLogicWave_Boss : BaseFsm
         this.m_targetX.Update();
         this.m_targetZ.Update();
         MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new UnityEngine.Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
-        bool flag = !this.m_targetX.isMoveing && !this.m_targetZ.isMoveing;
-        if (flag)
+        if (!this.m_targetX.isMoveing && !this.m_targetZ.isMoveing)
         {
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
         }
@@ -104,8 +89,7 @@ public class GameLogicWave_Boss : BaseFsm
 
     private void UpdateLookCameraBoss()
     {
-        bool flag = !XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.BOSS_SPAWN);
-        if (flag)
+        if (!XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.BOSS_SPAWN))
         {
             this.m_targetX.SetValue(XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos.x);
             this.m_targetX.SetTarget(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.x);

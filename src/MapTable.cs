@@ -12,8 +12,7 @@ public class MapTable
         foreach (System.Collections.Generic.Dictionary<string, string> v in _data)
         {
             MapRecord mapRecord = new MapRecord(v);
-            bool flag = this.m_recordList.ContainsKey(mapRecord.index);
-            if (!flag)
+            if (!this.m_recordList.ContainsKey(mapRecord.index))
             {
                 this.m_recordList.Add(mapRecord.index, mapRecord);
             }
@@ -39,8 +38,7 @@ public class MapTable
         for (int i = 0; i < num; i++)
         {
             MapRecord mapRecord = new MapRecord(br);
-            bool flag = this.m_recordList.ContainsKey(mapRecord.index);
-            if (!flag)
+            if (!this.m_recordList.ContainsKey(mapRecord.index))
             {
                 this.m_recordList.Add(mapRecord.index, mapRecord);
             }
@@ -58,25 +56,18 @@ public class MapTable
 
     public MapRecord GetRecord(int _index)
     {
-        bool flag = !this.m_recordList.ContainsKey(_index);
-        MapRecord result;
-        if (flag)
+        if (!this.m_recordList.ContainsKey(_index))
         {
-            result = null;
+            return null;
         }
-        else
-        {
-            result = this.m_recordList[_index];
-        }
-        return result;
+        return this.m_recordList[_index];
     }
 
     public MapRecord GetRecord_SceneName(string _index)
     {
         foreach (System.Collections.Generic.KeyValuePair<int, MapRecord> keyValuePair in this.m_recordList)
         {
-            bool flag = string.Compare(keyValuePair.Value.strPath, _index, true) == 0;
-            if (flag)
+            if (string.Compare(keyValuePair.Value.strPath, _index, true) == 0)
             {
                 return keyValuePair.Value;
             }

@@ -35,8 +35,7 @@ public class StageManagement : Management
     public void AddStageData(int _index, int _clearLevel)
     {
         _index--;
-        bool flag = this.m_stageList.Count != _index;
-        if (!flag)
+        if (this.m_stageList.Count == _index)
         {
             StageData stageData = new StageData();
             stageData.clearLevel = _clearLevel;
@@ -52,24 +51,17 @@ public class StageManagement : Management
     public StageData GetStageData(int _index)
     {
         _index--;
-        bool flag = this.m_stageList.Count <= _index;
-        StageData result;
-        if (flag)
+        if (this.m_stageList.Count <= _index)
         {
-            result = null;
+            return null;
         }
-        else
-        {
-            result = this.m_stageList[_index];
-        }
-        return result;
+        return this.m_stageList[_index];
     }
 
     public override void ReadData()
     {
         base.ReadData();
-        bool flag = this.m_dataList.ContainsKey("stagelist");
-        if (flag)
+        if (this.m_dataList.ContainsKey("stagelist"))
         {
             object obj = this.m_dataList["stagelist"];
             System.Collections.ArrayList arrayList = System.Collections.ArrayList.Adapter((System.Collections.IList)obj);

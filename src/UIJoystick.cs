@@ -27,8 +27,7 @@ public class UIJoystick : UIDlgActiveBase
         base.Open();
         base.transform.position = _pos;
         this.m_unpressedTime = 0f;
-        bool flag = null != this.center;
-        if (flag)
+        if (null != this.center)
         {
             this.center.localPosition = UnityEngine.Vector3.zero;
         }
@@ -38,8 +37,7 @@ public class UIJoystick : UIDlgActiveBase
     public override void Close()
     {
         base.Close();
-        bool flag = this.m_joystickStop != null;
-        if (flag)
+        if (this.m_joystickStop != null)
         {
             this.m_joystickStop();
         }
@@ -57,30 +55,22 @@ public class UIJoystick : UIDlgActiveBase
 
     private void Update()
     {
-        bool flag = null == this.center;
-        if (!flag)
+        if (null != this.center)
         {
             UnityEngine.Vector3 mousePosition = UnityEngine.Input.mousePosition;
-            bool mouseButton = UnityEngine.Input.GetMouseButton(0);
-            if (mouseButton)
+            if (UnityEngine.Input.GetMouseButton(0))
             {
                 this.m_unpressedTime = 0f;
                 this.m_isPressed = true;
             }
-            else
+            else if (UnityEngine.Input.GetMouseButtonUp(0))
             {
-                bool mouseButtonUp = UnityEngine.Input.GetMouseButtonUp(0);
-                if (mouseButtonUp)
-                {
-                    this.m_isPressed = false;
-                }
+                this.m_isPressed = false;
             }
-            bool flag2 = !this.m_isPressed;
-            if (flag2)
+            if (!this.m_isPressed)
             {
                 this.m_unpressedTime += UnityEngine.Time.deltaTime;
-                bool flag3 = this.m_unpressedTime > 0.15f;
-                if (flag3)
+                if (this.m_unpressedTime > 0.15f)
                 {
                     this.m_unpressedTime = 0f;
                     this.Close();
@@ -92,24 +82,21 @@ public class UIJoystick : UIDlgActiveBase
                 end.z = 0f;
                 UnityEngine.Vector3 position = base.transform.position;
                 position.z = 0f;
-                UnityEngine.Vector3 vector = end - position;
-                float num = vector.magnitude;
-                bool flag4 = vector.magnitude > this.radius;
-                if (flag4)
+                UnityEngine.Vector3 offset = end - position;
+                float distance = offset.magnitude;
+                if (offset.magnitude > this.radius)
                 {
-                    num = this.radius;
+                    distance = this.radius;
                 }
-                this.center.position = base.transform.position + vector.normalized * num;
-                num *= 1.5f;
-                bool flag5 = num > this.radius;
-                if (flag5)
+                this.center.position = base.transform.position + offset.normalized * distance;
+                distance *= 1.5f;
+                if (distance > this.radius)
                 {
-                    num = this.radius;
+                    distance = this.radius;
                 }
-                bool flag6 = this.m_joystickMove != null;
-                if (flag6)
+                if (this.m_joystickMove != null)
                 {
-                    this.m_joystickMove(vector.normalized, num / this.radius);
+                    this.m_joystickMove(offset.normalized, distance / this.radius);
                 }
             }
         }
@@ -118,42 +105,25 @@ public class UIJoystick : UIDlgActiveBase
     private float Polar(float x, float y)
     {
         float result = 0f;
-        bool flag = x > 0f;
-        if (flag)
+        if (x > 0f)
         {
             result = UnityEngine.Mathf.Atan(y / x);
         }
-        else
+        else if (x < 0f && y >= 0f)
         {
-            bool flag2 = x < 0f && y >= 0f;
-            if (flag2)
-            {
-                result = UnityEngine.Mathf.Atan(y / x) + 3.14159274f;
-            }
-            else
-            {
-                bool flag3 = x < 0f && y < 0f;
-                if (flag3)
-                {
-                    result = UnityEngine.Mathf.Atan(y / x) - 3.14159274f;
-                }
-                else
-                {
-                    bool flag4 = x == 0f && y > 0f;
-                    if (flag4)
-                    {
-                        result = 1.57079637f;
-                    }
-                    else
-                    {
-                        bool flag5 = x == 0f && y < 0f;
-                        if (flag5)
-                        {
-                            result = -1.57079637f;
-                        }
-                    }
-                }
-            }
+            result = UnityEngine.Mathf.Atan(y / x) + UnityEngine.Mathf.PI;
+        }
+        else if (x < 0f && y < 0f)
+        {
+            result = UnityEngine.Mathf.Atan(y / x) - UnityEngine.Mathf.PI;
+        }
+        else if (x == 0f && y > 0f)
+        {
+            result = UnityEngine.Mathf.PI / 2f;
+        }
+        else if (x == 0f && y < 0f)
+        {
+            result = -UnityEngine.Mathf.PI / 2f;
         }
         return result;
     }

@@ -22,23 +22,19 @@ public class UIPauseDlg : UIDlgActiveBase
     protected override void AwakeLogic()
     {
         base.AwakeLogic();
-        bool flag = null != this.btnReplay;
-        if (flag)
+        if (null != this.btnReplay)
         {
             this.btnReplay.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickRePlay));
         }
-        bool flag2 = null != this.btnMenu;
-        if (flag2)
+        if (null != this.btnMenu)
         {
             this.btnMenu.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickMenu));
         }
-        bool flag3 = null != this.btnNoShowAd;
-        if (flag3)
+        if (null != this.btnNoShowAd)
         {
             this.btnNoShowAd.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClick_NoShowAd));
         }
-        bool flag4 = null != this.toggleSound;
-        if (flag4)
+        if (null != this.toggleSound)
         {
             this.toggleSound.onValueChanged.AddListener(new UnityEngine.Events.UnityAction<bool>(this.OnClickSound));
         }
@@ -47,18 +43,15 @@ public class UIPauseDlg : UIDlgActiveBase
     public override void Open()
     {
         base.Open();
-        bool flag = null != this.parentScale;
-        if (flag)
+        if (null != this.parentScale)
         {
             this.parentScale.ResetPosition();
         }
         XcSingleton<GameLogicMgr>.Instance.SetPause(true);
         MonoSingletonBase<SpawnManager>.Instance.SetPause(true);
-        bool flag2 = null != this.toggleSound;
-        if (flag2)
+        if (null != this.toggleSound)
         {
-            bool isOn = XcSingleton<SoundMgr>.Instance.getBgmVolume > 0f;
-            this.toggleSound.isOn = isOn;
+            this.toggleSound.isOn = XcSingleton<SoundMgr>.Instance.getBgmVolume > 0f;
         }
         this.ResetAdShow();
         this.GGChaPin();
@@ -67,8 +60,7 @@ public class UIPauseDlg : UIDlgActiveBase
     private void GGChaPin()
     {
         UnityEngine.Debug.Log("此处暂停界面插屏");
-        bool flag = AdMobMgr.GGInt == "1" || AdMobMgr.GGInt == "2";
-        if (flag)
+        if (AdMobMgr.GGInt == "1" || AdMobMgr.GGInt == "2")
         {
             AdMobMgr.GGIsReward = false;
             this.androidGGinit();
@@ -78,8 +70,8 @@ public class UIPauseDlg : UIDlgActiveBase
     public void androidGGinit()
     {
         UnityEngine.AndroidJavaClass androidJavaClass = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        UnityEngine.AndroidJavaObject @static = androidJavaClass.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
-        @static.Call("GGinit", new object[0]);
+        UnityEngine.AndroidJavaObject currentActivity = androidJavaClass.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+        currentActivity.Call("GGinit", new object[0]);
     }
 
     public void ResetAdShow()
