@@ -83,7 +83,7 @@ public class UIDlgState_ActionFsm : ActionFsmBase
 	{
 		// Dialog type, then event, both as Int32, in the same order as Write.
 		uidlgType = (eUIDLG)br.ReadInt32();
-		actionEvent = (eACTION_EVENT)(int)br.ReadInt32();
+		actionEvent = (eACTION_EVENT)br.ReadInt32();
 	}
 
 	public override void Write(BinaryWriter bw)

@@ -81,11 +81,11 @@ public class CalculationMgr : XcSingleton<CalculationMgr>
     public int GetHeal(int _attackHeal, int _attackApplyValue)
     {
         // Same percent rule as the buff. A heal is never below 1.
-        int totalDamage = _attackHeal * _attackApplyValue / 100;
-        if (0 >= totalDamage)
+        int totalHeal = _attackHeal * _attackApplyValue / 100;
+        if (0 >= totalHeal)
         {
             return 1;
         }
-        return totalDamage;
+        return totalHeal;
     }
 }

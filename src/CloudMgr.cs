@@ -144,7 +144,7 @@ public class CloudMgr : MonoBehaviour {
     /// </summary>
     /// <param name="_key"></param>
     /// <param name="_percent"></param>
-    public void SetAchievemt( string _key, float _percent )
+    public void SetAchievement( string _key, float _percent )
     {
         if( m_cloudBase.IsLogin() == false )
             return;
@@ -174,7 +174,7 @@ public class CloudMgr : MonoBehaviour {
                 if (item.Value.state == AchievementCloud.eSTATE.on)
                     continue;
                 
-                    if (m_achievementList[item.Key].IsSuccess() == false)
+                    if (item.Value.IsSuccess() == false)
                         continue ;
 
                 m_ActionList.Add( new Cloud_SetAchievement( item.Key, 100f ) );
@@ -216,8 +216,7 @@ public class CloudMgr : MonoBehaviour {
             UIMsgBoxMgr.Instance.CloseLoadingImg();
             return ;
         }
-        CloudState state = m_ActionList[0];
-        state.ActionLogic();
+        m_ActionList[0].ActionLogic();
         m_ActionList.RemoveAt(0);
     }
     public void UpdateAction_Failed()

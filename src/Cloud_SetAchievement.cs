@@ -13,6 +13,6 @@ public class Cloud_SetAchievement : CloudState
 
     public override void ActionLogic()
 	{
-        CloudMgr.Instance.SetAchievemt(key, m_percent);
+        CloudMgr.Instance.SetAchievement(key, m_percent);
 	}
 }

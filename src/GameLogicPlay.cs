@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public class GameLogicPlay : BaseFsm
 {
     public override void Enter(MsgBase _msg)
@@ -19,7 +21,7 @@ public class GameLogicPlay : BaseFsm
             XcSingleton<GameLogicMgr>.Instance.SetResult(false);
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.result);
         }
-        XcSingleton<GameLogicMgr>.Instance.SetPlayTime(XcSingleton<GameLogicMgr>.Instance.getPlayTime + UnityEngine.Time.deltaTime);
+        XcSingleton<GameLogicMgr>.Instance.SetPlayTime(XcSingleton<GameLogicMgr>.Instance.getPlayTime + Time.deltaTime);
     }
 
     public override void End()
@@ -27,7 +29,7 @@ public class GameLogicPlay : BaseFsm
         base.End();
     }
 
-    public override void OnJoystickMove(UnityEngine.Vector2 _direct, float _delta)
+    public override void OnJoystickMove(Vector2 _direct, float _delta)
     {
         base.OnJoystickMove(_direct, _delta);
         if (_delta <= 0.2f)
@@ -43,7 +45,7 @@ public class GameLogicPlay : BaseFsm
                 {
                     if (player.IsCurState(eENTITY_FSM.IDLE) || player.IsCurState(eENTITY_FSM.RUN) || player.isHitState)
                     {
-                        UnityEngine.Vector3 b = UnityEngine.Camera.main.transform.rotation * new UnityEngine.Vector3(_direct.x, 0f, _direct.y);
+                        Vector3 b = Camera.main.transform.rotation * new Vector3(_direct.x, 0f, _direct.y);
                         bool isKeyInverse = XcSingleton<GameLogicMgr>.Instance.isKeyInverse;
                         if (isKeyInverse)
                         {
@@ -51,7 +53,7 @@ public class GameLogicPlay : BaseFsm
                         }
                         b.y = 0f;
                         b.Normalize();
-                        UnityEngine.Vector3 pos = player.getMover.getPos + b * UnityEngine.Time.deltaTime * (player.getMover.getMover.getMoveSpeed * _delta);
+                        Vector3 pos = player.getMover.getPos + b * Time.deltaTime * (player.getMover.getMover.getMoveSpeed * _delta);
                         if (player.getFsmMgr.getNextState != eENTITY_FSM.RUN && player.getFsmMgr.getCurState != eENTITY_FSM.RUN && !player.isHitState)
                         {
                             player.SetState(eENTITY_FSM.RUN, null);

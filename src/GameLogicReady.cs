@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public class GameLogicReady : BaseFsm
 {
     private float m_time;
@@ -11,7 +13,7 @@ public class GameLogicReady : BaseFsm
     public override void Update()
     {
         base.Update();
-        this.m_time += UnityEngine.Time.deltaTime;
+        this.m_time += Time.deltaTime;
         if (this.m_time >= 0f)
         {
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class GameLogicWave : BaseFsm
 {
     public enum eSTATE
@@ -32,8 +34,8 @@ public class GameLogicWave : BaseFsm
         {
             num = (float)XcSingleton<TableMgr>.Instance.levelTable.maxSize * num;
         }
-        System.Collections.Generic.List<EntityBase> list = new System.Collections.Generic.List<EntityBase>();
-        foreach (System.Collections.Generic.KeyValuePair<int, ObjectEntity> keyValuePair in XcSingleton<EntityMgr>.Instance.getObjectList)
+        List<EntityBase> list = new List<EntityBase>();
+        foreach (KeyValuePair<int, ObjectEntity> keyValuePair in XcSingleton<EntityMgr>.Instance.getObjectList)
         {
             if (EntityBase.IsLife(keyValuePair.Value))
             {

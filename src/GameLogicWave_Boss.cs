@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public class GameLogicWave_Boss : BaseFsm
 {
     public enum eSTATE
@@ -32,7 +34,7 @@ public class GameLogicWave_Boss : BaseFsm
         }
         else
         {
-            this.m_time += UnityEngine.Time.deltaTime;
+            this.m_time += Time.deltaTime;
             if (this.m_time >= 0.5f)
             {
                 this.m_state = GameLogicWave_Boss.eSTATE.move_camera_boss;
@@ -60,11 +62,11 @@ public class GameLogicWave_Boss : BaseFsm
         {
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
         }
-        else if (null != UnityEngine.Camera.main)
+        else if (null != Camera.main)
         {
             this.m_targetX.Update();
             this.m_targetZ.Update();
-            MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new UnityEngine.Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
+            MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
             if (!this.m_targetX.isMoveing && !this.m_targetZ.isMoveing)
             {
                 if (XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.IDLE))
@@ -80,7 +82,7 @@ public class GameLogicWave_Boss : BaseFsm
     {
         this.m_targetX.Update();
         this.m_targetZ.Update();
-        MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new UnityEngine.Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
+        MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
         if (!this.m_targetX.isMoveing && !this.m_targetZ.isMoveing)
         {
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);

@@ -1,17 +1,20 @@
+using System.Collections.Generic;
+using System.IO;
+
 public class MapTable
 {
-    private System.Collections.Generic.SortedDictionary<int, MapRecord> m_recordList = new System.Collections.Generic.SortedDictionary<int, MapRecord>();
+    private SortedDictionary<int, MapRecord> m_recordList = new SortedDictionary<int, MapRecord>();
 
     public MapTable(string _filename)
     {
-        GarderioUtil.ReadResFile(_filename, new GarderioUtil.ReadDataDelegate(this.ReadDataDelegate));
+        GarderioUtil.ReadResFile(_filename, this.ReadDataDelegate);
     }
 
-    public MapTable(System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>> _data)
+    public MapTable(List<Dictionary<string, string>> _data)
     {
-        foreach (System.Collections.Generic.Dictionary<string, string> v in _data)
+        foreach (Dictionary<string, string> data in _data)
         {
-            MapRecord mapRecord = new MapRecord(v);
+            MapRecord mapRecord = new MapRecord(data);
             if (!this.m_recordList.ContainsKey(mapRecord.index))
             {
                 this.m_recordList.Add(mapRecord.index, mapRecord);
@@ -19,7 +22,7 @@ public class MapTable
         }
     }
 
-    public System.Collections.Generic.SortedDictionary<int, MapRecord> getRecordList
+    public SortedDictionary<int, MapRecord> getRecordList
     {
         get
         {
@@ -29,13 +32,13 @@ public class MapTable
 
     public void WriteTable(string _filename)
     {
-        GarderioUtil.WriteResFile(_filename, new GarderioUtil.WriteDataDelegate(this.WriteDataDelegate));
+        GarderioUtil.WriteResFile(_filename, this.WriteDataDelegate);
     }
 
-    public void ReadDataDelegate(System.IO.BinaryReader br)
+    public void ReadDataDelegate(BinaryReader br)
     {
-        int num = br.ReadInt32();
-        for (int i = 0; i < num; i++)
+        int cnt = br.ReadInt32();
+        for (int i = 0; i < cnt; i++)
         {
             MapRecord mapRecord = new MapRecord(br);
             if (!this.m_recordList.ContainsKey(mapRecord.index))
@@ -45,12 +48,12 @@ public class MapTable
         }
     }
 
-    public void WriteDataDelegate(System.IO.BinaryWriter bw)
+    public void WriteDataDelegate(BinaryWriter bw)
     {
         bw.Write(this.m_recordList.Count);
-        foreach (System.Collections.Generic.KeyValuePair<int, MapRecord> keyValuePair in this.m_recordList)
+        foreach (KeyValuePair<int, MapRecord> item in this.m_recordList)
         {
-            keyValuePair.Value.Write(bw);
+            item.Value.Write(bw);
         }
     }
 
@@ -63,13 +66,13 @@ public class MapTable
         return this.m_recordList[_index];
     }
 
-    public MapRecord GetRecord_SceneName(string _index)
+    public MapRecord GetRecord_SceneName(string _sceneName)
     {
-        foreach (System.Collections.Generic.KeyValuePair<int, MapRecord> keyValuePair in this.m_recordList)
+        foreach (KeyValuePair<int, MapRecord> item in this.m_recordList)
         {
-            if (string.Compare(keyValuePair.Value.strPath, _index, true) == 0)
+            if (string.Compare(item.Value.strPath, _sceneName, true) == 0)
             {
-                return keyValuePair.Value;
+                return item.Value;
             }
         }
         return null;

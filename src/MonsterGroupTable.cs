@@ -49,7 +49,7 @@ public class MonsterGroupRecord
 	public MonsterGroupRecord(Dictionary<string, string> _data)
 	{
 		// The index comes from the "group_code" column.
-		index = System.Int32.Parse(_data["group_code"]);
+		index = int.Parse(_data["group_code"]);
 		// Columns mob1..mob20 are checked. A slot with mob index 0 is skipped, so its type and
 		// rate columns are never read.
 		for (int i = 1; i <= 20; ++i)

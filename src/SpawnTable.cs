@@ -28,8 +28,7 @@ public class SpawnRecord
 		spawnList.Clear();
 		
 		for (var i=0; i<cnt; i++) {
-			SpawnData _spawnData = new SpawnData(br);
-			spawnList.Add(_spawnData);	
+			spawnList.Add(new SpawnData(br));
 		}
 	}
 	
@@ -44,7 +43,7 @@ public class SpawnRecord
 			spawnList[i].Write(bw);
 		}
 	}
-};
+}
 
 /// <summary>
 /// Spawn records keyed by int index, kept ascending, so written files are ordered by index.
@@ -85,11 +84,11 @@ public class SpawnTable
 		// count.
 		int cnt = br.ReadInt32();
 		for (var i=0; i<cnt; i++) {
-			SpawnRecord _data	= new SpawnRecord(br);
+			SpawnRecord record	= new SpawnRecord(br);
 			// Duplicates are read fully and then discarded, so the first record for an index is
 			// kept.
-			if (m_recordList.ContainsKey(_data.index))	continue;
-			m_recordList.Add(_data.index, _data);
+			if (m_recordList.ContainsKey(record.index))	continue;
+			m_recordList.Add(record.index, record);
 		}
 	}
 	

@@ -1,6 +1,9 @@
+using System.Collections;
+using System.Collections.Generic;
+
 public class StageManagement : Management
 {
-    private System.Collections.Generic.List<StageData> m_stageList = new System.Collections.Generic.List<StageData>();
+    private List<StageData> m_stageList = new List<StageData>();
     private SpecialStageData m_specialStageData = new SpecialStageData();
 
     public StageManagement()
@@ -8,7 +11,7 @@ public class StageManagement : Management
         this.m_version = 1;
     }
 
-    public SpecialStageData getspecialStageData
+    public SpecialStageData getSpecialStageData
     {
         get
         {
@@ -24,7 +27,7 @@ public class StageManagement : Management
         }
     }
 
-    public System.Collections.Generic.List<StageData> getStageList
+    public List<StageData> getStageList
     {
         get
         {
@@ -63,8 +66,7 @@ public class StageManagement : Management
         base.ReadData();
         if (this.m_dataList.ContainsKey("stagelist"))
         {
-            object obj = this.m_dataList["stagelist"];
-            System.Collections.ArrayList arrayList = System.Collections.ArrayList.Adapter((System.Collections.IList)obj);
+            ArrayList arrayList = ArrayList.Adapter((IList)this.m_dataList["stagelist"]);
             for (int i = 0; i < arrayList.Count; i++)
             {
                 StageData stageData = new StageData();
@@ -77,7 +79,7 @@ public class StageManagement : Management
     public override void WriteData()
     {
         base.WriteData();
-        System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
+        ArrayList arrayList = new ArrayList();
         for (int i = 0; i < this.m_stageList.Count; i++)
         {
             arrayList.Add(this.m_stageList[i].clearLevel);

@@ -37,7 +37,7 @@ public class SystemInfoMgr : XcSingleton <SystemInfoMgr>
 	uint m_totalSize;	//unity에약메모리
 	#endregion
 
-	#region properies
+	#region properties
 	public float Curfps { get { return m_Curfps; } }
 	public float Avefps { get { return m_Avefps; } }
 	public float Minfps { get { return m_Minfps; } }
@@ -82,13 +82,13 @@ public class SystemInfoMgr : XcSingleton <SystemInfoMgr>
 		}
 
 		// Clearing restarts the average from the next sample instead of rolling it.
-		if (frameTimes.Count() == sampleFrames)
+		if (frameTimes.Count == sampleFrames)
 			frameTimes.Clear ();
 
 		// Memory values are read fresh every frame, not once per sampling window.
-		m_monoUsed = UnityEngine.Profiler.GetMonoUsedSize ();
-		m_monoSize = UnityEngine.Profiler.GetMonoHeapSize ();
-		m_totalUsed = UnityEngine.Profiler.GetTotalAllocatedMemory ();
-		m_totalSize = UnityEngine.Profiler.GetTotalReservedMemory ();
+		m_monoUsed = Profiler.GetMonoUsedSize ();
+		m_monoSize = Profiler.GetMonoHeapSize ();
+		m_totalUsed = Profiler.GetTotalAllocatedMemory ();
+		m_totalSize = Profiler.GetTotalReservedMemory ();
 	}
 }

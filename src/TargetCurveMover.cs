@@ -16,17 +16,16 @@ public class TargetCurveMover : Mover {
         m_iPathIndex = 0;
 
         m_path = new Vector3[10];
-        Vector3 vPoint = Vector3.zero;
-        vPoint =    ( getPos + m_target ) * 0.5f;
+        Vector3 vPoint = ( getPos + m_target ) * 0.5f;
 
         Vector3 vAxis;
         vAxis =     ( m_target - getPos ).normalized;
-        Vector3 vNarmal;
+        Vector3 vNormal;
         // Crossing the travel axis with down gives a horizontal perpendicular; crossing again
         // yields the bend direction for the control point.
-        vNarmal =   Vector3.Cross( vAxis, Vector3.down );
+        vNormal =   Vector3.Cross( vAxis, Vector3.down );
         Vector3 vCurve;
-        vCurve =    Vector3.Cross( ( m_target - getPos ).normalized, vNarmal );
+        vCurve =    Vector3.Cross( ( m_target - getPos ).normalized, vNormal );
 
         // Pushes the control point two units off the midpoint, setting how far the curve bulges.
         vCurve *= 2.0f;

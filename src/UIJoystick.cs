@@ -1,10 +1,12 @@
+using UnityEngine;
+
 public class UIJoystick : UIDlgActiveBase
 {
-    public delegate void OnJoystickMove(UnityEngine.Vector2 _direct, float _delta);
+    public delegate void OnJoystickMove(Vector2 _direct, float _delta);
 
     public delegate void OnJoystickStop();
 
-    public UnityEngine.Transform center;
+    public Transform center;
     public float radius = 5f;
     private bool m_isPressed;
     private float m_unpressedTime;
@@ -22,14 +24,14 @@ public class UIJoystick : UIDlgActiveBase
         this.m_isPressed = false;
     }
 
-    public virtual void Open(UnityEngine.Vector2 _pos)
+    public virtual void Open(Vector2 _pos)
     {
         base.Open();
         base.transform.position = _pos;
         this.m_unpressedTime = 0f;
         if (null != this.center)
         {
-            this.center.localPosition = UnityEngine.Vector3.zero;
+            this.center.localPosition = Vector3.zero;
         }
         this.m_isPressed = true;
     }
@@ -57,19 +59,19 @@ public class UIJoystick : UIDlgActiveBase
     {
         if (null != this.center)
         {
-            UnityEngine.Vector3 mousePosition = UnityEngine.Input.mousePosition;
-            if (UnityEngine.Input.GetMouseButton(0))
+            Vector3 mousePosition = Input.mousePosition;
+            if (Input.GetMouseButton(0))
             {
                 this.m_unpressedTime = 0f;
                 this.m_isPressed = true;
             }
-            else if (UnityEngine.Input.GetMouseButtonUp(0))
+            else if (Input.GetMouseButtonUp(0))
             {
                 this.m_isPressed = false;
             }
             if (!this.m_isPressed)
             {
-                this.m_unpressedTime += UnityEngine.Time.deltaTime;
+                this.m_unpressedTime += Time.deltaTime;
                 if (this.m_unpressedTime > 0.15f)
                 {
                     this.m_unpressedTime = 0f;
@@ -78,11 +80,11 @@ public class UIJoystick : UIDlgActiveBase
             }
             else
             {
-                UnityEngine.Vector3 end = MonoSingletonBase<UIPlayDlg>.Instance.uiCamera.ScreenToWorldPoint(mousePosition);
+                Vector3 end = MonoSingletonBase<UIPlayDlg>.Instance.uiCamera.ScreenToWorldPoint(mousePosition);
                 end.z = 0f;
-                UnityEngine.Vector3 position = base.transform.position;
+                Vector3 position = base.transform.position;
                 position.z = 0f;
-                UnityEngine.Vector3 offset = end - position;
+                Vector3 offset = end - position;
                 float distance = offset.magnitude;
                 if (offset.magnitude > this.radius)
                 {
@@ -107,23 +109,23 @@ public class UIJoystick : UIDlgActiveBase
         float result = 0f;
         if (x > 0f)
         {
-            result = UnityEngine.Mathf.Atan(y / x);
+            result = Mathf.Atan(y / x);
         }
         else if (x < 0f && y >= 0f)
         {
-            result = UnityEngine.Mathf.Atan(y / x) + UnityEngine.Mathf.PI;
+            result = Mathf.Atan(y / x) + Mathf.PI;
         }
         else if (x < 0f && y < 0f)
         {
-            result = UnityEngine.Mathf.Atan(y / x) - UnityEngine.Mathf.PI;
+            result = Mathf.Atan(y / x) - Mathf.PI;
         }
         else if (x == 0f && y > 0f)
         {
-            result = UnityEngine.Mathf.PI / 2f;
+            result = Mathf.PI / 2f;
         }
         else if (x == 0f && y < 0f)
         {
-            result = -UnityEngine.Mathf.PI / 2f;
+            result = -Mathf.PI / 2f;
         }
         return result;
     }

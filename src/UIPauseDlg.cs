@@ -1,12 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
 public class UIPauseDlg : UIDlgActiveBase
 {
-    public UnityEngine.UI.Button btnReplay;
+    public Button btnReplay;
 
-    public UnityEngine.UI.Button btnMenu;
+    public Button btnMenu;
 
-    public UnityEngine.UI.Toggle toggleSound;
+    public Toggle toggleSound;
 
-    public UnityEngine.UI.Button btnNoShowAd;
+    public Button btnNoShowAd;
 
     public uTools.uTweenScale parentScale;
 
@@ -24,19 +27,19 @@ public class UIPauseDlg : UIDlgActiveBase
         base.AwakeLogic();
         if (null != this.btnReplay)
         {
-            this.btnReplay.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickRePlay));
+            this.btnReplay.onClick.AddListener(this.OnClickRePlay);
         }
         if (null != this.btnMenu)
         {
-            this.btnMenu.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClickMenu));
+            this.btnMenu.onClick.AddListener(this.OnClickMenu);
         }
         if (null != this.btnNoShowAd)
         {
-            this.btnNoShowAd.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnClick_NoShowAd));
+            this.btnNoShowAd.onClick.AddListener(this.OnClick_NoShowAd);
         }
         if (null != this.toggleSound)
         {
-            this.toggleSound.onValueChanged.AddListener(new UnityEngine.Events.UnityAction<bool>(this.OnClickSound));
+            this.toggleSound.onValueChanged.AddListener(this.OnClickSound);
         }
     }
 
@@ -59,7 +62,7 @@ public class UIPauseDlg : UIDlgActiveBase
 
     private void GGChaPin()
     {
-        UnityEngine.Debug.Log("此处暂停界面插屏");
+        Debug.Log("此处暂停界面插屏");
         if (AdMobMgr.GGInt == "1" || AdMobMgr.GGInt == "2")
         {
             AdMobMgr.GGIsReward = false;
@@ -69,8 +72,8 @@ public class UIPauseDlg : UIDlgActiveBase
 
     public void androidGGinit()
     {
-        UnityEngine.AndroidJavaClass androidJavaClass = new UnityEngine.AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        UnityEngine.AndroidJavaObject currentActivity = androidJavaClass.GetStatic<UnityEngine.AndroidJavaObject>("currentActivity");
+        AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
         currentActivity.Call("GGinit", new object[0]);
     }
 

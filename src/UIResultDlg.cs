@@ -71,8 +71,7 @@ public class UIResultDlg : UIDlgActiveBase
             AdMobMgr.Instance.androidGGinit((bool callback) =>{
 
                 Debug.Log("点击成功1");
-                bool result = callback;
-                if (result)
+                if (callback)
                 {
                     // The 30 coins are granted only when the native callback reports success; a
                     // false result leaves the button visible.
@@ -140,8 +139,8 @@ public class UIResultDlg : UIDlgActiveBase
 
         if( null != txtReplayGold)
         {
-            int tmf = 10 * XcSingleton<GameInfoMgr>.Instance.getReStartCount;
-            txtReplayGold.text = tmf.ToString();
+            int replayCost = 10 * XcSingleton<GameInfoMgr>.Instance.getReStartCount;
+            txtReplayGold.text = replayCost.ToString();
         }
 
         //35%概率弹出广告
