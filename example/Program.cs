@@ -193,11 +193,11 @@ namespace Example
             {
                 Vector3 pos = player.getMover.getPos;
                 sb.AppendLine(string.Format("player: level {0} size {1:0.00} pos ({2:0.0}, {3:0.0}) exp {4:0}",
-                    player.getUserData.expData.getlevel, player.getModel.getSize, pos.x, pos.z, player.getUserData.expData.getExp));
+                    player.getUserData.expData.getLevel, player.getModel.getSize, pos.x, pos.z, player.getUserData.expData.getExp));
             }
             GameInfoMgr info = XcSingleton<GameInfoMgr>.Instance;
             sb.AppendLine(string.Format("score {0} best {1} gold {2} run gold {3}", info.gameData.getScore,
-                info.gameData.getBaseScore, info.gameData.getGold, logic.getGold));
+                info.gameData.getBestScore, info.gameData.getGold, logic.getGold));
             GPLeaderBoard board = GooglePlayManager.Instance.GetLeaderBoard(info.GetLeaderboard());
             GPScore cloud = null == board ? null : board.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
             sb.AppendLine("banner " + (AndroidAdMobController.Instance.IsBannerOnScreen ? "shown" : "hidden")

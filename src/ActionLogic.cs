@@ -25,10 +25,9 @@ public class ActionLogic
     }
 
     /// <summary>
-    /// Advances the action's clock; until _time (the caller passes the attack time) the entity keeps
-    /// facing its target.
+    /// Advances the action's clock; until _attackTime the entity keeps facing its target.
     /// </summary>
-    public void Update( float _time )
+    public void Update( float _attackTime )
     {
         if ( null == m_record )
         {
@@ -36,7 +35,7 @@ public class ActionLogic
         }
 
         m_time += UnityEngine.Time.deltaTime;
-        if ( m_time >= _time )
+        if ( m_time >= _attackTime )
         {
             return;
         }

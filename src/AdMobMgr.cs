@@ -87,10 +87,10 @@ public class AdMobMgr : MonoBehaviour
     void Awake()
     {
         Debug.Log("awake日志");
-			Awake1 ();
+			InitAndroid ();
     }
 
-    void Awake1()
+    void InitAndroid()
     {
         GGInt = "0";
 		GGIsSuccess = "no";
@@ -113,9 +113,9 @@ public class AdMobMgr : MonoBehaviour
 		jo.Call("AllgetInt");
 	}
 
-	public void androidGGinit(Action<bool> iscall)
+	public void androidGGinit(Action<bool> callback)
 	{
-		isGG = iscall;
+		isGG = callback;
 		AndroidJavaClass jc=new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject jo=jc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("GGinit");

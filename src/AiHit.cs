@@ -2,14 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// The bite's hit: at the hit time it fires the hit action if the target is alive and within both
-/// attack distances (isHited), else the bite misses (isMiss).
+/// attack distances (isHit), else the bite misses (isMiss).
 /// </summary>
 public class AiHit : AiBase
 {
     private System.Action   m_hitAction = null;
     private float           m_hitTime   = 0f;
     private float           m_time      = 0f;
-    private bool            m_isHited   = false;
+    private bool            m_isHit   = false;
     private bool            m_isMiss    = false;
 
     public AiHit( EntityBase _entity )
@@ -17,9 +17,9 @@ public class AiHit : AiBase
     {
     }
 
-    public bool isHited
+    public bool isHit
     {
-        get { return m_isHited; }
+        get { return m_isHit; }
     }
 
     public bool isMiss
@@ -41,13 +41,13 @@ public class AiHit : AiBase
     public override void Reset()
     {
         m_time = 0f;
-        m_isHited = false;
+        m_isHit = false;
         m_isMiss = false;
     }
 
     public override void Update()
     {
-        if ( m_isHited || m_isMiss )
+        if ( m_isHit || m_isMiss )
         {
             return;
         }
@@ -66,7 +66,7 @@ public class AiHit : AiBase
             return;
         }
 
-        m_isHited = true;
+        m_isHit = true;
         if ( null != m_hitAction )
         {
             m_hitAction();

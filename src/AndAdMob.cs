@@ -8,16 +8,16 @@ public class AndAdMob : AdMobBase{
     /// <summary>
     /// 하단 배너
     /// </summary>
-    private GoogleMobileAdBanner banner1;
+    private GoogleMobileAdBanner banner;
 
-    private bool      IsInterstisialsAdReady = false;
+    private bool      IsInterstitialAdReady = false;
 
     /// <summary>
     /// 초기화.
     /// </summary>
     public override void Init()
     {
-        banner1 = AndroidAdMobController.Instance.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
+        banner = AndroidAdMobController.Instance.CreateAdBanner(TextAnchor.LowerCenter, GADBannerSize.SMART_BANNER);
         AndroidAdMob.Client.LoadInterstitialAd();
     }
 
@@ -27,41 +27,41 @@ public class AndAdMob : AdMobBase{
     public override void Open()
     {
         // A banner created lazily by Init is shown only if creation succeeded.
-        if (banner1 == null)
+        if (banner == null)
         {
-            if (banner1 == null)
+            if (banner == null)
             {
                 Init();
             }
 
-            if (banner1 != null)
+            if (banner != null)
             {
-                banner1.Show();
+                banner.Show();
             }
         }
         else
         {
-            banner1.Show();
+            banner.Show();
         }
     }
 
     public override bool IsShow()
     {
-        if (banner1 == null)
+        if (banner == null)
         {
             return false;
         }
         // Reports the banner's show-on-load setting rather than whether it is visible now.
-        return banner1.ShowOnLoad;
+        return banner.ShowOnLoad;
     }
     /// <summary>
     /// 닫기.
     /// </summary>
     public override void Close()
     {
-        if (banner1 != null)
+        if (banner != null)
         {
-            banner1.Hide();
+            banner.Hide();
         }
     }
 
@@ -69,7 +69,7 @@ public class AndAdMob : AdMobBase{
     {
         // Shows the interstitial only if one finished loading; otherwise starts a load so a later
         // call can show it.
-        if (IsInterstisialsAdReady == true)
+        if (IsInterstitialAdReady == true)
         {
             AndroidAdMob.Client.ShowInterstitialAd();
         }
@@ -90,19 +90,19 @@ public class AndAdMob : AdMobBase{
         AndroidAdMob.Client.SetInterstisialsUnitID(GameInfoMgr.Instance.GetFrontIdx ());
         AndroidAdMob.Client.LoadInterstitialAd();
 
-        AndroidAdMob.Client.OnInterstitialLoaded += OnInterstisialsLoaded;
-        AndroidAdMob.Client.OnInterstitialOpened += OnInterstisialsOpen;
+        AndroidAdMob.Client.OnInterstitialLoaded += OnInterstitialLoaded;
+        AndroidAdMob.Client.OnInterstitialOpened += OnInterstitialOpen;
     }
-    void OnInterstisialsLoaded()
+    void OnInterstitialLoaded()
     {
-        IsInterstisialsAdReady = true;
+        IsInterstitialAdReady = true;
     }
 
-    void OnInterstisialsOpen()
+    void OnInterstitialOpen()
     {
         // Cleared when an interstitial opens, since a shown ad must be reloaded before the next
         // one.
-        IsInterstisialsAdReady = false;
+        IsInterstitialAdReady = false;
     }
     void Update () {
     }

@@ -103,7 +103,7 @@ public class AndroidCloud_Native : CloudBase {
         GooglePlayConnection.ActionPlayerConnected += OnPlayerConnected;
         GooglePlayConnection.ActionPlayerDisconnected += OnPlayerDisconnected;
         GooglePlayConnection.ActionConnectionResultReceived += OnConnectionResult;
-        GooglePlayManager.ActionScoreSubmited += OnScoreSbumitted;
+        GooglePlayManager.ActionScoreSubmited += OnScoreSubmitted;
         GooglePlayManager.ActionScoresListLoaded += ActionScoreRequestReceived;
         GooglePlaySavedGamesManager.ActionNewGameSaveRequest += ActionNewGameSaveRequest;
         GooglePlaySavedGamesManager.ActionGameSaveLoaded += ActionGameSaveLoaded;
@@ -115,7 +115,7 @@ public class AndroidCloud_Native : CloudBase {
         GooglePlayConnection.ActionPlayerConnected -= OnPlayerConnected;
         GooglePlayConnection.ActionPlayerDisconnected -= OnPlayerDisconnected;
         GooglePlayConnection.ActionConnectionResultReceived -= OnConnectionResult;
-        GooglePlayManager.ActionScoreSubmited -= OnScoreSbumitted;
+        GooglePlayManager.ActionScoreSubmited -= OnScoreSubmitted;
         GooglePlayManager.ActionScoresListLoaded -= ActionScoreRequestReceived;
         GooglePlaySavedGamesManager.ActionNewGameSaveRequest -= ActionNewGameSaveRequest;
         GooglePlaySavedGamesManager.ActionGameSaveLoaded -= ActionGameSaveLoaded;
@@ -164,18 +164,18 @@ public class AndroidCloud_Native : CloudBase {
 
         int width = Screen.width;
         int height = Screen.height;
-        Texture2D Screenshot = new Texture2D(width, height, TextureFormat.RGB24, false);
-        Screenshot.ReadPixels(new Rect(0, 0, width, height), 0, 0);
-        Screenshot.Apply();
+        Texture2D screenshot = new Texture2D(width, height, TextureFormat.RGB24, false);
+        screenshot.ReadPixels(new Rect(0, 0, width, height), 0, 0);
+        screenshot.Apply();
 
         // The snapshot holds the screenshot and the game's saved data.
         GameInfoMgr.Instance.gameData.SaveFile();
         byte[] data = System.IO.File.ReadAllBytes( Management.GetPath( GameData.fileName ) );
         GooglePlaySavedGamesManager.ActionGameSaveResult += ActionGameSaveResult;
-        GooglePlaySavedGamesManager.Instance.CreateNewSnapshot( "GameData", "Game Save", Screenshot, data );
+        GooglePlaySavedGamesManager.Instance.CreateNewSnapshot( "GameData", "Game Save", screenshot, data );
 
         // The texture is freed explicitly because Unity does not collect Texture2D objects.
-        Destroy(Screenshot);
+        Destroy(screenshot);
     }
 
 
@@ -184,11 +184,11 @@ public class AndroidCloud_Native : CloudBase {
         if(res.IsSucceeded) {
             // On success the main scene opens; success or failure, the action chain advances.
             GameBaseMgr.Instance.OpenMainScene ();
-            // The first save is offered; the answer goes to OnSpanshotLoadDialogComplete.
+            // The first save is offered; the answer goes to OnSnapshotLoadDialogComplete.
             if( GooglePlaySavedGamesManager.Instance.AvailableGameSaves.Count > 0 ) {
                 AndroidDialog dialog = AndroidDialog.Create( "Load", GooglePlaySavedGamesManager.Instance.AvailableGameSaves[0].Title,
                     XcSingleton<TableMgr>.Instance.stringTable.GetText( 6 ), XcSingleton<TableMgr>.Instance.stringTable.GetText( 7 ) );
-                dialog.ActionComplete += OnSpanshotLoadDialogComplete;
+                dialog.ActionComplete += OnSnapshotLoadDialogComplete;
             }
         } else {
             AndroidMessage.Create("Fail", "Available Game Saves Load failed");
@@ -209,7 +209,7 @@ public class AndroidCloud_Native : CloudBase {
     }
 
 
-    void OnSpanshotLoadDialogComplete(AndroidDialogResult res) {
+    void OnSnapshotLoadDialogComplete(AndroidDialogResult res) {
         if(res == AndroidDialogResult.YES) {
             // Loads the first save listed; the list must hold at least one entry.
             GP_SnapshotMeta meta = GooglePlaySavedGamesManager.Instance.AvailableGameSaves [0];
@@ -312,14 +312,14 @@ public class AndroidCloud_Native : CloudBase {
         CloudMgr.Instance.UpdateAction_Success();
     }
 
-    void OnScoreSbumitted( GP_LeaderboardResult result ) {
+    void OnScoreSubmitted( GP_LeaderboardResult result ) {
         // A failed submit ends the chain. After a submit, the local base score is taken as the
         // server score without reading it back.
         if( !result.IsSucceeded ) {
             CloudMgr.Instance.UpdateAction_Failed();
             return;
         }
-        GameInfoMgr.Instance.serverScore = GameInfoMgr.Instance.gameData.getBaseScore;
+        GameInfoMgr.Instance.serverScore = GameInfoMgr.Instance.gameData.getBestScore;
         CloudMgr.Instance.UpdateAction_Success();
     }
 

@@ -164,8 +164,8 @@ public class CloudMgr : MonoBehaviour {
         {
             m_ActionList.Clear();
             // Queues a score submit only when the local base score beats the leaderboard's score.
-            if (GameInfoMgr.Instance.serverScore < GameInfoMgr.Instance.gameData.getBaseScore)
-                m_ActionList.Add(new Cloud_SetScore (GameInfoMgr.Instance.gameData.getBaseScore));
+            if (GameInfoMgr.Instance.serverScore < GameInfoMgr.Instance.gameData.getBestScore)
+                m_ActionList.Add(new Cloud_SetScore (GameInfoMgr.Instance.gameData.getBestScore));
 
 			// 업적.
 			foreach( KeyValuePair<string, AchievementCloud> item in m_achievementList )

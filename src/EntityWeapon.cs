@@ -38,7 +38,7 @@ public class EntityWeapon : WeaponBase
         
         if( null == m_ownerEntity )
         {
-            DestoryWeapon();
+            DestroyWeapon();
             return;
         }
     }
@@ -63,7 +63,7 @@ public class EntityWeapon : WeaponBase
 
         PlayAction( m_missileActionData.blastList );
 
-        DestoryWeapon();
+        DestroyWeapon();
     }
     #endregion
 

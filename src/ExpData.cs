@@ -16,7 +16,7 @@ public class ExpData
         get { return XcSingleton<TableMgr>.Instance.levelTable.GetRecord_exp( m_exp ); }
     }
 
-    public int getlevel
+    public int getLevel
     {
         get { return getLevelRecord.level; }
     }

@@ -14,7 +14,7 @@ public class GameData : Management
     public List<int> bossList = new List<int>();
 
     long m_score = 0;       // the run's score
-    long m_baseScore = 0;   // best score
+    long m_bestScore = 0;   // best score
     long m_gold = 0;
     long m_cash = 0;
     int m_playCount = 0;    // runs since the last give-gold
@@ -25,7 +25,7 @@ public class GameData : Management
     }
 
     public long getScore { get { return m_score; } }
-    public long getBaseScore { get { return m_baseScore; } }
+    public long getBestScore { get { return m_bestScore; } }
     public long getGold { get { return m_gold; } }
     public long getCash { get { return m_cash; } }
     public int getPlayCount { get { return m_playCount; } }
@@ -40,9 +40,9 @@ public class GameData : Management
         m_playCount = _count;
     }
 
-    public void SetBaseScore( long _score )
+    public void SetBestScore( long _score )
     {
-        m_baseScore = _score;
+        m_bestScore = _score;
     }
 
     public void SetScore( long _score )
@@ -65,7 +65,7 @@ public class GameData : Management
         base.Init();
         eat_peach = eat_mushroom = eat_gold = play_total_count = 0;
         bossList.Clear();
-        m_score = m_baseScore = m_gold = m_cash = 0;
+        m_score = m_bestScore = m_gold = m_cash = 0;
         m_playCount = 0;
     }
 
@@ -73,7 +73,7 @@ public class GameData : Management
     {
         base.ReadData();
         m_score = GetLong( "score", 0 );
-        m_baseScore = GetLong( "baseScore", 0 );
+        m_bestScore = GetLong( "baseScore", 0 );
         m_gold = GetLong( "gold", 0 );
         m_cash = GetLong( "cash", 0 );
         m_playCount = (int)GetLong( "playCount", 0 );
@@ -88,7 +88,7 @@ public class GameData : Management
     {
         base.WriteData();
         m_dataList.Add( "score", m_score );
-        m_dataList.Add( "baseScore", m_baseScore );
+        m_dataList.Add( "baseScore", m_bestScore );
         m_dataList.Add( "gold", m_gold );
         m_dataList.Add( "cash", m_cash );
         m_dataList.Add( "playCount", m_playCount );

@@ -172,7 +172,7 @@ public class GameLogicMgr : XcSingleton<GameLogicMgr>
                 m_player.getObjList.Add( obj );
             }
         }
-        m_level = m_userData.expData.getlevel;
+        m_level = m_userData.expData.getLevel;
         SetWaveIdx( m_userData.expData.getLevelRecord.mapname );
         if ( null != MonoSingletonBase<CameraMgr>.Instance )
         {
@@ -204,7 +204,7 @@ public class GameLogicMgr : XcSingleton<GameLogicMgr>
 
         if ( m_logicMgr.getCurState == eLOGIC_STATE.play && EntityBase.IsLife( m_player ) )
         {
-            int level = m_player.getUserData.expData.getlevel;
+            int level = m_player.getUserData.expData.getLevel;
             if ( m_level != level )
             {
                 m_level = level;

@@ -45,15 +45,14 @@ public class GameLogicPlay : BaseFsm
                 {
                     if (player.IsCurState(eENTITY_FSM.IDLE) || player.IsCurState(eENTITY_FSM.RUN) || player.isHitState)
                     {
-                        Vector3 b = Camera.main.transform.rotation * new Vector3(_direct.x, 0f, _direct.y);
-                        bool isKeyInverse = XcSingleton<GameLogicMgr>.Instance.isKeyInverse;
-                        if (isKeyInverse)
+                        Vector3 moveDir = Camera.main.transform.rotation * new Vector3(_direct.x, 0f, _direct.y);
+                        if (XcSingleton<GameLogicMgr>.Instance.isKeyInverse)
                         {
-                            b *= -1f;
+                            moveDir *= -1f;
                         }
-                        b.y = 0f;
-                        b.Normalize();
-                        Vector3 pos = player.getMover.getPos + b * Time.deltaTime * (player.getMover.getMover.getMoveSpeed * _delta);
+                        moveDir.y = 0f;
+                        moveDir.Normalize();
+                        Vector3 pos = player.getMover.getPos + moveDir * Time.deltaTime * (player.getMover.getMover.getMoveSpeed * _delta);
                         if (player.getFsmMgr.getNextState != eENTITY_FSM.RUN && player.getFsmMgr.getCurState != eENTITY_FSM.RUN && !player.isHitState)
                         {
                             player.SetState(eENTITY_FSM.RUN, null);

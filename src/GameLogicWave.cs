@@ -25,34 +25,34 @@ public class GameLogicWave : BaseFsm
 
     public void ObjectSize()
     {
-        float num = (float)(XcSingleton<GameLogicMgr>.Instance.getWaveIdx + XcSingleton<GameLogicMgr>.Instance.getMapRecord.objectStartSize);
-        if (0f >= num)
+        float divisor = (float)(XcSingleton<GameLogicMgr>.Instance.getWaveIdx + XcSingleton<GameLogicMgr>.Instance.getMapRecord.objectStartSize);
+        if (0f >= divisor)
         {
-            num = 1f;
+            divisor = 1f;
         }
         else
         {
-            num = (float)XcSingleton<TableMgr>.Instance.levelTable.maxSize * num;
+            divisor = XcSingleton<TableMgr>.Instance.levelTable.maxSize * divisor;
         }
-        List<EntityBase> list = new List<EntityBase>();
-        foreach (KeyValuePair<int, ObjectEntity> keyValuePair in XcSingleton<EntityMgr>.Instance.getObjectList)
+        List<EntityBase> toDelete = new List<EntityBase>();
+        foreach (KeyValuePair<int, ObjectEntity> pair in XcSingleton<EntityMgr>.Instance.getObjectList)
         {
-            if (EntityBase.IsLife(keyValuePair.Value))
+            if (EntityBase.IsLife(pair.Value))
             {
-                float num2 = keyValuePair.Value.getRecord.scale / num;
-                if (num2 < 0.2f)
+                float newSize = pair.Value.getRecord.scale / divisor;
+                if (newSize < 0.2f)
                 {
-                    list.Add(keyValuePair.Value);
+                    toDelete.Add(pair.Value);
                 }
                 else
                 {
-                    keyValuePair.Value.getModel.SetOrgSize(keyValuePair.Value.getRecord.scale / num);
+                    pair.Value.getModel.SetOrgSize(pair.Value.getRecord.scale / divisor);
                 }
             }
         }
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < toDelete.Count; i++)
         {
-            XcSingleton<EntityMgr>.Instance.DeleteEntity(list[i]);
+            XcSingleton<EntityMgr>.Instance.DeleteEntity(toDelete[i]);
         }
     }
 

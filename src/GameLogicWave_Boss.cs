@@ -52,7 +52,7 @@ public class GameLogicWave_Boss : BaseFsm
         }
     }
 
-    private void UpdateMoveCamemraPos()
+    private void UpdateMoveCameraBoss()
     {
         if (null == XcSingleton<GameLogicMgr>.Instance.getPlayer)
         {
@@ -67,7 +67,7 @@ public class GameLogicWave_Boss : BaseFsm
             this.m_targetX.Update();
             this.m_targetZ.Update();
             MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
-            if (!this.m_targetX.isMoveing && !this.m_targetZ.isMoveing)
+            if (!this.m_targetX.isMoving && !this.m_targetZ.isMoving)
             {
                 if (XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.IDLE))
                 {
@@ -83,7 +83,7 @@ public class GameLogicWave_Boss : BaseFsm
         this.m_targetX.Update();
         this.m_targetZ.Update();
         MonoSingletonBase<CameraMgr>.Instance.SetBossCameraPosition(new Vector3(this.m_targetX.getValue, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.y, this.m_targetZ.getValue));
-        if (!this.m_targetX.isMoveing && !this.m_targetZ.isMoveing)
+        if (!this.m_targetX.isMoving && !this.m_targetZ.isMoving)
         {
             XcSingleton<GameLogicMgr>.Instance.getLogicMgr.SetState(eLOGIC_STATE.play);
         }
@@ -112,7 +112,7 @@ public class GameLogicWave_Boss : BaseFsm
                 this.UpdateShowUI();
                 break;
             case GameLogicWave_Boss.eSTATE.move_camera_boss:
-                this.UpdateMoveCamemraPos();
+                this.UpdateMoveCameraBoss();
                 break;
             case GameLogicWave_Boss.eSTATE.look_camera_boss:
                 this.UpdateLookCameraBoss();

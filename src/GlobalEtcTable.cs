@@ -25,13 +25,13 @@ public class GlobalEtcTable
         {
             // Int32 is used when Converter leaves type unchanged. Codes other than Int32 and
             // Single are skipped.
-            System.TypeCode value = System.TypeCode.Int32;
-            Converter.Convert(ref value, data, "type");
+            System.TypeCode typeCode = System.TypeCode.Int32;
+            Converter.Convert(ref typeCode, data, "type");
 
-            switch (value)
+            switch (typeCode)
             {
-            case System.TypeCode.Int32: AddRecord_int(new GlobalEtcRecord<int>(value, data)); break;
-            case System.TypeCode.Single: AddRecord_float(new GlobalEtcRecord<float>(value, data)); break;
+            case System.TypeCode.Int32: AddRecord_int(new GlobalEtcRecord<int>(typeCode, data)); break;
+            case System.TypeCode.Single: AddRecord_float(new GlobalEtcRecord<float>(typeCode, data)); break;
             }
         }
     }
@@ -75,12 +75,11 @@ public class GlobalEtcTable
         {
             // Each record begins with its TypeCode. The code, not the block it sits in, decides
             // which table the record joins.
-            int code = br.ReadInt32();
-            System.TypeCode value = (System.TypeCode)code;
-            switch (value)
+            System.TypeCode typeCode = (System.TypeCode)br.ReadInt32();
+            switch (typeCode)
             {
-            case System.TypeCode.Int32: AddRecord_int(new GlobalEtcRecord<int>(value, br)); break;
-            case System.TypeCode.Single: AddRecord_float(new GlobalEtcRecord<float>(value, br)); break;
+            case System.TypeCode.Int32: AddRecord_int(new GlobalEtcRecord<int>(typeCode, br)); break;
+            case System.TypeCode.Single: AddRecord_float(new GlobalEtcRecord<float>(typeCode, br)); break;
             }
         }
 
@@ -88,12 +87,11 @@ public class GlobalEtcTable
         count = br.ReadInt32();
         for (int i = 0; i < count; i++)
         {
-            int code = br.ReadInt32();
-            System.TypeCode value = (System.TypeCode)code;
-            switch (value)
+            System.TypeCode typeCode = (System.TypeCode)br.ReadInt32();
+            switch (typeCode)
             {
-            case System.TypeCode.Int32: AddRecord_int(new GlobalEtcRecord<int>(value, br)); break;
-            case System.TypeCode.Single: AddRecord_float(new GlobalEtcRecord<float>(value, br)); break;
+            case System.TypeCode.Int32: AddRecord_int(new GlobalEtcRecord<int>(typeCode, br)); break;
+            case System.TypeCode.Single: AddRecord_float(new GlobalEtcRecord<float>(typeCode, br)); break;
             }
         }
     }

@@ -32,9 +32,9 @@ public class LevelTable
     }
 
     /// <summary>
-    /// Returns the number of level records, not the maxSize field.
+    /// Returns the number of level records.
     /// </summary>
-    public float getMaxSize { get { return m_recordList.Count; } }
+    public float getLevelCount { get { return m_recordList.Count; } }
 
     /// <summary>
     /// 파일에 데이터를 쓴다

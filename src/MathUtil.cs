@@ -38,7 +38,7 @@ public class MathUtil
     /// <summary>
     /// Digits grouped by thousands: 1234567 gives "1,234,567".
     /// </summary>
-    public static string GetlongGoldString( long _value )
+    public static string GetLongGoldString( long _value )
     {
         return _value.ToString( "N0", CultureInfo.InvariantCulture );
     }

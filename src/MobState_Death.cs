@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MobState_Death : MonsterFsm
 {
-    float   m_tartgetPos = 0f;
+    float   m_targetHeight = 0f;
     bool    m_isDown      = false;
 
     #region constructor and destructor
@@ -26,7 +26,7 @@ public class MobState_Death : MonsterFsm
         m_isDown = false;
         // Target height is the current height minus the model size; sinking starts only after the
         // death animation reports it has stopped.
-        m_tartgetPos = getEntity.getMover.getPos.y - getEntity.getModel.getSize;
+        m_targetHeight = getEntity.getMover.getPos.y - getEntity.getModel.getSize;
     }
 
     public override void Update()
@@ -44,7 +44,7 @@ public class MobState_Death : MonsterFsm
         oPos.y -= Time.deltaTime * getEntity.getModel.getSize * 0.25f;
         getEntity.getMover.SetPos( oPos );
 
-        if ( oPos.y <= m_tartgetPos )
+        if ( oPos.y <= m_targetHeight )
         {
             XcSingleton<EntityMgr>.Instance.DeleteEntity( getEntity );
         }

@@ -63,7 +63,7 @@ public class MobState_Hit : MonsterFsm
         base.End();
 
         // Outcomes apply only when the hit actually landed.
-        if ( !m_aiHit.isHited )
+        if ( !m_aiHit.isHit )
         {
             return;
         }

@@ -134,8 +134,8 @@ public class MobState_Idle : MonsterFsm
                 vRandPos.x = XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.x;
                 vRandPos.z = XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.z;
 
-                Vector3 vDir = getEntity.getMover.getPos;
-                vRandPos -= ((vRandPos - vDir).normalized * getEntity.getAttackDistance * 0.7f);
+                Vector3 vMyPos = getEntity.getMover.getPos;
+                vRandPos -= ((vRandPos - vMyPos).normalized * getEntity.getAttackDistance * 0.7f);
                 getEntity.getMover.SetMove(vRandPos);
                 getEntity.SetState(eENTITY_FSM.RUN);
                 return;

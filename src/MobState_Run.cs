@@ -84,15 +84,15 @@ public class MobState_Run : MonsterFsm
             {
                 if (MathUtil.IsInDistance(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos, getEntity.getMover.getPos, getEntity.getLookDistance))
                 {
-                    Vector3 vRandPos = getEntity.getMover.getPos;
-                    vRandPos.x = XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.x;
-                    vRandPos.z = XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.z;
+                    Vector3 vGoalPos = getEntity.getMover.getPos;
+                    vGoalPos.x = XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.x;
+                    vGoalPos.z = XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.z;
 
-                    Vector3 vDir = getEntity.getMover.getPos;
+                    Vector3 vMyPos = getEntity.getMover.getPos;
                     // Here the goal stops a full attack distance from the player, not the 70% used
                     // in Idle.
-                    vRandPos -= ((vRandPos - vDir).normalized * getEntity.getAttackDistance);
-                    getEntity.getMover.SetMove(vRandPos);
+                    vGoalPos -= ((vGoalPos - vMyPos).normalized * getEntity.getAttackDistance);
+                    getEntity.getMover.SetMove(vGoalPos);
 
                     bool bPortal = getMonsterEntity.getMonsterRecord.mob_cat == eMOB_CAT.portal ||
                         getMonsterEntity.getMonsterRecord.mob_cat == eMOB_CAT.boss_portal;

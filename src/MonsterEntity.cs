@@ -61,7 +61,7 @@ public class MonsterEntity : EntityBase
     /// <summary>
     /// The spawn slot it came from, if any.
     /// </summary>
-    public SpawnData spawnDoata
+    public SpawnData spawnData
     {
         get { return m_spawnData; }
         set { m_spawnData = value; }

@@ -26,27 +26,27 @@ public class ObjectLifeMgr
             objLife.SetLife(true);
             return objLife;
         }
-        GameObject objParent = null;
+        GameObject obj = null;
         if(null != _parent )
         {
-            objParent = ResUtil.CreateGameObject(_strpath, _parent);
+            obj = ResUtil.CreateGameObject(_strpath, _parent);
         }
         else
         {
-            objParent = ResUtil.CreateGameObject(_strpath);
+            obj = ResUtil.CreateGameObject(_strpath);
         }
 
-        if(null == objParent)
+        if(null == obj)
         {
             return null;
         }
 
-        ObjectLife life = objParent.GetComponent<ObjectLife>();
+        ObjectLife life = obj.GetComponent<ObjectLife>();
         // A prefab without ObjectLife cannot be pooled, so its instance is destroyed and null is
         // returned.
         if(null == life)
         {
-            GameObject.Destroy(objParent);
+            GameObject.Destroy(obj);
             return null;
         }
         life.SetType(_type);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PushNoticeAndroid : PushNoticeBase
 {
-    public override void CanselLocal(int _id)
+    public override void CancelLocal(int _id)
     {
         SA.Common.Pattern.Singleton<AndroidNotificationManager>.Instance.CancelLocalNotification(_id, true);
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PushNoticeBase : MonoBehaviour
 {
-    public virtual void CanselLocal(int _id)
+    public virtual void CancelLocal(int _id)
     {
 
     }

@@ -30,7 +30,7 @@ public class ResUtil
         return obj;
     }
 
-    public static Texture Loadtexture( string _strPath )
+    public static Texture LoadTexture( string _strPath )
     {
         return Resources.Load<Texture>( _strPath );
     }

@@ -68,14 +68,14 @@ public class SkillTable
     public void WriteDataDelegate(BinaryWriter bw)
     {
         int count = 0;
-        foreach (KeyValuePair<int, SortedDictionary<int, SkillRecord>> par in m_recordList)
+        foreach (KeyValuePair<int, SortedDictionary<int, SkillRecord>> pair in m_recordList)
         {
-            count += par.Value.Count;
+            count += pair.Value.Count;
         }
         bw.Write(count);
-        foreach (KeyValuePair<int, SortedDictionary<int, SkillRecord>> par in m_recordList)
+        foreach (KeyValuePair<int, SortedDictionary<int, SkillRecord>> pair in m_recordList)
         {
-            foreach (KeyValuePair<int, SkillRecord> secPair in par.Value)
+            foreach (KeyValuePair<int, SkillRecord> secPair in pair.Value)
             {
                 secPair.Value.Write(bw);
             }

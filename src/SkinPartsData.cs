@@ -60,9 +60,9 @@ public class SkinPartsData
             return;
         }
 
-        Texture text = ResUtil.Loadtexture(m_Item.getRecord.texPath);
+        Texture texture = ResUtil.LoadTexture(m_Item.getRecord.texPath);
 
-        if (null == text)
+        if (null == texture)
         {
             GameObject.Destroy(obj);
             return;
@@ -84,7 +84,7 @@ public class SkinPartsData
         
         // Reading skin.materials makes instance copies, so the texture is set on a copy and not on
         // the prefab's shared material.
-        skin.materials[0].SetTexture("_MainTex", text);
+        skin.materials[0].SetTexture("_MainTex", texture);
         m_Materials = skin.materials;
         m_mesh = skin.sharedMesh;
         

@@ -117,11 +117,11 @@ public class SpawnManager : MonoSingletonBase<SpawnManager>
             float mobdistance = MathUtil.GetDistance( playerPos, pos );
             if ( mobdistance > dis )
             {
-                if ( null != KVP.Value && KVP.Value.spawnDoata != null )
+                if ( null != KVP.Value && KVP.Value.spawnData != null )
                 {
                     // Pushes the slot timer to the maximum so it cannot count down to a respawn
                     // right away.
-                    KVP.Value.spawnDoata.time = float.MaxValue;
+                    KVP.Value.spawnData.time = float.MaxValue;
                 }
                 XcSingleton<EntityMgr>.Instance.DeleteEntity( KVP.Value );
                 // Deleting changes the monster list being enumerated, so at most one monster is

@@ -97,21 +97,21 @@ public class SpawnStage : MonoBehaviour
             return;
         }
 
-        int a_plyer_level = 1;
+        int a_player_level = 1;
         if ( null != XcSingleton<GameLogicMgr>.Instance.getPlayer )
         {
-            a_plyer_level = XcSingleton<GameLogicMgr>.Instance.getPlayer.getUserData.expData.getlevel;
+            a_player_level = XcSingleton<GameLogicMgr>.Instance.getPlayer.getUserData.expData.getLevel;
         }
 
-        bool IsLevelChange = false;
-        if ( m_currentLevel != a_plyer_level )
+        bool isLevelChange = false;
+        if ( m_currentLevel != a_player_level )
         {
-            m_currentLevel = a_plyer_level;
-            IsLevelChange = true;
+            m_currentLevel = a_player_level;
+            isLevelChange = true;
         }
 
         
-        if ( IsLevelChange )
+        if ( isLevelChange )
         {
             // Locks are redrawn only on a level change and only for empty slots. Range(0,100)
             // gives 0..99, so a value of 70 keeps about 71 percent of slots unlocked, and any
@@ -125,14 +125,14 @@ public class SpawnStage : MonoBehaviour
                 }
 
                 data.isLock = false;
-                if ( a_plyer_level == 2 )
+                if ( a_player_level == 2 )
                 {
                     if ( UnityEngine.Random.Range( 0, 100 ) > m_spawn_level_2  )
                     {
                         data.isLock = true;
                     }
                 }
-                else if ( a_plyer_level == 3 )
+                else if ( a_player_level == 3 )
                 {
                     if ( UnityEngine.Random.Range( 0, 100 ) > m_spawn_level_3 )
                     {
@@ -179,7 +179,7 @@ public class SpawnStage : MonoBehaviour
             {
                 // Locks apply only above level 1, and a slot spawns only within 8 times the
                 // player's current size; size 1.5 gives 12 units.
-                if ( 1 < a_plyer_level && data.isLock )
+                if ( 1 < a_player_level && data.isLock )
                 {
                     continue;
                 }
@@ -219,16 +219,16 @@ public class SpawnStage : MonoBehaviour
             MonsterGroupRecord monsterGroupRecord = XcSingleton<TableMgr>.Instance.monsterGroupTable.GetRecord( _data.entityIdx );
             if ( monsterGroupRecord != null )
             {
-                MonsterGroupData monsterData = monsterGroupRecord.GetRandomIdx();
-                if ( monsterData != null )
+                MonsterGroupData groupData = monsterGroupRecord.GetRandomIdx();
+                if ( groupData != null )
                 {
-                    if ( monsterData.entityType == eENTITY_TYPE.MONSTER )
+                    if ( groupData.entityType == eENTITY_TYPE.MONSTER )
                     {
-                        Create_monster( _data, monsterData );
+                        Create_monster( _data, groupData );
                     }
-                    else if ( monsterData.entityType == eENTITY_TYPE.OBJECT )
+                    else if ( groupData.entityType == eENTITY_TYPE.OBJECT )
                     {
-                        Create_object( _data, monsterData );
+                        Create_object( _data, groupData );
                     }
                 }
             }
@@ -257,7 +257,7 @@ public class SpawnStage : MonoBehaviour
             if ( null != XcSingleton<GameLogicMgr>.Instance.getPlayer )
             {
                 s           = XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.getOrgSize;
-                a_level     = XcSingleton<GameLogicMgr>.Instance.getPlayer.getUserData.expData.getlevel;
+                a_level     = XcSingleton<GameLogicMgr>.Instance.getPlayer.getUserData.expData.getLevel;
             }
             
             float size = 1f;
@@ -375,7 +375,7 @@ public class SpawnStage : MonoBehaviour
             {
                 _data.spawnEntity = monster;
 
-                monster.spawnDoata = _data;
+                monster.spawnData = _data;
                 monster.isBoss = _data.isBoss;
                 if ( monster.isBoss )
                 {
@@ -400,10 +400,10 @@ public class SpawnStage : MonoBehaviour
             float size = 0.7f;
 
             objData.size = size;
-            ObjectEntity entiy = XcSingleton<EntityMgr>.Instance.AddObjectEntity( objData, _data.pos, Quaternion.identity );
-            if ( null != entiy )
+            ObjectEntity entity = XcSingleton<EntityMgr>.Instance.AddObjectEntity( objData, _data.pos, Quaternion.identity );
+            if ( null != entity )
             {
-                _data.spawnEntity = entiy;
+                _data.spawnEntity = entity;
             }
         }
     }
@@ -430,31 +430,31 @@ public class SpawnStage : MonoBehaviour
             MonsterGroupRecord monsterGroupRecord = XcSingleton<TableMgr>.Instance.monsterGroupTable.GetRecord(groupIdx);
             if (monsterGroupRecord != null)
             {
-                MonsterGroupData monsterData = null;
+                MonsterGroupData groupData = null;
                
                 // Item-free picks are used outside the play state or when an item monster already
                 // exists.
                 if (XcSingleton<GameLogicMgr>.Instance.getLogicMgr.getCurState != eLOGIC_STATE.play)
                 {
-                    monsterData = monsterGroupRecord.GetRandomIdx_no_item();
+                    groupData = monsterGroupRecord.GetRandomIdx_no_item();
                 }
                 else  if (XcSingleton<EntityMgr>.Instance.IsHaveMonster_item())
                 {
-                    monsterData = monsterGroupRecord.GetRandomIdx_no_item();
+                    groupData = monsterGroupRecord.GetRandomIdx_no_item();
                 }
                 else
                 {
-                    monsterData = monsterGroupRecord.GetRandomIdx();
+                    groupData = monsterGroupRecord.GetRandomIdx();
                 }
 
-                if (monsterData != null)
+                if (groupData != null)
                 {
-                    if (monsterData.entityType == eENTITY_TYPE.MONSTER)
+                    if (groupData.entityType == eENTITY_TYPE.MONSTER)
                     {
                         // This data object is not used; the creation call builds its own.
                         MonsterData mobdata = new MonsterData();
-                        mobdata.tableIndex = monsterData.tableIdx;
-                        Create_monster_boss( monsterData, pos );
+                        mobdata.tableIndex = groupData.tableIdx;
+                        Create_monster_boss( groupData, pos );
                     }
                 }
             }
@@ -480,7 +480,7 @@ public class SpawnStage : MonoBehaviour
             if ( null != XcSingleton<GameLogicMgr>.Instance.getPlayer )
             {
                 s           = XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.getOrgSize;
-                a_level     = XcSingleton<GameLogicMgr>.Instance.getPlayer.getUserData.expData.getlevel;
+                a_level     = XcSingleton<GameLogicMgr>.Instance.getPlayer.getUserData.expData.getLevel;
             }
 
             float size = 1f;

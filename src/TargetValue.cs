@@ -11,16 +11,16 @@ public class TargetValue
     float m_target = 0f;
     float m_time = 0f;
     float m_curTime = 0f;
-    bool m_isMoveing = false;
+    bool m_isMoving = false;
 
     public float getValue
     {
         get { return m_value; }
     }
 
-    public bool isMoveing
+    public bool isMoving
     {
-        get { return m_isMoveing; }
+        get { return m_isMoving; }
     }
 
     public void SetValue( float _value )
@@ -35,7 +35,7 @@ public class TargetValue
         m_startValue = m_value;
         m_target = _target;
         m_curTime = 0f;
-        m_isMoveing = true;
+        m_isMoving = true;
     }
 
     public void SetTime( float _time )
@@ -48,7 +48,7 @@ public class TargetValue
     /// </summary>
     public void Update()
     {
-        if ( !m_isMoveing )
+        if ( !m_isMoving )
         {
             return;
         }
@@ -57,7 +57,7 @@ public class TargetValue
         if ( m_time <= 0f || m_curTime >= m_time )
         {
             m_value = m_target;
-            m_isMoveing = false;
+            m_isMoving = false;
             return;
         }
 

@@ -37,12 +37,10 @@ public class TerrainMgr : MonoSingletonBase<TerrainMgr>
             return true;
         }
 
-        // The name "max" holds the low corner and "min" the high corner; the test below treats
-        // them that way, so x and z must lie between them inclusive. Y is ignored and _scale is
-        // not used.
-        Vector3 max = rect.bounds.center - rect.bounds.extents;
-        Vector3 min = rect.bounds.center + rect.bounds.extents;
-        if ( max.x <= _pos.x && min.x >= _pos.x && max.z <= _pos.z && min.z >= _pos.z )
+        // x and z must lie between the corners inclusive. Y is ignored and _scale is not used.
+        Vector3 min = rect.bounds.center - rect.bounds.extents;
+        Vector3 max = rect.bounds.center + rect.bounds.extents;
+        if ( min.x <= _pos.x && max.x >= _pos.x && min.z <= _pos.z && max.z >= _pos.z )
         {
             return true;
         }
@@ -66,27 +64,27 @@ public class TerrainMgr : MonoSingletonBase<TerrainMgr>
             return _pos;
         }
 
-        Vector3 max = rect.bounds.center - rect.bounds.extents;
-        Vector3 min = rect.bounds.center + rect.bounds.extents;
+        Vector3 min = rect.bounds.center - rect.bounds.extents;
+        Vector3 max = rect.bounds.center + rect.bounds.extents;
 
-        if ( max.x > _pos.x )
-        {
-            _pos.x = max.x;
-        }
-
-        if ( min.x < _pos.x )
+        if ( min.x > _pos.x )
         {
             _pos.x = min.x;
         }
 
-        if ( max.z > _pos.z )
+        if ( max.x < _pos.x )
         {
-            _pos.z = max.z;
+            _pos.x = max.x;
         }
 
-        if ( min.z < _pos.z )
+        if ( min.z > _pos.z )
         {
             _pos.z = min.z;
+        }
+
+        if ( max.z < _pos.z )
+        {
+            _pos.z = max.z;
         }
 
         return _pos;

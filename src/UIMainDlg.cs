@@ -46,7 +46,7 @@ public class UIMainDlg : MonoBehaviour
 
     public UIQuitDlg quitDlg;
 
-    private static bool m_isFirset = true;
+    private static bool m_isFirst = true;
 	public UICouponDlg couponDlg;
     public UIBossTutorialDlg bossTutorialDlg;
     public UILiberVemberDlg liberDlg;
@@ -58,7 +58,7 @@ public class UIMainDlg : MonoBehaviour
 
 	long m_gold = -100L;
 	long m_score = -100L;
-	long m_bastScore = -100L;
+	long m_bestScore = -100L;
 
     public void Action()
     {
@@ -193,7 +193,7 @@ public class UIMainDlg : MonoBehaviour
 				{
 
 
-				    OnClick_UnityAd1();
+				    RewardUnityAd();
                     AdMobMgr.GGIsSuccess = "no";
 					Debug.Log("点击成功"); 
 					AdMobMgr.GGIsReward = false;
@@ -204,12 +204,12 @@ public class UIMainDlg : MonoBehaviour
 		}
 		else 
 		{
-            OnClick_UnityAd1();
+            RewardUnityAd();
 		}
 
 	}
 
-    void OnClick_UnityAd1()
+    void RewardUnityAd()
     {
         btnUnityAd.gameObject.SetActive(false);
         XcSingleton<GameInfoMgr>.Instance.gameData.AddGold(30L);
@@ -321,7 +321,7 @@ public class UIMainDlg : MonoBehaviour
 
     void Reward()
     {
-        if (m_isFirset)
+        if (m_isFirst)
         {
             if (null != btnUnityAd)
             {
@@ -374,7 +374,7 @@ public class UIMainDlg : MonoBehaviour
 				btnReview.gameObject.SetActive(true);
 			}
         }
-        else if ( Random.Range(0,100) < 50 && m_isFirset == false)
+        else if ( Random.Range(0,100) < 50 && m_isFirst == false)
         {
             if (null != textUnityAd)
             {
@@ -409,11 +409,11 @@ public class UIMainDlg : MonoBehaviour
 			}
         }
 
-        if(m_isFirset)
+        if(m_isFirst)
         {
             if (null != textBestScore_1)
             {
-                textBestScore_1.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.gameData.getBaseScore);
+                textBestScore_1.text = MathUtil.GetLongGoldString(XcSingleton<GameInfoMgr>.Instance.gameData.getBestScore);
             }
             if (null != bestScoreParent)
             {
@@ -427,7 +427,7 @@ public class UIMainDlg : MonoBehaviour
             {
                 rememberParent.SetActive(true);
             }
-			m_isFirset = false;
+			m_isFirst = false;
 		}
         else
         {
@@ -592,7 +592,7 @@ public class UIMainDlg : MonoBehaviour
 			m_gold = XcSingleton<GameInfoMgr>.Instance.gameData.getGold;
 			if (null != textGold)
 			{
-				textGold.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.gameData.getGold);
+				textGold.text = MathUtil.GetLongGoldString(XcSingleton<GameInfoMgr>.Instance.gameData.getGold);
 			}
 		}
         
@@ -601,16 +601,16 @@ public class UIMainDlg : MonoBehaviour
 			m_score = XcSingleton<GameInfoMgr>.Instance.gameData.getScore;
 			if (null != textScore)
 			{
-				textScore.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.gameData.getScore);
+				textScore.text = MathUtil.GetLongGoldString(XcSingleton<GameInfoMgr>.Instance.gameData.getScore);
 			}
 		}
         
-		if( m_bastScore != XcSingleton<GameInfoMgr>.Instance.gameData.getBaseScore )
+		if( m_bestScore != XcSingleton<GameInfoMgr>.Instance.gameData.getBestScore )
 		{
-			m_bastScore = XcSingleton<GameInfoMgr>.Instance.gameData.getBaseScore;
+			m_bestScore = XcSingleton<GameInfoMgr>.Instance.gameData.getBestScore;
 			if (null != textBastScore)
 			{
-				textBastScore.text = MathUtil.GetlongGoldString(XcSingleton<GameInfoMgr>.Instance.gameData.getBaseScore);
+				textBastScore.text = MathUtil.GetLongGoldString(XcSingleton<GameInfoMgr>.Instance.gameData.getBestScore);
 			}
 		}
         

@@ -34,11 +34,11 @@ public class UIPanelObject : MonoBehaviour
             return null;
         }
         
-        GameObject pannel = GameObject.Instantiate(MonoSingletonBase<UIPanelMgr>.Instance.pannel) as GameObject;
-        UIPanelEntity panelText = pannel.GetComponent<UIPanelEntity>();
-        ResUtil.SetAttach(pannel.transform, MonoSingletonBase<UIPanelMgr>.Instance.transform);
-        panelText.SetEntity(_entity);
-        return panelText;
+        GameObject panel = GameObject.Instantiate(MonoSingletonBase<UIPanelMgr>.Instance.pannel);
+        UIPanelEntity panelEntity = panel.GetComponent<UIPanelEntity>();
+        ResUtil.SetAttach(panel.transform, MonoSingletonBase<UIPanelMgr>.Instance.transform);
+        panelEntity.SetEntity(_entity);
+        return panelEntity;
     }
 
     public void CreateText(EntityBase _entity, string _text, UIPanelMgr.eTEXT_STATE _state)
@@ -55,15 +55,14 @@ public class UIPanelObject : MonoBehaviour
 
             if (null == text)
             {
-                GameObject damageText = GameObject.Instantiate(MonoSingletonBase<UIPanelMgr>.Instance.damage, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject damageText = GameObject.Instantiate(MonoSingletonBase<UIPanelMgr>.Instance.damage, Vector3.zero, Quaternion.identity);
 
                 if (null != damageText)
                 {
                     // New texts are parented under attach, so hiding attach hides them as well.
                     ResUtil.SetAttach(damageText.transform, attach.transform);
-                    UIPanelText panelText = damageText.GetComponent<UIPanelText>();
-                    text = panelText;
-                    m_damageList.Add(panelText);
+                    text = damageText.GetComponent<UIPanelText>();
+                    m_damageList.Add(text);
                 }
             }
 
@@ -76,14 +75,13 @@ public class UIPanelObject : MonoBehaviour
 
             if (null == text)
             {
-                GameObject heelText = GameObject.Instantiate(MonoSingletonBase<UIPanelMgr>.Instance.heal, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject healText = GameObject.Instantiate(MonoSingletonBase<UIPanelMgr>.Instance.heal, Vector3.zero, Quaternion.identity);
 
-                if (null != heelText)
+                if (null != healText)
                 {
-                    ResUtil.SetAttach(heelText.transform, attach.transform);
-                    UIPanelText panelText = heelText.GetComponent<UIPanelText>();
-                    text = panelText;
-                    m_healList.Add(panelText);
+                    ResUtil.SetAttach(healText.transform, attach.transform);
+                    text = healText.GetComponent<UIPanelText>();
+                    m_healList.Add(text);
                 }
             }
         }

@@ -75,7 +75,7 @@ public class UIResultDlg : UIDlgActiveBase
                 {
                     // The 30 coins are granted only when the native callback reports success; a
                     // false result leaves the button visible.
-                    this.OnClick_UnityAd1();
+                    this.RewardUnityAd();
                     AdMobMgr.GGIsSuccess = "no";
                     Debug.Log("点击成功");
                     AdMobMgr.GGIsReward = false;
@@ -84,10 +84,10 @@ public class UIResultDlg : UIDlgActiveBase
         }
         else
         {
-            this.OnClick_UnityAd1();
+            this.RewardUnityAd();
         }
     }
-    void OnClick_UnityAd1()
+    void RewardUnityAd()
     {
         // Hiding the button first makes the 30-coin reward a one-time grant for each opening of
         // this screen.
@@ -206,9 +206,9 @@ public class UIResultDlg : UIDlgActiveBase
         {
             XcSingleton<GameInfoMgr>.Instance.gameData.SetPlayCount(XcSingleton<GameInfoMgr>.Instance.gameData.getPlayCount + 1);
         }
-        if (XcSingleton<GameInfoMgr>.Instance.gameData.getScore > XcSingleton<GameInfoMgr>.Instance.gameData.getBaseScore)
+        if (XcSingleton<GameInfoMgr>.Instance.gameData.getScore > XcSingleton<GameInfoMgr>.Instance.gameData.getBestScore)
         {
-            XcSingleton<GameInfoMgr>.Instance.gameData.SetBaseScore(XcSingleton<GameInfoMgr>.Instance.gameData.getScore);
+            XcSingleton<GameInfoMgr>.Instance.gameData.SetBestScore(XcSingleton<GameInfoMgr>.Instance.gameData.getScore);
         }
 
         // Once five runs have scored at least 5, the give-gold state is reset on every later

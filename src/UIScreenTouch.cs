@@ -86,7 +86,7 @@ public class UIScreenTouch : MonoBehaviour
         SetPressed( true );
     }
 
-    private void Input_clickMove( Vector3 _pos  )
+    private void Input_ClickMove( Vector3 _pos  )
     {
         m_touchPos = _pos;
     }
@@ -123,7 +123,7 @@ public class UIScreenTouch : MonoBehaviour
                 else if( Input.GetTouch( 0 ).phase == TouchPhase.Moved
                 ||  Input.GetTouch( 0 ).phase == TouchPhase.Stationary )
                 {
-                    Input_clickMove( Input.GetTouch( 0 ).position );
+                    Input_ClickMove( Input.GetTouch( 0 ).position );
                 }
                 else if( Input.GetTouch( 0 ).phase == TouchPhase.Ended
                     ||  Input.GetTouch( 0 ).phase == TouchPhase.Canceled )
@@ -141,7 +141,7 @@ public class UIScreenTouch : MonoBehaviour
             }
             else if( Input.GetMouseButton( 0 ) )
             {
-                Input_clickMove( Input.mousePosition );
+                Input_ClickMove( Input.mousePosition );
             }
             else if( Input.GetMouseButtonUp( 0 )) 
             {

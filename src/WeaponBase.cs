@@ -22,7 +22,7 @@ public class WeaponBase : MonoBase
         m_weaponAttackType = _type;
     }
 
-    public void DestoryWeapon()
+    public void DestroyWeapon()
     {
         GameObject.Destroy(gameObject);
     }

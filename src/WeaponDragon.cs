@@ -11,7 +11,7 @@ public class WeaponDragon : WeaponBase
     protected MissileActionData                 m_missileActionData = null;
 
     protected float     m_fTime = 0f;
-    protected bool      m_isAtteck = false;
+    protected bool      m_isAttack = false;
     
     protected float     m_maxTime = 3f;
 
@@ -46,12 +46,12 @@ public class WeaponDragon : WeaponBase
     {
         if( null == m_ownerEntity )
         {
-            DestoryWeapon();
+            DestroyWeapon();
             return;
         }
         
         // Set once the weapon is removed, so later frames do nothing.
-        if( m_isAtteck )
+        if( m_isAttack )
             return;
 
         m_fTime += Time.deltaTime;
@@ -77,8 +77,8 @@ public class WeaponDragon : WeaponBase
                 break;
             }
 
-            DestoryWeapon();
-            m_isAtteck = true;
+            DestroyWeapon();
+            m_isAttack = true;
         }
     }
     #endregion

@@ -15,13 +15,13 @@ public class WeaponTrigger : MonoBehaviour
 
     public delegate void MsgTriggerStay( Collider other, eUSE_STATE _useState );
 
-    private MsgTriggerStay                      m_msgTriggerSty;
+    private MsgTriggerStay                      m_msgTrigger;
 
     public WeaponTrigger() {}
 
     public void Init( MsgTriggerStay _msg )
     {
-        m_msgTriggerSty = _msg;
+        m_msgTrigger = _msg;
     }
 
     #region override base function
@@ -52,25 +52,25 @@ public class WeaponTrigger : MonoBehaviour
 
     private void OnTriggerEnter( Collider other )
     {
-        if( m_msgTriggerSty != null )
+        if( m_msgTrigger != null )
         {
-            m_msgTriggerSty( other, eUSE_STATE.ENTER );
+            m_msgTrigger( other, eUSE_STATE.ENTER );
         }
     }
 
     private void OnTriggerStay( Collider other )
     {
-        if( m_msgTriggerSty != null )
+        if( m_msgTrigger != null )
         {
-            m_msgTriggerSty( other, eUSE_STATE.STAY );
+            m_msgTrigger( other, eUSE_STATE.STAY );
         }
     }
 
     private void OnTriggerExit( Collider other )
     {
-        if( m_msgTriggerSty != null )
+        if( m_msgTrigger != null )
         {
-            m_msgTriggerSty( other, eUSE_STATE.EXIT );
+            m_msgTrigger( other, eUSE_STATE.EXIT );
         }
     }
     #endregion

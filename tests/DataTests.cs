@@ -190,7 +190,7 @@ public class DataTests
         GameInfoMgr info = new GameInfoMgr();
         info.LoadData();
         info.gameData.AddGold(120);
-        info.gameData.SetBaseScore(55);
+        info.gameData.SetBestScore(55);
         info.gameData.SetPlayCount(3);
         info.gameData.eat_peach = 2;
         info.gameData.bossList.Add(100);
@@ -199,7 +199,7 @@ public class DataTests
         GameInfoMgr again = new GameInfoMgr();
         again.LoadData();
         Assert.Equal(120, again.gameData.getGold);
-        Assert.Equal(55, again.gameData.getBaseScore);
+        Assert.Equal(55, again.gameData.getBestScore);
         Assert.Equal(3, again.gameData.getPlayCount);
         Assert.Equal(2, again.gameData.eat_peach);
         Assert.Equal(new List<int> { 100 }, again.gameData.bossList);
@@ -227,7 +227,7 @@ public class DataTests
         GameInfoMgr info = new GameInfoMgr();
         info.LoadData();
         Assert.Equal(0, info.gameData.getGold);
-        Assert.Equal(0, info.gameData.getBaseScore);
+        Assert.Equal(0, info.gameData.getBestScore);
         Assert.Equal(0, info.gameData.getPlayCount);
         Assert.Empty(info.gameData.bossList);
         Assert.Equal(UserSaveData.defaultUserIdx, info.userData.getSelectUserIdx);

@@ -132,11 +132,11 @@ public class EntityTests
         LevelRecord level1 = XcSingleton<TableMgr>.Instance.levelTable.GetRecord(1);
         MonsterEntity mob = AddMonster(eMOB_CAT.normal, player.getModel.getSize * 0.5f, Near(player, 0.5f));
         player.getUserData.expData.AddExp(level1.exp - mob.getRecord.exp);
-        Assert.Equal(1, player.getUserData.expData.getlevel);
+        Assert.Equal(1, player.getUserData.expData.getLevel);
 
         TestWorld.Frames(1);
 
-        Assert.Equal(2, player.getUserData.expData.getlevel);
+        Assert.Equal(2, player.getUserData.expData.getLevel);
         Assert.Equal(XcSingleton<TableMgr>.Instance.levelTable.GetRecord(2).size, player.getModel.getSize);
     }
 

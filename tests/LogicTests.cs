@@ -115,11 +115,11 @@ public class LogicTests
 
         TestWorld.Click("btnMenu");
         Assert.Equal(1, Data.play_total_count);
-        Assert.True(Data.getBaseScore >= 7);
-        Assert.Equal(Data.getScore, Data.getBaseScore);
+        Assert.True(Data.getBestScore >= 7);
+        Assert.Equal(Data.getScore, Data.getBestScore);
         GameInfoMgr saved = new GameInfoMgr();
         saved.LoadData();
-        Assert.Equal(Data.getBaseScore, saved.gameData.getBaseScore);
+        Assert.Equal(Data.getBestScore, saved.gameData.getBestScore);
         Assert.Contains(XcSingleton<GameSystemMgr>.Instance.getState, new[] { GameSystemMgr.eSTATE.main, GameSystemMgr.eSTATE.select });
     }
 
@@ -136,7 +136,7 @@ public class LogicTests
 
         GameInfoMgr saved = new GameInfoMgr();
         saved.LoadData();
-        Assert.Equal(0, saved.gameData.getBaseScore);
+        Assert.Equal(0, saved.gameData.getBestScore);
         Assert.Equal(2, saved.gameData.play_total_count);
     }
 
@@ -220,7 +220,7 @@ public class LogicTests
 
         Assert.Equal(2, Logic.getMapRecord.index);
         Assert.Same(userData, Logic.getPlayer.getUserData);
-        Assert.Equal(2, Logic.getPlayer.getUserData.expData.getlevel);
+        Assert.Equal(2, Logic.getPlayer.getUserData.expData.getLevel);
         Assert.Equal(1.7f, Logic.getPlayer.getModel.getOrgSize, 2);
         Assert.Equal(1, Logic.getPlayer.getObjList.Find(o => null != o).getRecord.index);
     }

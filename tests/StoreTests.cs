@@ -116,7 +116,7 @@ public class StoreTests
         Assert.Equal(GPConnectionState.STATE_CONNECTED, GooglePlayConnection.State);
 
         GameData data = XcSingleton<GameInfoMgr>.Instance.gameData;
-        data.SetBaseScore(120);
+        data.SetBestScore(120);
         data.eat_peach = 2;
         CloudMgr.Instance.GameResult();
         TestWorld.Frames(3);
@@ -159,7 +159,7 @@ public class StoreTests
     public void AFailureClearsTheChainAndClosesTheLoadingImage()
     {
         TestWorld.StartMain();
-        XcSingleton<GameInfoMgr>.Instance.gameData.SetBaseScore(50);
+        XcSingleton<GameInfoMgr>.Instance.gameData.SetBestScore(50);
         XcSingleton<GameInfoMgr>.Instance.gameData.eat_peach = 2;
         UIMsgBoxMgr.Instance.OpenLoadingImg();
 
@@ -181,7 +181,7 @@ public class StoreTests
         Assert.Null(UIMsgBoxMgr.Instance.loadingImg);
 
         // A submission that fails does not take the local best as the server score.
-        XcSingleton<GameInfoMgr>.Instance.gameData.SetBaseScore(50);
+        XcSingleton<GameInfoMgr>.Instance.gameData.SetBestScore(50);
         TestWorld.Frames(1);
         CloudMgr.Instance.getCloudBase.SetScore(50);
         TestWorld.Frames(1);
@@ -263,7 +263,7 @@ public class StoreTests
         AndroidNotificationManager notices = AndroidNotificationManager.Instance;
         Assert.Equal(2, notices.LocalNotifications.Count);
 
-        PushNoticeMgr.Instance.GetComponent<PushNoticeAndroid>().CanselLocal(notices.LocalNotifications[0].Id);
+        PushNoticeMgr.Instance.GetComponent<PushNoticeAndroid>().CancelLocal(notices.LocalNotifications[0].Id);
         Assert.Equal("second", notices.LocalNotifications.Single().Message);
 
         PushNoticeMgr.Instance.Clear();
