@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Tables (issue 3) and saved data (issue 4).
+/// Tables and saved data.
 /// </summary>
 public class DataTests
 {
@@ -27,7 +27,7 @@ public class DataTests
         return row;
     }
 
-    // ---- issue 3: tables ----
+    // ---- tables ----
 
     [Fact]
     public void BakedRecordEqualsItsSheetRow()
@@ -42,11 +42,11 @@ public class DataTests
         Assert.Equal(eENTITY_TYPE.MONSTER, boss.entityType);
 
         // spawn rows sharing an index are one record; the boss map has its boss slot
-        Assert.True(tables.mapTable.GetRecord(100).boss);
-        SpawnRecord spawn = tables.spawnTable.GetRecord(tables.mapTable.GetRecord(100).spawnIdx);
+        Assert.True(tables.mapTable.GetRecord(GameBaseMgr.BOSS_MAP_IDX).boss);
+        SpawnRecord spawn = tables.spawnTable.GetRecord(tables.mapTable.GetRecord(GameBaseMgr.BOSS_MAP_IDX).spawnIdx);
         Assert.Equal(TableMaker.ReadSheet("spawn").FindAll(r => r["index"] == "100").Count, spawn.spawnList.Count);
         Assert.Contains(spawn.spawnList, d => d.isBoss);
-        Assert.True(tables.actionTable.GetRecord(tables.skillTable.GetRecord(boss.skillIdx, 1).hitActionIdx).attackTime > 0f);
+        Assert.True(tables.actionTable.GetRecord(tables.skillTable.GetRecord(boss.skillIdx, EntityAttack.skillLevel).hitActionIdx).attackTime > 0f);
     }
 
     [Fact]
@@ -181,7 +181,7 @@ public class DataTests
         Assert.Equal(string.Empty, record.strPath);
     }
 
-    // ---- issue 4: saved data ----
+    // ---- saved data ----
 
     [Fact]
     public void SavedDataLoadsBackInANewGameInfoMgr()

@@ -61,7 +61,7 @@ public class LogicTests
         get { return MonoSingletonBase<UIPlayDlg>.Instance.resultDlg; }
     }
 
-    #region jobs
+    #region the run
     [Fact]
     public void RunFromMainMenuReachesPlayWithPlayerAndMonsters()
     {
@@ -263,7 +263,7 @@ public class LogicTests
         TestWorld.Frames(1);
         Assert.Equal(Color.white, marker.GetComponent<Image>().color);
     }
-    #endregion // jobs
+    #endregion // the run
 
     #region rules
     [Fact]
@@ -292,7 +292,7 @@ public class LogicTests
             Assert.Equal(2, Logic.getMapRecord.index);
         }
         XcSingleton<GameSystemMgr>.Instance.SetBossPortal();
-        Assert.Equal(100, Logic.getMapRecord.index);
+        Assert.Equal(GameBaseMgr.BOSS_MAP_IDX, Logic.getMapRecord.index);
     }
 
     [Fact]

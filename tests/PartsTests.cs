@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 8: weapons, effects, sounds, equipment parts, damage numbers, movers, pooling and input.
+/// Weapons, effects, sounds, equipment parts, damage numbers, movers, pooling and input.
 /// </summary>
 public class PartsTests
 {
@@ -27,7 +27,7 @@ public class PartsTests
             { "iconImg", "" }, { "strPath", _strPath }, { "texPath", _strPath + "_tex" } });
     }
 
-    // ---------------------------------------------------------------- jobs
+    // ---------------------------------------------------------------- the parts at work
 
     [Fact]
     public void MissileFliesToTheOwnersTargetBlastsAndIsGone()

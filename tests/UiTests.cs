@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 7: the main menu's handlers, the pause, message box and result dialogs, the small UI parts.
+/// The main menu's handlers, the pause, message box and result dialogs, the small UI parts.
 /// </summary>
 public class UiTests
 {
@@ -27,7 +27,7 @@ public class UiTests
         TestWorld.Frames(1);
     }
 
-    // ---------------------------------------------------------------- jobs: the main menu
+    // ---------------------------------------------------------------- the main menu
 
     [Fact]
     public void TheShopBuysOrSelectsTheUserWhoseMapTheNextRunStartsOn()
@@ -173,7 +173,7 @@ public class UiTests
         Assert.False(MainDlg().btnCoupon.gameObject.activeSelf);
     }
 
-    // ---------------------------------------------------------------- jobs: dialogs
+    // ---------------------------------------------------------------- dialogs
 
     [Fact]
     public void PauseStopsTheRunReplayResumesItAndMenuReturnsToMain()
