@@ -62,8 +62,7 @@ namespace Example
         {
             GameObject cam = new GameObject("Main Camera");
             cam.tag = "MainCamera";
-            Camera camera = cam.AddComponent<Camera>();
-            camera.orthographic = true;
+            cam.AddComponent<Camera>().orthographic = true;
             // The main camera looks down on the map from CameraMgr's offset.
             cam.transform.rotation = Quaternion.Euler(45f, 0f, 0f);
 

@@ -45,7 +45,7 @@ public class AiBase
             return true;
         }
 
-        Vector3 forward = _rot * new Vector3( 0f, 0f, 1f );
+        Vector3 forward = _rot * Vector3.forward;
         forward.y = 0f;
         forward = forward.normalized;
         vDir = vDir.normalized;

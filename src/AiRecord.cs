@@ -32,6 +32,6 @@ public class AiRecord
     {
         bw.Write(index);
         bw.Write((int)type);
-        bw.Write((int)value);
+        bw.Write(value);
     }
 }

@@ -29,10 +29,7 @@ public class AndAdMob : AdMobBase{
         // A banner created lazily by Init is shown only if creation succeeded.
         if (banner == null)
         {
-            if (banner == null)
-            {
-                Init();
-            }
+            Init();
 
             if (banner != null)
             {

@@ -8,14 +8,14 @@ public class GameLogicWave : BaseFsm
         boss
     }
 
-    private FsmMgr<GameLogicWave.eSTATE> m_logicMgr = new FsmMgr<GameLogicWave.eSTATE>();
+    private FsmMgr<eSTATE> m_logicMgr = new FsmMgr<eSTATE>();
 
     public GameLogicWave()
     {
-        this.m_logicMgr.AddFsm(GameLogicWave.eSTATE.change_terrain, new GameLogicWave_ChangeTerrain(this));
+        this.m_logicMgr.AddFsm(eSTATE.change_terrain, new GameLogicWave_ChangeTerrain(this));
     }
 
-    public FsmMgr<GameLogicWave.eSTATE> getLogicMgr
+    public FsmMgr<eSTATE> getLogicMgr
     {
         get
         {
@@ -66,7 +66,7 @@ public class GameLogicWave : BaseFsm
             XcSingleton<GameLogicMgr>.Instance.getPlayer.SetState(eENTITY_FSM.IDLE, null);
             XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.SetShowDust(false);
         }
-        this.m_logicMgr.SetState(GameLogicWave.eSTATE.change_terrain);
+        this.m_logicMgr.SetState(eSTATE.change_terrain);
     }
 
     public override void Update()

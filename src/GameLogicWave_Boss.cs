@@ -10,7 +10,7 @@ public class GameLogicWave_Boss : BaseFsm
         move_camera_player
     }
 
-    private GameLogicWave_Boss.eSTATE m_state = GameLogicWave_Boss.eSTATE.move_camera_boss;
+    private eSTATE m_state = eSTATE.move_camera_boss;
     private TargetValue m_targetX = new TargetValue();
     private TargetValue m_targetZ = new TargetValue();
     private float m_lookTime;
@@ -23,7 +23,7 @@ public class GameLogicWave_Boss : BaseFsm
         XcSingleton<GameLogicMgr>.Instance.SetPause(false);
         this.m_lookTime = 0f;
         this.m_time = 0f;
-        this.m_state = GameLogicWave_Boss.eSTATE.show_ui;
+        this.m_state = eSTATE.show_ui;
     }
 
     private void UpdateShowUI()
@@ -37,14 +37,14 @@ public class GameLogicWave_Boss : BaseFsm
             this.m_time += Time.deltaTime;
             if (this.m_time >= 0.5f)
             {
-                this.m_state = GameLogicWave_Boss.eSTATE.move_camera_boss;
-                MonsterEntity monsterEntity = XcSingleton<GameLogicMgr>.Instance.getBossEntity as MonsterEntity;
-                if (null != monsterEntity)
+                this.m_state = eSTATE.move_camera_boss;
+                EntityBase boss = XcSingleton<GameLogicMgr>.Instance.getBossEntity;
+                if (null != boss)
                 {
                     this.m_targetX.SetValue(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.x);
-                    this.m_targetX.SetTarget(monsterEntity.getMover.getPos.x);
+                    this.m_targetX.SetTarget(boss.getMover.getPos.x);
                     this.m_targetZ.SetValue(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.z);
-                    this.m_targetZ.SetTarget(monsterEntity.getMover.getPos.z);
+                    this.m_targetZ.SetTarget(boss.getMover.getPos.z);
                     this.m_targetX.SetTime(0.7f);
                     this.m_targetZ.SetTime(0.7f);
                 }
@@ -71,7 +71,7 @@ public class GameLogicWave_Boss : BaseFsm
             {
                 if (XcSingleton<GameLogicMgr>.Instance.getBossEntity.IsCurState(eENTITY_FSM.IDLE))
                 {
-                    this.m_state = GameLogicWave_Boss.eSTATE.look_camera_boss;
+                    this.m_state = eSTATE.look_camera_boss;
                     XcSingleton<GameLogicMgr>.Instance.getBossEntity.SetState(eENTITY_FSM.BOSS_SPAWN, null);
                 }
             }
@@ -99,7 +99,7 @@ public class GameLogicWave_Boss : BaseFsm
             this.m_targetZ.SetTarget(XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos.z);
             this.m_targetX.SetTime(0.9f);
             this.m_targetZ.SetTime(0.9f);
-            this.m_state = GameLogicWave_Boss.eSTATE.move_camera_player;
+            this.m_state = eSTATE.move_camera_player;
         }
     }
 
@@ -108,16 +108,16 @@ public class GameLogicWave_Boss : BaseFsm
         base.LateUpdate();
         switch (this.m_state)
         {
-            case GameLogicWave_Boss.eSTATE.show_ui:
+            case eSTATE.show_ui:
                 this.UpdateShowUI();
                 break;
-            case GameLogicWave_Boss.eSTATE.move_camera_boss:
+            case eSTATE.move_camera_boss:
                 this.UpdateMoveCameraBoss();
                 break;
-            case GameLogicWave_Boss.eSTATE.look_camera_boss:
+            case eSTATE.look_camera_boss:
                 this.UpdateLookCameraBoss();
                 break;
-            case GameLogicWave_Boss.eSTATE.move_camera_player:
+            case eSTATE.move_camera_player:
                 this.UpdateMoveCameraPlayer();
                 break;
         }

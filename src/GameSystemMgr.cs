@@ -76,12 +76,12 @@ public class GameSystemMgr : XcSingleton<GameSystemMgr>
     }
 
     /// <summary>
-    /// The boss stage is always map index 100.
+    /// The boss stage is always the boss map, GameBaseMgr.BOSS_MAP_IDX.
     /// </summary>
     public void SetBossPortal()
     {
-        XcSingleton<GameLogicMgr>.Instance.SetMapRecord(100);
-        GameBaseMgr.Instance.OpenStageScene(100);
+        XcSingleton<GameLogicMgr>.Instance.SetMapRecord(GameBaseMgr.BOSS_MAP_IDX);
+        GameBaseMgr.Instance.OpenStageScene(GameBaseMgr.BOSS_MAP_IDX);
     }
 
 }

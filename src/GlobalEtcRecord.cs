@@ -32,7 +32,7 @@ public class GlobalEtcRecord < data_type >
 		}
 		else if (typeof(bool) == typeof(data_type))
 		{
-			data = (data_type)(object) br.ReadBoolean(); ;
+			data = (data_type)(object) br.ReadBoolean();
 		}
 		else if (typeof(string) == typeof(data_type))
 		{

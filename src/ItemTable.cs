@@ -64,8 +64,7 @@ public class ItemTable {
         bw.Write( m_recordList.Count );
         foreach( KeyValuePair<int, ItemRecord> keyValue in m_recordList )
         {
-            ItemRecord record = keyValue.Value;
-            record.Write( bw );
+            keyValue.Value.Write( bw );
         }
     }
 

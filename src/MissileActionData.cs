@@ -23,8 +23,7 @@ public class MissileActionData : ActionData
 		int cnt = br.ReadInt32();
 		for(int i = 0;i < cnt; ++i)
 		{
-			ActionData tableData = new ActionData((eACTION_TYPE)br.ReadInt32(), br);
-			blastList.Add(tableData);
+			blastList.Add(new ActionData((eACTION_TYPE)br.ReadInt32(), br));
 		}
 	}
 

@@ -102,7 +102,7 @@ public class Mover
             return _rot;
         }
 
-        Vector3 forward = _rot * new Vector3( 0f, 0f, 1f );
+        Vector3 forward = _rot * Vector3.forward;
         float fCur = Mathf.Atan2( forward.x, forward.z ) * 180f / Mathf.PI;
         float fTarget = Mathf.Atan2( _dir.x, _dir.z ) * 180f / Mathf.PI;
 

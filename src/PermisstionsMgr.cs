@@ -33,7 +33,7 @@ public class PermisstionsMgr : MonoBehaviour
         if (false == check)
         {
             AndroidDialog dialog = AndroidDialog.Create(string.Empty, XcSingleton<TableMgr>.Instance.stringTable.GetText(1), XcSingleton<TableMgr>.Instance.stringTable.GetText(2), XcSingleton<TableMgr>.Instance.stringTable.GetText(3));
-            ((BaseAndroidPopup)dialog).ActionComplete += RequestPermission;
+            dialog.ActionComplete += RequestPermission;
 
             return false;
         }
@@ -48,8 +48,7 @@ public class PermisstionsMgr : MonoBehaviour
         if (AndroidDialogResult.YES == _result)
         {
 
-            PermissionsManager manager = SA.Common.Pattern.Singleton<PermissionsManager>.Instance;
-            manager.RequestPermissions(new AN_Permission[] { AN_Permission.WRITE_EXTERNAL_STORAGE });
+            SA.Common.Pattern.Singleton<PermissionsManager>.Instance.RequestPermissions(new AN_Permission[] { AN_Permission.WRITE_EXTERNAL_STORAGE });
         }
     }
 

@@ -22,7 +22,7 @@ public class ResUtil
             return null;
         }
 
-        GameObject obj = Object.Instantiate( res ) as GameObject;
+        GameObject obj = Object.Instantiate( res );
         if ( null != _parent )
         {
             SetAttach( obj.transform, _parent );

@@ -77,7 +77,7 @@ public class SceneRecord
 			_data.Write(bw);
 		}
 	}
-};
+}
 
 /// <summary>
 /// Scene records keyed by index. The sorted dictionary makes a written file list records in key

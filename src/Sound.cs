@@ -23,7 +23,7 @@ public class Sound : MonoBehaviour
 			sound_audio.transform.position = _pos;
 		}
 
-		sound_audio.loop = WrapMode.Loop == _wrapMode ? true : false;
+		sound_audio.loop = WrapMode.Loop == _wrapMode;
 		sound_audio.volume = _volume;
 
 		sound_audio.Play();

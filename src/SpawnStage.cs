@@ -92,11 +92,6 @@ public class SpawnStage : MonoBehaviour
             return;
         }
 
-        if ( getSpawnRecord == null )
-        {
-            return;
-        }
-
         int a_player_level = 1;
         if ( null != XcSingleton<GameLogicMgr>.Instance.getPlayer )
         {
@@ -252,11 +247,9 @@ public class SpawnStage : MonoBehaviour
         MonsterRecord record = XcSingleton<TableMgr>.Instance.monsterTable.GetRecord( mobdata.tableIndex );
         if ( record != null )
         {
-            float                   s           = 1;
             int                     a_level     = 1;
             if ( null != XcSingleton<GameLogicMgr>.Instance.getPlayer )
             {
-                s           = XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.getOrgSize;
                 a_level     = XcSingleton<GameLogicMgr>.Instance.getPlayer.getUserData.expData.getLevel;
             }
             
@@ -397,9 +390,7 @@ public class SpawnStage : MonoBehaviour
         ObjectRecord record = XcSingleton<TableMgr>.Instance.objectTable.GetRecord( objData.tableIndex );
         if ( record != null )
         {
-            float size = 0.7f;
-
-            objData.size = size;
+            objData.size = 0.7f;
             ObjectEntity entity = XcSingleton<EntityMgr>.Instance.AddObjectEntity( objData, _data.pos, Quaternion.identity );
             if ( null != entity )
             {
@@ -451,9 +442,6 @@ public class SpawnStage : MonoBehaviour
                 {
                     if (groupData.entityType == eENTITY_TYPE.MONSTER)
                     {
-                        // This data object is not used; the creation call builds its own.
-                        MonsterData mobdata = new MonsterData();
-                        mobdata.tableIndex = groupData.tableIdx;
                         Create_monster_boss( groupData, pos );
                     }
                 }
@@ -475,11 +463,9 @@ public class SpawnStage : MonoBehaviour
         MonsterRecord record = XcSingleton<TableMgr>.Instance.monsterTable.GetRecord( mobdata.tableIndex );
         if ( record != null )
         {
-            float s         = 1;
             int   a_level   = 1;
             if ( null != XcSingleton<GameLogicMgr>.Instance.getPlayer )
             {
-                s           = XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.getOrgSize;
                 a_level     = XcSingleton<GameLogicMgr>.Instance.getPlayer.getUserData.expData.getLevel;
             }
 

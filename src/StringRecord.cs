@@ -71,4 +71,4 @@ public class StringRecord
 		bw.Write(strText_eng);
 		bw.Write(strText_cha);
 	}
-};
+}

@@ -38,7 +38,7 @@ public class TargetActioin : MonoBehaviour
 			foreach (Collider _child in _childList) {
 				if (null == _child)	continue;
 				if (null == _child.gameObject)	continue;
-				Rigidbody _rigidbody	= (Rigidbody)_child.gameObject.AddComponent<Rigidbody>();
+				Rigidbody _rigidbody	= _child.gameObject.AddComponent<Rigidbody>();
 				if (null != _rigidbody) {
 					_rigidbody.isKinematic	= true;
 				}

@@ -4,7 +4,7 @@ public abstract class UIDlgBase : MonoBase
     {
         get
         {
-            return base.gameObject.activeSelf;
+            return gameObject.activeSelf;
         }
     }
 

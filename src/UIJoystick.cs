@@ -10,8 +10,8 @@ public class UIJoystick : UIDlgActiveBase
     public float radius = 5f;
     private bool m_isPressed;
     private float m_unpressedTime;
-    private UIJoystick.OnJoystickMove m_joystickMove;
-    private UIJoystick.OnJoystickStop m_joystickStop;
+    private OnJoystickMove m_joystickMove;
+    private OnJoystickStop m_joystickStop;
 
     protected override void AwakeLogic()
     {
@@ -27,7 +27,7 @@ public class UIJoystick : UIDlgActiveBase
     public virtual void Open(Vector2 _pos)
     {
         base.Open();
-        base.transform.position = _pos;
+        transform.position = _pos;
         this.m_unpressedTime = 0f;
         if (null != this.center)
         {
@@ -45,12 +45,12 @@ public class UIJoystick : UIDlgActiveBase
         }
     }
 
-    public void SetOnJoystickMove(UIJoystick.OnJoystickMove _move)
+    public void SetOnJoystickMove(OnJoystickMove _move)
     {
         this.m_joystickMove = _move;
     }
 
-    public void SetOnJoystickStop(UIJoystick.OnJoystickStop _stop)
+    public void SetOnJoystickStop(OnJoystickStop _stop)
     {
         this.m_joystickStop = _stop;
     }
@@ -82,7 +82,7 @@ public class UIJoystick : UIDlgActiveBase
             {
                 Vector3 end = MonoSingletonBase<UIPlayDlg>.Instance.uiCamera.ScreenToWorldPoint(mousePosition);
                 end.z = 0f;
-                Vector3 position = base.transform.position;
+                Vector3 position = transform.position;
                 position.z = 0f;
                 Vector3 offset = end - position;
                 float distance = offset.magnitude;
@@ -90,7 +90,7 @@ public class UIJoystick : UIDlgActiveBase
                 {
                     distance = this.radius;
                 }
-                this.center.position = base.transform.position + offset.normalized * distance;
+                this.center.position = transform.position + offset.normalized * distance;
                 distance *= 1.5f;
                 if (distance > this.radius)
                 {

@@ -248,7 +248,7 @@ public class UIMainDlg : MonoBehaviour
 
         if (null != toggleSound)
         {
-            toggleSound.isOn = (SoundMgr.Instance.getEffectSoundVolume > 0.0f) ? true : false;
+            toggleSound.isOn = SoundMgr.Instance.getEffectSoundVolume > 0.0f;
         }
 
 		if (null != lockImage)

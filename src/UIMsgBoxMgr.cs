@@ -36,7 +36,7 @@ public class UIMsgBoxMgr : XcSingleton<UIMsgBoxMgr>
 		loadingImg.SetActive(false);
 	}
 
-	public UIMsgBox OpenMsgBox( UIMsgBox.eBTN_TYPE eBtnType, string strTitle, string strText, UnityEngine.Events.UnityAction _onOk, UnityEngine.Events.UnityAction _onCancel )
+	public UIMsgBox OpenMsgBox( UIMsgBox.eBTN_TYPE eBtnType, string strTitle, string strText, UnityAction _onOk, UnityAction _onCancel )
 	{
 		GameObject r_uiRoot = GameObject.FindWithTag( "AttachUI" );
 		if( null == r_uiRoot )
@@ -50,7 +50,7 @@ public class UIMsgBoxMgr : XcSingleton<UIMsgBoxMgr>
 			return null;
 		}
 
-		UIMsgBox		r_msgBox	= r_obj.gameObject.GetComponent<UIMsgBox>();
+		UIMsgBox		r_msgBox	= r_obj.GetComponent<UIMsgBox>();
 		if( null == r_msgBox )
 		{
 			GameObject.Destroy( r_obj );

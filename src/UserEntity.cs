@@ -100,8 +100,7 @@ public class UserEntity : EntityBase
             _entity.SetState( eENTITY_FSM.DEATH );
         }
 
-        LevelRecord level = m_userData.expData.getLevelRecord;
-        getModel.SetOrgSize( level.size );
+        getModel.SetOrgSize( m_userData.expData.getLevelRecord.size );
     }
 
     /// <summary>

@@ -69,14 +69,6 @@ public class WeaponDragon : WeaponBase
         // repeats every frame.
         if( m_ownerEntity.getRecord.entityType == eENTITY_TYPE.PLAYER )
         {
-            foreach( var val in XcSingleton<EntityMgr>.Instance.getMonsterList )
-            {
-                if( EntityBase.IsLife( val.Value ) == false )
-                    continue;
-
-                break;
-            }
-
             DestroyWeapon();
             m_isAttack = true;
         }

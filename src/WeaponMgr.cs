@@ -45,10 +45,8 @@ public class WeaponMgr : XcSingleton<WeaponMgr>
         if( CheckParent() == false ) 
             return null;
 
-        Vector3 targetPos = Vector3.zero;
-
         // The dragon effect loops at the world origin.
-        EffectData  effectData = XcSingleton<EffectMgr>.Instance.PlayEffect( targetPos, Quaternion.identity, _actionData.strPath, 1.0f, WrapMode.Loop );
+        EffectData  effectData = XcSingleton<EffectMgr>.Instance.PlayEffect( Vector3.zero, Quaternion.identity, _actionData.strPath, 1.0f, WrapMode.Loop );
         if( null == effectData )
             return null;
 
@@ -71,15 +69,13 @@ public class WeaponMgr : XcSingleton<WeaponMgr>
         if( CheckParent() == false ) 
             return null;
 
-        Vector3 pos = Vector3.zero;
-
         // The missile starts at the owner's model dummy for dummyType. If there is no dummy, no
         // missile is made.
         Transform dummy = _owner.getModel.GetDummy( _actionData.dummyType );
         if( null == dummy )
             return null;
 
-        pos = dummy.position;
+        Vector3 pos = dummy.position;
 
         EffectData  effectData = XcSingleton<EffectMgr>.Instance.PlayEffect( pos, Quaternion.identity, _actionData.strPath, 1.0f, WrapMode.Loop );
         if( null == effectData )

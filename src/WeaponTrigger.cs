@@ -17,8 +17,6 @@ public class WeaponTrigger : MonoBehaviour
 
     private MsgTriggerStay                      m_msgTrigger;
 
-    public WeaponTrigger() {}
-
     public void Init( MsgTriggerStay _msg )
     {
         m_msgTrigger = _msg;

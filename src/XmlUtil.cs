@@ -29,9 +29,7 @@ public class XmlUtil
             MemoryStream stream = new MemoryStream( byteArray );
             StreamReader str = new StreamReader( stream );
 
-            StringReader sr = new StringReader( str.ReadToEnd() );
-
-            string strText = sr.ReadToEnd();
+            string strText = str.ReadToEnd();
 
             doc.LoadXml( strText );
 

@@ -14,16 +14,15 @@ public class BaseAndroidPopup : MonoBehaviour
     protected static T Make<T>(string _title, string _message) where T : BaseAndroidPopup
     {
         GameObject obj = new GameObject(typeof(T).Name);
-        UnityEngine.Object.DontDestroyOnLoad(obj);
-        T popup = obj.AddComponent<T>();
-        return popup;
+        DontDestroyOnLoad(obj);
+        return obj.AddComponent<T>();
     }
 
     /// <summary>The user's press: the popup closes with this answer.</summary>
     protected void Update()
     {
         if (null != ActionComplete) ActionComplete(answer);
-        UnityEngine.Object.Destroy(gameObject);
+        Destroy(gameObject);
     }
 }
 

@@ -12,10 +12,10 @@ namespace SA.Common.Pattern
         {
             get
             {
-                if ((UnityEngine.Object)s_instance == null)
+                if (s_instance == null)
                 {
                     GameObject obj = new GameObject(typeof(T).Name);
-                    UnityEngine.Object.DontDestroyOnLoad(obj);
+                    DontDestroyOnLoad(obj);
                     s_instance = obj.AddComponent<T>();
                 }
                 return s_instance;
@@ -24,7 +24,7 @@ namespace SA.Common.Pattern
 
         public static bool HasInstance
         {
-            get { return (UnityEngine.Object)s_instance != null; }
+            get { return s_instance != null; }
         }
     }
 }

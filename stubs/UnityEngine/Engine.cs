@@ -629,7 +629,6 @@ namespace UnityEngine
 
         internal static void ResetAll()
         {
-            pendingScene = null;
             foreach (GameObject go in objects.ToArray())
                 if (Object.IsAlive(go) && go.transform.m_parent == null)
                     DestroyNow(go);

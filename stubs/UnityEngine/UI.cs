@@ -39,7 +39,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
     }
 
-    /// <summary>Setting isOn to a new value invokes onValueChanged with it; SetIsOnWithoutNotify does not.</summary>
+    /// <summary>Setting isOn to a new value invokes onValueChanged with it.</summary>
     public class Toggle : Selectable
     {
         [Serializable]
