@@ -313,7 +313,7 @@ public class AndroidCloud_Native : CloudBase {
     }
 
     void OnScoreSubmitted( GP_LeaderboardResult result ) {
-        // A failed submit ends the chain. After a submit, the local base score is taken as the
+        // A failed submit ends the chain. After a submit, the local best score is taken as the
         // server score without reading it back.
         if( !result.IsSucceeded ) {
             CloudMgr.Instance.UpdateAction_Failed();

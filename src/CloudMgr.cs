@@ -163,7 +163,7 @@ public class CloudMgr : MonoBehaviour {
         if( m_cloudBase.IsLogin() == true )
         {
             m_ActionList.Clear();
-            // Queues a score submit only when the local base score beats the leaderboard's score.
+            // Queues a score submit only when the local best score beats the leaderboard's score.
             if (GameInfoMgr.Instance.serverScore < GameInfoMgr.Instance.gameData.getBestScore)
                 m_ActionList.Add(new Cloud_SetScore (GameInfoMgr.Instance.gameData.getBestScore));
 

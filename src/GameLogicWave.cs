@@ -46,7 +46,7 @@ public class GameLogicWave : BaseFsm
                 }
                 else
                 {
-                    pair.Value.getModel.SetOrgSize(pair.Value.getRecord.scale / divisor);
+                    pair.Value.getModel.SetOrgSize(newSize);
                 }
             }
         }

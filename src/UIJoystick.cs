@@ -86,7 +86,7 @@ public class UIJoystick : UIDlgActiveBase
                 position.z = 0f;
                 Vector3 offset = end - position;
                 float distance = offset.magnitude;
-                if (offset.magnitude > this.radius)
+                if (distance > this.radius)
                 {
                     distance = this.radius;
                 }
